@@ -1,0 +1,223 @@
+using System;
+using System.Collections.Generic;
+using NUnit.Framework;
+using PokerAdviser.HandsAnalyze;
+using PokerProfile.Data.HandGroups;
+using PokerProfile.Data.Cards;
+using PokerProfile.Data;
+using PokerProfile.Data.IO;
+
+namespace PokerAdviser.UnitTests
+{
+    /// <summary>
+    /// Each test builds its own analyzer and provider; only the shared setup below runs before
+    /// every test.
+    /// </summary>
+    [TestFixture]
+    public class HandsAnalyzerTest
+    {
+        [SetUp]
+        public void Init()
+        {
+            // Runs before each test, not once per fixture, so it has to be safe to call
+            // repeatedly.
+            Setup.RunBeforeAnyTests();
+        }
+
+
+        /// <summary>
+        /// Only exercises the path for a five-card input; it reads the resulting groups but asserts
+        /// nothing about them.
+        /// </summary>
+        [Test]
+        public void TestCardsCombination()
+        {
+            // Five cards: two hole cards followed by three board cards, which is a flop.
+            string cardStr = "8s6dKsTdAh";
+            List<Card> testCards;
+            HandsAnalyzer handsAnalyzer = new HandsAnalyzer();
+
+            testCards = ParseCards(cardStr);
+
+            handsAnalyzer.Reset();
+            foreach (Card card in testCards)
+                handsAnalyzer.AddCard(card);
+
+            HandGroup handGroup;
+            PreFlopHandGroup preFlopHandGroup;
+            handGroup = handsAnalyzer.HandGroup;
+            preFlopHandGroup = handsAnalyzer.PreFlopHandGroup;
+
+        }
+
+        [Test]
+        public void TestPreflop()
+        {
+            HandsAnalyzer handsAnalyzer = new HandsAnalyzer();
+            HandGroupsProvider groupProvider = new HandGroupsProvider();
+            Card card1, card2;
+            // Builds one hand per preflop group and expects the analyzer to map it back to that
+            // same group.
+            foreach (PreFlopHandGroup preFlopGroup in groupProvider.PreFlopHandGroups.Items)
+            {
+                card1 = new Card();
+                card2 = new Card();
+                // Both cards are clubs for a pair; otherwise the second card is diamonds, so the
+                // hand is offsuit.
+                card1.Suit = Suit.Clubs;
+                card1.Face = Face.GetFace(preFlopGroup.FirstFace);
+                if (preFlopGroup.Type == PreFlopHandGroup.GroupType.Pair)
+                    card2.Suit = Suit.Clubs;
+                else
+                    card2.Suit = Suit.Diamonds;
+                card2.Face = Face.GetFace(preFlopGroup.SecondFace);
+
+                // Reset is required between iterations because AddCard keeps accumulating cards.
+                handsAnalyzer.Reset();
+                handsAnalyzer.AddCard(card1);
+                handsAnalyzer.AddCard(card2);
+                // Two cards added must put the analyzer in the preflop round.
+                Assert.AreEqual(RoundTypes.Preflop, handsAnalyzer.Round);
+
+                PreFlopHandGroup res = handsAnalyzer.PreFlopHandGroup;
+                Assert.IsNotNull(res, "For hand group with ID:{0}", preFlopGroup.Id);
+
+                Assert.AreEqual(handsAnalyzer.PreFlopHandGroup, preFlopGroup, "For hand group with ID:{0}, \nExpected: {1}, \nActual: {2}", preFlopGroup.Id, preFlopGroup.GroupText, handsAnalyzer.PreFlopHandGroup.GroupText);
+            }
+
+        }
+
+        [Test]
+        public void TestFlop()
+        {
+            HandsAnalyzer handsAnalyzer = new HandsAnalyzer();
+            HandGroupsProvider groupProvider = new HandGroupsProvider();
+            List<Card> testCards;
+
+            foreach (HandGroup handGroup in groupProvider.FlopHandGroups.Items  )
+            {
+                // Example strings list the hole cards first, then the board, two characters per
+                // card.
+                testCards = ParseCards(handGroup.Example);
+
+                handsAnalyzer.Reset();
+                // Two hole cards plus three board cards; any extra cards in the example are
+                // ignored.
+                for (int i = 0; i < 5;  i++)
+                    handsAnalyzer.AddCard(testCards[i]);
+
+                Assert.AreEqual(RoundTypes.Flop, handsAnalyzer.Round);
+
+                HandGroup res = handsAnalyzer.HandGroup;
+
+                Assert.IsNotNull(res, "For hand group with ID:{0}", handGroup.Id);
+
+                Assert.AreEqual(handsAnalyzer.HandGroup, handGroup, "For hand group with ID:{0}, cards: {1}, \nExpected: {2}, \nActual: {3}", handGroup.Id, handGroup.Example, handGroup.HandText + " (" + handGroup.BoardText + ")", handsAnalyzer.HandGroup.HandText + " (" + handsAnalyzer.HandGroup.BoardText + ")");
+            }
+
+        }
+
+        [Test]
+        public void TestTurn()
+        {
+            HandsAnalyzer handsAnalyzer = new HandsAnalyzer();
+            HandGroupsProvider groupProvider = new HandGroupsProvider();
+            List<Card> testCards;
+
+            foreach (HandGroup handGroup in groupProvider.TurnHandGroups.Items)
+            {
+                testCards = ParseCards(handGroup.Example);
+
+                handsAnalyzer.Reset();
+                // Two hole cards plus four board cards bring the round to the turn.
+                for (int i = 0; i < 6; i++)
+                    handsAnalyzer.AddCard(testCards[i]);
+
+                Assert.AreEqual(RoundTypes.Turn, handsAnalyzer.Round);
+
+                HandGroup res = handsAnalyzer.HandGroup;
+
+                Assert.IsNotNull(res, "For hand group with ID:{0}", handGroup.Id);
+
+                Assert.AreEqual(handsAnalyzer.HandGroup, handGroup, "For hand group with ID:{0}, cards: {1}, \nExpected: {2}, \nActual: {3}", handGroup.Id, handGroup.Example, handGroup.HandText + " (" + handGroup.BoardText + ")", handsAnalyzer.HandGroup.HandText + " (" + handsAnalyzer.HandGroup.BoardText + ")");
+            }
+
+        }
+
+        [Test]
+        public void TestRiver()
+        {
+            HandsAnalyzer handsAnalyzer = new HandsAnalyzer();
+            HandGroupsProvider groupProvider = new HandGroupsProvider();
+            List<Card> testCards;
+
+            foreach (HandGroup handGroup in groupProvider.RiverHandGroups.Items)
+            {
+                // Group 118 is skipped and never checked.
+                if (handGroup.Id == 118) continue;
+
+                testCards = ParseCards(handGroup.Example);
+
+                handsAnalyzer.Reset();
+                // Seven cards means two hole cards plus a full five-card board.
+                for (int i = 0; i < 7; i++)
+                {
+                    handsAnalyzer.AddCard(testCards[i]);
+
+                }
+
+                Assert.AreEqual(RoundTypes.River, handsAnalyzer.Round);
+
+                HandGroup res = handsAnalyzer.HandGroup;
+
+                Assert.IsNotNull(res, "For hand group with ID:{0}", handGroup.Id);
+
+                Assert.AreEqual(handsAnalyzer.HandGroup, handGroup, "For hand group with ID:{0}, cards: {1}, \nExpected: {2}, \nActual: {3}", handGroup.Id, handGroup.Example, handGroup.HandText + " (" + handGroup.BoardText + ")", handsAnalyzer.HandGroup.HandText + " (" + handsAnalyzer.HandGroup.BoardText + ")");
+
+            }
+
+        }
+
+        /// <summary>
+        /// Parses text such as "8s6dKsTdAh" into cards taken as face/suit character pairs. An
+        /// unknown character leaves face or suit null, and an odd length throws IndexOutOfRange at
+        /// the suit read.
+        /// </summary>
+        private List<Card> ParseCards(string text)
+        {
+            List<Card> cards = new List<Card>();
+            for (int i = 0, l = text.Length; i < l; i++)
+            {
+                Face face = null;
+                Suit suit = null;
+                if (text[i] == '2') face = Face.Two;
+                else if (text[i] == '3') face = Face.Three;
+                else if (text[i] == '4') face = Face.Four;
+                else if (text[i] == '5') face = Face.Five;
+                else if (text[i] == '6') face = Face.Six;
+                else if (text[i] == '7') face = Face.Seven;
+                else if (text[i] == '8') face = Face.Eight;
+                else if (text[i] == '9') face = Face.Nine;
+                else if (text[i] == 'T') face = Face.Ten;
+                else if (text[i] == 'J') face = Face.Jack;
+                else if (text[i] == 'Q') face = Face.Queen;
+                else if (text[i] == 'K') face = Face.King;
+                else if (text[i] == 'A') face = Face.Ace;
+
+                // Step onto the suit character; the loop increment then moves past it.
+                i++;
+
+                if (text[i] == 'c') suit = Suit.Clubs;
+                else if (text[i] == 'd') suit = Suit.Diamonds;
+                else if (text[i] == 'h') suit = Suit.Hearts;
+                else if (text[i] == 's') suit = Suit.Spades;
+
+                cards.Add(new Card(face, suit));
+            }
+
+            return cards;
+        }
+
+
+    }
+}
