@@ -44,10 +44,10 @@ namespace PokerAdviser
                 new List<PokerProfile.Data.Cards.Card>();
             boardCards = ReadBoardCards(gameState);
 
-            PokerProfile.Data.RoundTypes roundType = gameState.HandRoundType;
+            PokerProfile.Data.RoundTypes roundType = (PokerProfile.Data.RoundTypes)gameState.HandRoundType;
             PokerProfile.Data.Position position =
                 new PokerProfile.Data.Position(gameState.PlayerPosition);
-            PokerProfile.Data.PotStateTypes potState = gameState.PotState;
+            PokerProfile.Data.PotStateTypes potState = (PokerProfile.Data.PotStateTypes)gameState.PotState;
 
             int playersCount = gameState.PlayersCount;
             String tableTypeName = gameState.TableTypeName;

@@ -5,7 +5,6 @@ using PokerAdviser.HandsAnalyze;
 using PokerProfile.Data.HandGroups;
 using PokerProfile.Data.Cards;
 using PokerProfile.Data;
-using PokerProfile.Data.IO;
 
 namespace PokerAdviser.UnitTests
 {
@@ -62,11 +61,11 @@ namespace PokerAdviser.UnitTests
             {
                 card1 = new Card();
                 card2 = new Card();
-                // Both cards are clubs for a pair; otherwise the second card is diamonds, so the
-                // hand is offsuit.
+                // Both cards are clubs for a suited group; otherwise the second card is diamonds,
+                // so the hand is a pair or offsuit.
                 card1.Suit = Suit.Clubs;
                 card1.Face = Face.GetFace(preFlopGroup.FirstFace);
-                if (preFlopGroup.Type == PreFlopHandGroup.GroupType.Pair)
+                if (preFlopGroup.Type == PreFlopHandGroup.GroupType.Suited)
                     card2.Suit = Suit.Clubs;
                 else
                     card2.Suit = Suit.Diamonds;

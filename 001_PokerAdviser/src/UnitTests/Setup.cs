@@ -3,14 +3,15 @@ using System.IO;
 using Microsoft.Win32;
 using PokerProfile.Data.Cards;
 using PokerProfile.Data;
+using PokerProfile.Data.HandGroups;
 using PokerProfile;
 
 namespace PokerAdviser.UnitTests
 {
 	public class Setup
 	{
-		// Debug:
-		private const string outputPath = @"D:\Work\IxroTix\Development\Projects\DraveZa\Bin\Debug";
+		// The test's own output folder, where the tests' data is copied.
+		private static readonly string outputPath = Path.GetDirectoryName(typeof(Setup).Assembly.Location);
 
 		// HandGroups.
 		private const string handGroupsFileName = "HandGroups.xml";

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PokerAdviser.HandsAnalyze.HandGroups;
 using PokerAdviser.HandsAnalyze.GeneticHands;
 using PokerProfile.Data;
 

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 
-using com.IxroTix.Data.Texs.CardSetClasses;
 
-using PokerAdviser.HandsAnalyze.Advises;
 using PokerAdviser.HandsAnalyze.GeneticHands;
 using PokerAdviser.HandsAnalyze.GeneticHands.Individuals;
-using PokerAdviser.HandsAnalyze.HandGroups;
 
 using PokerProfile.Data;
 using PokerProfile.Data.HandGroups;

@@ -452,7 +452,7 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands
                             {
                                 if (straightDraw.Cards[0].Face == Face.Three && card.Face == Face.Ace)
                                 {
-                                    Individual card4Individual = new CardIndividual(card);
+                                    CardIndividual card4Individual = new CardIndividual(card);
 
                                     Individual insideStraightDraw = new InsideStraightDrawIndividual(straightDraw, card4Individual);
                                     individualsFinalized.Add(insideStraightDraw);
@@ -462,7 +462,7 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands
                                 }
                                 else if (straightDraw.Cards[0].Face.ToPPLFace() == card.Face.ToPPLFace() + 2)
                                 {
-                                    Individual card4Individual = new CardIndividual(card);
+                                    CardIndividual card4Individual = new CardIndividual(card);
 
                                     Individual insideStraightDraw = new InsideStraightDrawIndividual(straightDraw, card4Individual);
                                     individualsFinalized.Add(insideStraightDraw);
@@ -472,7 +472,7 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands
                                 }
                                 else if (straightDraw.Cards[straightDraw.Cards.Count - 1].Face.ToPPLFace() == card.Face.ToPPLFace() - 2)
                                 {
-                                    Individual card4Individual = new CardIndividual(card);
+                                    CardIndividual card4Individual = new CardIndividual(card);
 
                                     Individual insideStraightDraw = new InsideStraightDrawIndividual(straightDraw, card4Individual);
                                     individualsFinalized.Add(insideStraightDraw);
@@ -517,7 +517,7 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands
                                 // their top card.
                                 if (wheelStraightDraw.Cards[wheelStraightDraw.Cards.Count - 1].Face.ToPPLFace() == card.Face.ToPPLFace() - 2)
                                 {
-                                    Individual card4Individual = new CardIndividual(card);
+                                    CardIndividual card4Individual = new CardIndividual(card);
 
                                     Individual insideStraightDraw = new InsideStraightDrawIndividual(wheelStraightDraw, card4Individual);
                                     individualsFinalized.Add(insideStraightDraw);

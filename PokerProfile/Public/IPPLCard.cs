@@ -1,0 +1,11 @@
+namespace Public
+{
+    public interface IPPLCard
+    {
+        PPLFace Face { get; }
+
+        PPLSuit Suit { get; }
+
+        int Id { get; }
+    }
+}
