@@ -423,6 +423,10 @@ namespace PokerAdviser
                         }
                     }
 
+                    // With no fallback the profile's own rule gives the advice.
+                    if (advisingAction == null)
+                        advisingAction = defalutAction;
+
                     if (advisingAction != null)
                         adviceInfo.Advice = advisingAction.ResultingAction;
                 }

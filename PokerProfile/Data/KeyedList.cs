@@ -12,13 +12,24 @@ namespace PokerProfile.Data
         private List<KeyedListEntry<TKey, TValue>> entries = new List<KeyedListEntry<TKey, TValue>>();
 
         /// <summary>
-        /// The entries as they are written to XML; setting replaces them all.
+        /// The entries as they are written to XML; setting sets the values of the given keys, so
+        /// a file may leave out the entries that keep their defaults.
         /// </summary>
         [XmlElement("Entry")]
         public KeyedListEntry<TKey, TValue>[] Entries
         {
             get { return entries.ToArray(); }
-            set { entries = value != null ? new List<KeyedListEntry<TKey, TValue>>(value) : new List<KeyedListEntry<TKey, TValue>>(); }
+            set
+            {
+                // The serializer hands over null for a list without entries.
+                if (value != null)
+                {
+                    foreach (KeyedListEntry<TKey, TValue> entry in value)
+                    {
+                        this[entry.Key] = entry.Value;
+                    }
+                }
+            }
         }
 
         /// <summary>

@@ -16,8 +16,8 @@ namespace PokerAdviser.UnitTests
         }
 
         /// <summary>
-        /// Runs a preflop limped pot with 4-9 offsite on the button through the adviser. The test
-        /// asserts nothing, so it only fails if an exception is thrown.
+        /// Runs a preflop limped pot with 4-9 offsite on the button through the adviser and
+        /// expects the advice of that profile's rule for the hand's group.
         /// </summary>
         [Test]
         public void TestGameState()
@@ -60,6 +60,14 @@ namespace PokerAdviser.UnitTests
             IPPLAdviceInfo info = null;
             string profileName = Setup.GetProfilePath(@"profile_2007_loose");
             adviser.GetAdviceForUnitTest(profileName, gameState, out debugInfo, out info);
+
+            // Nine-Four offsuit is preflop group 145; the profile calls it on the button in a
+            // limped pot.
+            Assert.AreEqual(145, debugInfo.RuleId);
+            Assert.AreEqual("4d9c", debugInfo.PlayerCards);
+            Assert.AreEqual("profile_2007_loose", debugInfo.ProfileName);
+            Assert.AreEqual(PPL_Advice.PPL_Advice_Call, info.Advice);
+            Assert.AreEqual(PPL_Advice.PPL_Advice_Call, debugInfo.Advice);
         }
     }
 }
