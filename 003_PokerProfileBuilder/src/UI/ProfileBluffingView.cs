@@ -7,6 +7,7 @@ using PokerProfile.Data;
 using PokerProfileBuilder.UI.ProfileBluffingConditionGrid;
 using PokerProfileBuilder.UI.StatusBox;
 using PokerProfile.Data.TableTypes;
+using PokerProfile.Types;
 using PokerProfileBuilder.Properties;
 
 

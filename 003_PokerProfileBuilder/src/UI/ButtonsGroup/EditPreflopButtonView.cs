@@ -177,4 +177,8 @@ namespace PokerProfileBuilder.UI.ButtonsGroup
 	}
 
 	public delegate void FillButtonClickEventHandler(object sender, FillButtonClickEventArgs e);
+
+	public class FillButtonClickEventArgs : EventArgs
+	{
+	}
 }

@@ -1,9 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using PokerProfile.Card;
 using PokerProfile.Data;
-using PokerProfile.Environment;
 using PokerProfileBuilder.UI.ExtendedDataGrid;
 using PokerProfileBuilder.Properties;
 

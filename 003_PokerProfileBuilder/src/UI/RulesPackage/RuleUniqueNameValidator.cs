@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Specialized;
-using PokerProfile.Data.Tools;
 using PokerProfile.Data.RulesPackage;
-using PokerProfile.Data.RulesPackage.Package;
 
 namespace PokerProfileBuilder.UI.RulesPackage {
 	/// <summary>

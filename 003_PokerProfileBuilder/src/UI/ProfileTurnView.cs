@@ -1,0 +1,16 @@
+using PokerProfile.Data;
+
+namespace PokerProfileBuilder.UI
+{
+    /// <summary>
+    /// The Turn tab: the rules of the turn hand groups, shown as the Flop tab shows the flop's.
+    /// </summary>
+    public class ProfileTurnView : ProfileFlopView
+    {
+        public ActionRules TurnRules
+        {
+            get { return FlopRules; }
+            set { FlopRules = value; }
+        }
+    }
+}
