@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 using DraveZa.Properties;
-using PokerToolkit;
 using System.Runtime.InteropServices;
 using System.Drawing.Imaging;
 

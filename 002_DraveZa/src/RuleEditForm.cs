@@ -217,9 +217,9 @@ namespace DraveZa
             else
                 this.parametersComboBox.SelectedIndex = 0;
 
-            // Undefined means the caller is creating a new rule, so the first condition is
+            // Null means the caller is creating a new rule, so the first condition is
             // preselected.
-            if (this.condition != ConditionType.Undefined)
+            if (this.condition != ConditionType.Null)
               this.conditionsComboBox.SelectedValue = this.condition;
             else
             this.conditionsComboBox.SelectedIndex = 0;

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Drawing;
-using PokerTracker2.Overlay;
 
 namespace DraveZa
 {

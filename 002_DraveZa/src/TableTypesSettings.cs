@@ -4,7 +4,6 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using System.Drawing;
-using LanmeMex;
 
 namespace DraveZa
 {
