@@ -97,6 +97,86 @@ namespace PokerAdviser.UnitTests
             Assert.IsEmpty(debugInfo.PackageRuleName);
         }
 
+        [Test]
+        public void TestFlopRule()
+        {
+            PokerProfile.Data.Profile profile = MakeProfile();
+            int ruleId = GetGroupId("AhAd7c5s2h");
+            profile.FlopRules.Items[ruleId].RecommendedActions[PositionTypes.Button].Items[PotStateTypes.Check] = new PokerProfile.Data.Action(ActionTypes.Bet);
+
+            IPPLAdviceDebugInfo debugInfo;
+            IPPLAdviceInfo info = GetAdvice(profile, MakeGameState("AhAd", "7c5s2h", PPL_PotState.PPL_PotState_Check), out debugInfo);
+
+            Assert.AreEqual(ruleId, debugInfo.RuleId);
+            Assert.AreEqual("7c5s2h", debugInfo.BoardCards);
+            Assert.AreEqual(PPL_Advice.PPL_Advice_Bet, info.Advice);
+            Assert.AreEqual((PPL_AdviceType)0, info.AdviceType);
+        }
+
+        /// <summary>
+        /// A checked turn is bluffed at the percent of the table's type, but only against no more
+        /// opponents than the profile's limit.
+        /// </summary>
+        [Test]
+        public void TestBluffing()
+        {
+            PokerProfile.Data.Profile profile = MakeProfile();
+            PlayingStyle style = new PlayingStyle();
+            style.Styles["Loose"] = 100;
+            profile.Bluffing.BluffingItems[BluffingTypes.Turn] = style;
+            profile.Bluffing.MaxPlayers = 4;
+
+            GameStateTestImpl gameState = MakeGameState("AhAd", "7c5s2hJd", PPL_PotState.PPL_PotState_Check);
+            gameState.TableTypeName = "Loose";
+            IPPLAdviceDebugInfo debugInfo;
+            IPPLAdviceInfo info = GetAdvice(profile, gameState, out debugInfo);
+
+            Assert.AreEqual(PPL_Advice.PPL_Advice_Bet, info.Advice);
+            Assert.AreEqual(PPL_AdviceType.PPL_ADVICETYPE_BLUFFING, info.AdviceType);
+
+            // Five players are four opponents; a limit of three stops the bluff.
+            profile.Bluffing.MaxPlayers = 3;
+            info = GetAdvice(profile, gameState, out debugInfo);
+
+            Assert.AreEqual(PPL_Advice.PPL_Advice_Fold, info.Advice);
+            Assert.AreEqual((PPL_AdviceType)0, info.AdviceType);
+        }
+
+        /// <summary>
+        /// A pair is no slow-play or check-raise hand type of its own, so the Undefined entries
+        /// decide for it.
+        /// </summary>
+        [Test]
+        public void TestSlowPlay()
+        {
+            PokerProfile.Data.Profile profile = MakeProfile();
+            PlayingStyle style = new PlayingStyle();
+            style.Styles[string.Empty] = 100;
+            profile.SlowPlay.Items[HandTypes.Undefined] = style;
+
+            IPPLAdviceDebugInfo debugInfo;
+            IPPLAdviceInfo info = GetAdvice(profile, MakeGameState("AhAd", "7c5s2h", PPL_PotState.PPL_PotState_Raised), out debugInfo);
+
+            Assert.AreEqual(PPL_Advice.PPL_Advice_Raise, info.Advice);
+            Assert.AreEqual(PPL_AdviceType.PPL_ADVICETYPE_SLOWPLAY, info.AdviceType);
+        }
+
+        [Test]
+        public void TestCheckRaise()
+        {
+            PokerProfile.Data.Profile profile = MakeProfile();
+            CheckRaiseItem.CheckRaiseData data = new CheckRaiseItem.CheckRaiseData();
+            data.PlayingStyle = new PlayingStyle();
+            data.PlayingStyle.Styles[string.Empty] = 100;
+            profile.CheckRaise.Items[RoundTypes.River].Items[HandTypes.Undefined] = data;
+
+            IPPLAdviceDebugInfo debugInfo;
+            IPPLAdviceInfo info = GetAdvice(profile, MakeGameState("AhAd", "7c5s2hJd9s", PPL_PotState.PPL_PotState_Check), out debugInfo);
+
+            Assert.AreEqual(PPL_Advice.PPL_Advice_Bet, info.Advice);
+            Assert.AreEqual(PPL_AdviceType.PPL_ADVICETYPE_CHECKRAISE, info.AdviceType);
+        }
+
         #region Helpers
 
         /// <summary>
@@ -140,6 +220,19 @@ namespace PokerAdviser.UnitTests
             }
 
             return rule;
+        }
+
+        /// <summary>
+        /// The Id of the group the analyzer puts the cards in ("AhAd7c5s2h": hole cards first).
+        /// </summary>
+        private static int GetGroupId(string cards)
+        {
+            HandsAnalyze.HandsAnalyzer analyzer = new HandsAnalyze.HandsAnalyzer();
+            foreach (IPPLCard card in ParseCards(cards))
+            {
+                analyzer.AddCard(new PokerProfile.Data.Cards.Card(PokerProfile.Data.Cards.Face.GetFace(card.Face), PokerProfile.Data.Cards.Suit.GetSuit(card.Suit)));
+            }
+            return analyzer.HandGroup.Id;
         }
 
         private static IPPLAdviceInfo GetAdvice(PokerProfile.Data.Profile profile, IPPLGameState gameState, out IPPLAdviceDebugInfo debugInfo)

@@ -92,6 +92,7 @@ namespace PokerAdviser.UnitTests
             HandsAnalyzer handsAnalyzer = new HandsAnalyzer();
             HandGroupsProvider groupProvider = new HandGroupsProvider();
             List<Card> testCards;
+            Assert.IsNotEmpty(groupProvider.FlopHandGroups.Items);
 
             foreach (HandGroup handGroup in groupProvider.FlopHandGroups.Items  )
             {
@@ -122,6 +123,7 @@ namespace PokerAdviser.UnitTests
             HandsAnalyzer handsAnalyzer = new HandsAnalyzer();
             HandGroupsProvider groupProvider = new HandGroupsProvider();
             List<Card> testCards;
+            Assert.IsNotEmpty(groupProvider.TurnHandGroups.Items);
 
             foreach (HandGroup handGroup in groupProvider.TurnHandGroups.Items)
             {
@@ -149,6 +151,7 @@ namespace PokerAdviser.UnitTests
             HandsAnalyzer handsAnalyzer = new HandsAnalyzer();
             HandGroupsProvider groupProvider = new HandGroupsProvider();
             List<Card> testCards;
+            Assert.IsNotEmpty(groupProvider.RiverHandGroups.Items);
 
             foreach (HandGroup handGroup in groupProvider.RiverHandGroups.Items)
             {
@@ -175,6 +178,35 @@ namespace PokerAdviser.UnitTests
 
             }
 
+        }
+
+        /// <summary>
+        /// A hand of each kind, hole cards first, lands in a group whose HandText starts with the
+        /// name of that kind.
+        /// </summary>
+        [TestCase("No pair", "Kc9d2s5h7c")]
+        [TestCase("Pair", "AhAd7c5s2h")]
+        [TestCase("Two pairs", "Ad6c6dAcKd")]
+        [TestCase("Trips", "8c8s8h7s5c")]
+        [TestCase("Straight", "9h8d7c6s5hKd")]
+        [TestCase("Wheel straight", "Ah2d3c4s5h")]
+        [TestCase("Flush", "AhKh2h7h9h3c4d")]
+        [TestCase("Full house", "QcQdQs7h7d")]
+        [TestCase("Quads", "9d9s9h9cKc")]
+        [TestCase("Straight flush", "9h8h7h6h5h")]
+        [TestCase("Royal flush", "AsKsQsJsTs")]
+        [TestCase("Flush draw", "Ah5h9h2hKc")]
+        [TestCase("Straight draw", "9h8d7c6s2h")]
+        public void TestHandKinds(string kind, string cards)
+        {
+            HandsAnalyzer handsAnalyzer = new HandsAnalyzer();
+            foreach (Card card in ParseCards(cards))
+                handsAnalyzer.AddCard(card);
+
+            HandGroup res = handsAnalyzer.HandGroup;
+
+            Assert.IsNotNull(res, "For cards: {0}", cards);
+            StringAssert.StartsWith(kind + ":", res.HandText, "For cards: {0}", cards);
         }
 
         /// <summary>

@@ -184,6 +184,8 @@ namespace PokerProfile.Data.HandGroups
 
         /// <summary>
         /// The family of hands a group belongs to. Each is one bit, so the adapters ask for several families with one mask.
+        /// Straight and TwoPair name the families of the straight and two-pairs adapters (Blank and TwoPairs), so the
+        /// profile finds their slow-play and check-raise hand types.
         /// </summary>
         [Flags]
         public enum HandCardsGroups
@@ -203,14 +205,14 @@ namespace PokerProfile.Data.HandGroups
             NoPair = 1 << 12,
             OnePairFirstCard = 1 << 13,
             Overs = 1 << 14,
-            Straight = 1 << 15,
+            Straight = Blank,
             StraightDraw = 1 << 16,
             StraightFlush = 1 << 17,
             StrongPlayer = 1 << 18,
             SuitedConnectorsFirstCard = 1 << 19,
             SuitedConnectorsSecond = 1 << 20,
             Trips = 1 << 21,
-            TwoPair = 1 << 22,
+            TwoPair = TwoPairs,
             TwoPairs = 1 << 23,
             WeakPlayer = 1 << 24,
             WheelStraightDraw = 1 << 25
