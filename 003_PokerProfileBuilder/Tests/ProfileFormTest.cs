@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using NUnit.Framework;
 using PokerProfile;
@@ -11,6 +10,7 @@ using PokerProfile.Data.HandGroups;
 using PokerProfileBuilder.Config;
 using PokerProfileBuilder.UI;
 using PokerProfileBuilder.UI.StatusBox;
+using static PokerProfileBuilder.Tests.BuilderScript;
 
 namespace PokerProfileBuilder.Tests
 {
@@ -26,11 +26,7 @@ namespace PokerProfileBuilder.Tests
         [SetUp]
         public void Init()
         {
-            userDataPath = Path.Combine(Path.GetTempPath(), "PokerProfileBuilder.Tests." + Guid.NewGuid().ToString("N"));
-            // Mono puts Application.LocalUserAppDataPath, so the user config, under XDG_DATA_HOME.
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", userDataPath);
-            UserConfig.Reload();
-            StatusBoxController.Instance.IsAborted = false;
+            userDataPath = UseNewUserConfig();
             File.Delete(ProfilePath("Gamma"));
             ProfileController.Instance.SaveProfile(new Profile(), ProfilePath("Alpha"));
             ProfileController.Instance.SaveProfile(new Profile(), ProfilePath("Beta"));
@@ -215,6 +211,7 @@ namespace PokerProfileBuilder.Tests
         public void FourColorDeckIsKeptAcrossARestart()
         {
             bool isChecked = false;
+            bool isViewFourColor = false;
             new BuilderScript()
                 .Dialog(OpenProfile("Alpha"))
                 .Main(form =>
@@ -229,10 +226,12 @@ namespace PokerProfileBuilder.Tests
                 .Main(form =>
                 {
                     isChecked = Field<MenuItem>(form, "menuItemSettingsFourColorDeck").Checked;
+                    isViewFourColor = Field<ProfilePreflopView>(form, "profilePreflopView").IsFourColorDeck;
                     Click(form, "menuItemFileExit");
                 })
                 .Run();
             Assert.That(isChecked, Is.True);
+            Assert.That(isViewFourColor, Is.True);
         }
 
         private static string ProfilePath(string name)
@@ -241,46 +240,11 @@ namespace PokerProfileBuilder.Tests
         }
 
         /// <summary>
-        /// Picks the profile in the Open Profile dialog and presses OK.
-        /// </summary>
-        private static Action<Form> OpenProfile(string name)
-        {
-            return dialog =>
-            {
-                Find<ListBox>(dialog).SelectedItem = name;
-                dialog.AcceptButton.PerformClick();
-            };
-        }
-
-        private static void Click(ProfileForm form, string menuItemName)
-        {
-            Field<MenuItem>(form, menuItemName).PerformClick();
-        }
-
-        /// <summary>
         /// The Bluffing tab's spinner for the most opponents to bluff against.
         /// </summary>
         private static NumericUpDown MaxPlayers(ProfileForm form)
         {
             return Field<NumericUpDown>(Field<ProfileBluffingView>(form, "profileBluffingView"), "numericUpDownMaxPlayers");
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        private static T Find<T>(Control parent) where T : Control
-        {
-            foreach (Control control in parent.Controls)
-            {
-                T found = control as T ?? Find<T>(control);
-                if (found != null)
-                {
-                    return found;
-                }
-            }
-            return null;
         }
     }
 }

@@ -30,8 +30,8 @@ namespace PokerProfile.Data
     }
 
     /// <summary>
-    /// Seat positions, numbered from the small blind as the table reports them. The short names are
-    /// the same values as the long ones.
+    /// Seat positions: the blinds, then the button and the positions the builder lists after it,
+    /// BTN to UTG_1. The short names are the same values as the long ones.
     /// </summary>
     public enum PositionTypes
     {
@@ -40,13 +40,13 @@ namespace PokerProfile.Data
         SB = SmallBlind,
         BigBlind = 2,
         BB = BigBlind,
-        UnderTheGun = 3,
+        Button = 3,
+        BTN = Button,
         Early = 4,
         Middle = 5,
         Late = 6,
         Cutoff = Late,
-        Button = 7,
-        BTN = Button,
+        UnderTheGun = 7,
         First = 8,
         Last = 9,
         UTG_1 = Last,

@@ -49,11 +49,11 @@ namespace Public
         PPL_PlayerPosition_Null = 0,
         PPL_PlayerPosition_SmallBlind = 1,
         PPL_PlayerPosition_BigBlind = 2,
-        PPL_PlayerPosition_UnderTheGun = 3,
+        PPL_PlayerPosition_Button = 3,
         PPL_PlayerPosition_Early = 4,
         PPL_PlayerPosition_Middle = 5,
         PPL_PlayerPosition_Late = 6,
-        PPL_PlayerPosition_Button = 7,
+        PPL_PlayerPosition_UnderTheGun = 7,
         PPL_PlayerPosition_First = 8,
         PPL_PlayerPosition_Last = 9
     }

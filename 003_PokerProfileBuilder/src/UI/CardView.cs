@@ -68,7 +68,7 @@ namespace PokerProfileBuilder.UI {
 				// Images are found relative to the assembly's folder, not the working directory.
 				string path = System.Reflection.Assembly.GetExecutingAssembly().Location;
 				path = System.IO.Path.GetDirectoryName(path);
-				path += pathImages;
+				path += pathImages.Replace('\\', Path.DirectorySeparatorChar);
 				path += this.card.Text;
 				// The file name is the card Text plus a suffix. For Text "X": Large gives "X.bmp"
 				// and SmallFourColorDeck gives "X4_small.bmp".

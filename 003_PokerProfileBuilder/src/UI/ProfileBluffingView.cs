@@ -513,9 +513,7 @@ namespace PokerProfileBuilder.UI
 
                 UpdateBluffingItems();
 
-                // The old grid is removed but never disposed, and its GridDataModified handler is
-                // not wired onto the new grid, so edits in the rebuilt grid raise no
-                // ControlDataModified.
+                // The old grid is removed but never disposed.
                 Controls.Remove(bluffingConditionGrid);
 
                 bluffingConditionGrid = new ProfileBluffingConditionGrid.ProfileBluffingConditionGrid();
@@ -529,7 +527,7 @@ namespace PokerProfileBuilder.UI
                 bluffingConditionGrid.Name = "bluffingConditionGrid";
                 bluffingConditionGrid.Size = size;
                 bluffingConditionGrid.TabIndex = 2;
-
+                bluffingConditionGrid.GridDataModified += new System.EventHandler(this.bluffingConditionGrid_GridDataModified);
 
                 Controls.Add(bluffingConditionGrid);
 

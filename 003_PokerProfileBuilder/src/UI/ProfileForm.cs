@@ -181,7 +181,8 @@ namespace PokerProfileBuilder.UI
 		this.UpdateRecentFilesMenu();
         if (Config.UserConfig.Instance.IsFourColorDeck)
         {
-          this.menuItemSettingsFourColorDeck.Checked = true;
+          // The click ticks the unticked menu item and passes the setting to the street views.
+          this.menuItemSettingsFourColorDeck_Click(this, EventArgs.Empty);
         }
         if (!PokerProfileBuilder.UI.StatusBox.StatusBoxController.Instance.IsAborted)
         {

@@ -1,4 +1,5 @@
 using PokerProfile.Data;
+using PokerProfile.Data.HandGroups;
 
 namespace PokerProfileBuilder.UI
 {
@@ -11,6 +12,11 @@ namespace PokerProfileBuilder.UI
         {
             get { return FlopRules; }
             set { FlopRules = value; }
+        }
+
+        protected override HandGroupsBase HandGroups
+        {
+            get { return HandGroupsProvider.Instance.TurnHandGroups; }
         }
     }
 }

@@ -46,11 +46,29 @@ namespace PokerProfileBuilder.Config.ButtonsGroup
         private ButtonSettingsCollection items = new ButtonSettingsCollection();
 
         /// <summary>
-        /// A new, empty set for the preflop buttons.
+        /// A new set for the preflop buttons: Fold, Call, Raise and AllIn, each filling every
+        /// position and pot state with its action.
         /// </summary>
         public static ButtonSetSettings DefaultPreflopSettings
         {
-            get { return new ButtonSetSettings(); }
+            get
+            {
+                ButtonSetSettings settings = new ButtonSetSettings();
+                foreach (ActionTypes type in new ActionTypes[] { ActionTypes.Fold, ActionTypes.Call, ActionTypes.Raise, ActionTypes.AllIn })
+                {
+                    ButtonSettings buttonSettings = new ButtonSettings();
+                    buttonSettings.ButtonName = type.ToString();
+                    foreach (KeyedListEntry<PositionTypes, RecommendedAction> position in buttonSettings.ActionRule.RecommendedActions.Entries)
+                    {
+                        foreach (KeyedListEntry<PotStateTypes, PokerProfile.Data.Action> potState in position.Value.Items.Entries)
+                        {
+                            potState.Value.Type = type;
+                        }
+                    }
+                    settings.Items.Add(buttonSettings);
+                }
+                return settings;
+            }
         }
 
         /// <summary>

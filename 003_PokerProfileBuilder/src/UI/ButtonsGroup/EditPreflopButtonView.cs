@@ -178,7 +178,21 @@ namespace PokerProfileBuilder.UI.ButtonsGroup
 
 	public delegate void FillButtonClickEventHandler(object sender, FillButtonClickEventArgs e);
 
+	/// <summary>
+	/// The rule of the fill button that was clicked.
+	/// </summary>
 	public class FillButtonClickEventArgs : EventArgs
 	{
+		private PokerProfile.Data.ActionRule actionRule;
+
+		public FillButtonClickEventArgs(PokerProfile.Data.ActionRule actionRule)
+		{
+			this.actionRule = actionRule;
+		}
+
+		public PokerProfile.Data.ActionRule ActionRule
+		{
+			get { return actionRule; }
+		}
 	}
 }

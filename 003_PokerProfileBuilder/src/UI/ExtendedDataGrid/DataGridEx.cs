@@ -282,7 +282,12 @@ namespace PokerProfileBuilder.UI.ExtendedDataGrid
            // The new data row is empty; the row description fills and reads its own cell values
            // through its DataGridEx reference.
            DataRow dataRow = dataTable.NewRow();
+           // Mono's grid, once shown, edits the first row of an empty table before laying it out,
+           // fails, and then takes no more clicks; unbound while that row is added, it does not.
+           bool isFirstRow = dataTable.Rows.Count == 0;
+           if (isFirstRow) { dataGrid.DataSource = null; }
            dataTable.Rows.Add(dataRow);
+           if (isFirstRow) { dataGrid.DataSource = dataTable; }
 
            // Set after the data row exists, so the row description can find a matching table row
            // when it uses this reference.

@@ -6,7 +6,7 @@ namespace PokerProfileBuilder.UI.ExtendedDataGrid
 {
     /// <summary>
     /// One cell of a DataGridExRow: the text a column style draws, in its own colours when they
-    /// are set.
+    /// are set, else in its row's.
     /// </summary>
     public class DataGridExCell
     {
@@ -45,25 +45,25 @@ namespace PokerProfileBuilder.UI.ExtendedDataGrid
 
         public Color ForeColor
         {
-            get { return foreColor; }
+            get { return foreColor.IsEmpty && row != null ? row.ForeColor : foreColor; }
             set { foreColor = value; }
         }
 
         public Color BackColor
         {
-            get { return backColor; }
+            get { return backColor.IsEmpty && row != null ? row.BackColor : backColor; }
             set { backColor = value; }
         }
 
         public Color SelectedForeColor
         {
-            get { return selectedForeColor; }
+            get { return selectedForeColor.IsEmpty && row != null ? row.SelectedForeColor : selectedForeColor; }
             set { selectedForeColor = value; }
         }
 
         public Color SelectedBackColor
         {
-            get { return selectedBackColor; }
+            get { return selectedBackColor.IsEmpty && row != null ? row.SelectedBackColor : selectedBackColor; }
             set { selectedBackColor = value; }
         }
     }

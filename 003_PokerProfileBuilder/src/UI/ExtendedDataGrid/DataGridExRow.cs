@@ -6,7 +6,7 @@ namespace PokerProfileBuilder.UI.ExtendedDataGrid
 {
     /// <summary>
     /// Describes one row of a DataGridEx: its cells keyed by column mapping name and the colours
-    /// used where a cell sets none.
+    /// used where a cell sets none, the window's colours unless set.
     /// </summary>
     public class DataGridExRow
     {
@@ -17,10 +17,10 @@ namespace PokerProfileBuilder.UI.ExtendedDataGrid
 
         private Hashtable cellDescriptions = new Hashtable();
         private DataGridEx dataGridEx;
-        private Color foreColor;
-        private Color backColor;
-        private Color selectedForeColor;
-        private Color selectedBackColor;
+        private Color foreColor = SystemColors.WindowText;
+        private Color backColor = SystemColors.Window;
+        private Color selectedForeColor = SystemColors.HighlightText;
+        private Color selectedBackColor = SystemColors.Highlight;
 
         public DataGridEx DataGridEx
         {

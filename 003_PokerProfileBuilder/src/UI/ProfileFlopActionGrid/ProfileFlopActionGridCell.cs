@@ -1,27 +1,35 @@
+using System;
 using PokerProfile.Data;
 using PokerProfileBuilder.UI.ExtendedDataGrid;
 
 namespace PokerProfileBuilder.UI.ProfileFlopActionGrid {
     /// <summary>
-    /// The action of one position in one pot state. For now it only holds the action; the actions
-    /// to pick from come with the flop tab's contents.
+    /// The action of one position in one pot state, picked from the action types; a pick changes
+    /// the type of the rule's own action, so its other settings stay.
     /// </summary>
     public class ProfileFlopActionGridCell : DataGridExComboBoxCell {
 
         PotStateTypes potState;
+        PokerProfile.Data.Action action;
 
         public PotStateTypes PotState {
             get { return potState; }
         }
 
         public PokerProfile.Data.Action Action {
-            get { return (PokerProfile.Data.Action) Value; }
+            get { return action; }
         }
 
         public ProfileFlopActionGridCell ( string mappingName, PokerProfile.Data.Action action, PotStateTypes potState,
-                                           ProfileFlopActionGridRow row )
-            : base( mappingName, action, new object[0] ) {
+                                           DataGridExRow row )
+            : base( mappingName, action.Type, Enum.GetValues( typeof( ActionTypes ) ) ) {
+            this.action   = action;
             this.potState = potState;
+        }
+
+        public override void OnIndexChanged ( object sender, DataGridExComboBoxCellIndexChangedEventArgs e ) {
+            action.Type = (ActionTypes) Enum.GetValues( typeof( ActionTypes ) ).GetValue( e.SelectedIndex );
+            base.OnIndexChanged( sender, e );
         }
     }
 }
