@@ -134,16 +134,21 @@ namespace DraveZa.Tests
 					if (form.Modal && form.Visible && !seen.Contains(form))
 					{
 						seen.Add(form);
-						try
+						// Mono ticks no timer while its tick runs: the answer runs in the window's own
+						// loop, so the windows that it opens get the next answers.
+						form.BeginInvoke((MethodInvoker)delegate
 						{
-							Assert.That(queue.Count, Is.GreaterThan(0), "unexpected window: " + Text(form));
-							queue.Dequeue()(form);
-						}
-						catch (Exception ex)
-						{
-							failure = failure ?? ex;
-							form.Close();
-						}
+							try
+							{
+								Assert.That(queue.Count, Is.GreaterThan(0), "unexpected window: " + Text(form));
+								queue.Dequeue()(form);
+							}
+							catch (Exception ex)
+							{
+								failure = failure ?? ex;
+								form.Close();
+							}
+						});
 					}
 				}
 			};

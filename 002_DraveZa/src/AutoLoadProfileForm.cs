@@ -554,6 +554,9 @@ namespace DraveZa
 			// discarded and rebuilt, one per table type. Type names become DataTable column names,
 			// so they must be unique.
 			profileComboBox.Visible = false;
+			// Mono's DataGrid loses its current cell for good when rows are added to its bound
+			// table, so the table is filled unbound and bound again at the end.
+			settingsDataGrid.DataSource = null;
 
 			settingsDataTable.Rows.Clear();
 			settingsDataTable.Columns.Clear();
@@ -594,6 +597,8 @@ namespace DraveZa
 
 				settingsDataTable.Rows.Add(row);
 			}
+
+			settingsDataGrid.DataSource = settingsDataTable;
 		}
 
 		//------------------------------------------------------------
@@ -1023,6 +1028,8 @@ namespace DraveZa
 				profileComboBox.Tag = null;
 
 				UpdateControlsData();
+				// The grid shows the opened settings, whether or not their table types file changed.
+				RefreshSettingsGrid();
 				updateUIState(false);
 			}
 		}

@@ -104,6 +104,8 @@ namespace DraveZa
 
 		private void InitializeDefault()
 		{
+			// A new user gets the default poker clients, with no hand-history folder yet.
+			HandHistorySettings = new HandHistorySettings[0];
 		}
 
 		public void Save()
@@ -316,28 +318,28 @@ namespace DraveZa
                     setting.HandHistoryFolder = string.Empty;
                     handHistorySettings.Add(setting.PokerClientId, setting);
                 }
-                else if (!handHistorySettings.ContainsKey(2))
+                if (!handHistorySettings.ContainsKey(2))
                 {
                     HandHistorySettings setting = new HandHistorySettings();
                     setting.PokerClientId = 2;
                     setting.HandHistoryFolder = string.Empty;
                     handHistorySettings.Add(setting.PokerClientId, setting);
                 }
-                else if (!handHistorySettings.ContainsKey(28))
+                if (!handHistorySettings.ContainsKey(28))
                 {
                     HandHistorySettings setting = new HandHistorySettings();
                     setting.PokerClientId = 28;
                     setting.HandHistoryFolder = string.Empty;
                     handHistorySettings.Add(setting.PokerClientId, setting);
                 }
-                else if (!handHistorySettings.ContainsKey(35))
+                if (!handHistorySettings.ContainsKey(35))
                 {
                     HandHistorySettings setting = new HandHistorySettings();
                     setting.PokerClientId = 35;
                     setting.HandHistoryFolder = string.Empty;
                     handHistorySettings.Add(setting.PokerClientId, setting);
                 }
-                else if (!handHistorySettings.ContainsKey(34))
+                if (!handHistorySettings.ContainsKey(34))
                 {
                     HandHistorySettings setting = new HandHistorySettings();
                     setting.PokerClientId = 34;

@@ -86,7 +86,7 @@ namespace DraveZa
 		}
 	}
 
-	public class PlayerType
+	public class PlayerType : ITypeWithRules
 	{
 		private ArrayList rules = new ArrayList();
 		private string name;

@@ -1,19 +1,48 @@
 using System;
-using System.Windows.Forms;
 
 namespace DraveZa
 {
 	/// <summary>
 	/// The editor of a table types settings file (.tbltypes).
 	/// </summary>
-	public class TableTypesForm : Form
+	public class TableTypesForm : TypesForm
 	{
-		private string filePath;
-
-		public string FilePath
+		public TableTypesForm()
+			: base("Table Types", typeof(TableTypesSettings), Config.TableTypeSettingsFolder, "tbltypes",
+				"Table types settings files (*.tbltypes)|*.tbltypes", Properties.Resources.string_tabletypesform_messageboxtitle)
 		{
-			get { return filePath; }
-			set { filePath = value; }
+		}
+
+		private TableTypesSettings TableTypesSettings
+		{
+			get { return (TableTypesSettings)settings; }
+		}
+
+		protected override ITypeWithRules[] Types
+		{
+			get { return TableTypesSettings.TableTypes; }
+		}
+
+		protected override ITypeWithRules GetTypeByName(string name)
+		{
+			return TableTypesSettings.GetTypeByName(name);
+		}
+
+		protected override void AddType(string name)
+		{
+			TableType tableType = new TableType();
+			tableType.Name = name;
+			TableTypesSettings.AddTableType(tableType);
+		}
+
+		protected override void RemoveType(ITypeWithRules type)
+		{
+			TableTypesSettings.RemoveTableType((TableType)type);
+		}
+
+		protected override StatisticsVariable[] GetStatisticsVariables(StatisticsSettings statisticsSettings)
+		{
+			return statisticsSettings.TableStatistics.TableStatisticsVariables;
 		}
 	}
 }

@@ -144,7 +144,7 @@ namespace DraveZa
 	/// <summary>
 	/// Тип стола
 	/// </summary>
-	public class TableType
+	public class TableType : ITypeWithRules
 	{
 		private string name;
 		private string pictureFilePath;
