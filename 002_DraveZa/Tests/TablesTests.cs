@@ -17,10 +17,14 @@ namespace DraveZa.Tests
 	/// windows into the window list of the native stand-in, and the test plays the clients' hook.
 	/// </summary>
 	[TestFixture, Apartment(System.Threading.ApartmentState.STA)]
-	public class TablesTests
+	public partial class TablesTests
 	{
 		private const string StarsTable = "0x1001 0 1 100 120 900 700 PokerStarsTableFrameClass | Lalande - 0.01/0.02 No Limit Hold'em";
 		private const string StarsTitle = "Lalande - 0.01/0.02 No Limit Hold'em";
+		/// <summary>
+		/// The table's dealer chat, empty until a hand is played.
+		/// </summary>
+		private const string StarsChat = "0x1003 0x1001 1 110 600 890 690 RichEdit20W |";
 		private const string NobleTitle = "Gorgeous 3 - 0.02/0.04 NL Hold'em";
 		private const int WM_SOURCEPOSCHANGED = 0x401;
 		private const int WM_DESTROYSOURCE = 0x402;
@@ -44,11 +48,12 @@ namespace DraveZa.Tests
 		{
 			Environment.SetEnvironmentVariable("DRAVEZA_WINDOWS", WindowList);
 			File.Delete(WindowList);
-			Client("PokerStars/PokerStars.exe", StarsTable, "0x1002 0 1 0 0 600 400 #32770 | PokerStars Lobby");
+			Client("PokerStars/PokerStars.exe", StarsTable, StarsChat, "0x1002 0 1 0 0 600 400 #32770 | PokerStars Lobby");
 			Client("Noble Poker\\casino.exe", "0x2001 0 1 300 200 1100 760 PTIODEVICE | " + NobleTitle, "0x2002 0x2001 1 320 220 418 326 PTIODEVICE |",
 				"0x2003 0 1 0 0 800 600 PTIODEVICE | Noble Poker: Nickname: Ace77 Lobby");
 			Config.Reload();
 			Config.Instance.AutoConnect = false;
+			dealer = null;
 			form = new DraveZaForm();
 			form.Show();
 			Application.DoEvents();
@@ -157,7 +162,7 @@ namespace DraveZa.Tests
 		public void CheckingATableAttachesIt()
 		{
 			Table table = Attach(StarsTitle);
-			Assert.That(User.Get<CaptureProfile[]>(table, "captureProfiles"), Has.Length.EqualTo(1));
+			Assert.That(User.Get<CaptureProfile[]>(table, "captureProfiles"), Has.Length.EqualTo(2));
 			Assert.That(GetDashboard(table.Hwnd), Is.EqualTo(User.Get<CallbackWindowForm>(form, "callbackWindow").Handle));
 			Assert.That(table.TopForm.Visible && table.BottomForm.Visible, Is.True);
 			Assert.That(table.TopForm.Bounds, Is.EqualTo(new Rectangle(100, 100, 800, 20)));

@@ -898,6 +898,7 @@ namespace DraveZa
                     XmlSerializer cpserializer = new XmlSerializer(typeof(ProfilesRepository));
                     table.CaptureProfiles = ((ProfilesRepository)cpserializer.Deserialize(f)).Profiles;
                 }
+                table.ReadParserSettings(Config.Instance.PokerFeedsService.GetHandHistoryParserSettings(table.PokerClientId));
 
                 // Overlay is set only when CreateOverlay returns a non-zero DC. If it stays null,
                 // DetachFromTable skips DestroyOverlay.

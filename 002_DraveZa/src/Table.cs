@@ -1,11 +1,25 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.IO.Compression;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using DraveZa.Adviser;
+using DraveZa.PokerProfileDebugger;
+using DraveZa.Properties;
+using PokerProfile.Data;
+using Public;
 
 namespace DraveZa
 {
 	/// <summary>
 	/// A poker client's table window found by the scan, with the panels and the native capture
-	/// attached to it.
+	/// attached to it. The captured lines that the client's parser settings recognise make up the
+	/// hand being played; when it is the player's turn the table's adviser is asked and its advice
+	/// is shown on the top panel and given to the profile debugger.
 	/// </summary>
 	public class Table
 	{
@@ -24,6 +38,16 @@ namespace DraveZa
 		/// Created once and held for the table's life, because native code calls it.
 		/// </summary>
 		private OutputCallback outputCallback;
+		private PokerEvent[] pokerEvents = new PokerEvent[0];
+		private Hand hand;
+		private PokerAdviserAdapter adviser;
+		private string autoLoadProfileSettings = Config.Instance.DefaultAutoLoadProfileSettings;
+		private string autoRatePlayerSettings = Config.Instance.DefaultPlayerTypeSettings;
+		private PokerProfileDebuggerController debugger;
+		/// <summary>
+		/// Whether the debugger's current entry holds an advice, to be committed before the next.
+		/// </summary>
+		private bool debugEntryFilled;
 
 		public Table(IntPtr hwnd, string title, int pokerClientId, int lanvoRaId, string applicationPath)
 		{
@@ -87,8 +111,92 @@ namespace DraveZa
 		}
 
 		/// <summary>
-		/// The captured text is shown on the bottom panel. Native code calls this on its own
-		/// thread.
+		/// The hand being played, null before the first hand starts.
+		/// </summary>
+		public Hand Hand
+		{
+			get { return hand; }
+		}
+
+		/// <summary>
+		/// The round of the hand: the board cards dealt tell it.
+		/// </summary>
+		public HANDROUND Round
+		{
+			get
+			{
+				if (hand == null)
+				{
+					return HANDROUND.EMPTY;
+				}
+				return hand.River >= 0 ? HANDROUND.RIVER : hand.Turn >= 0 ? HANDROUND.TURN : hand.Flop1 >= 0 ? HANDROUND.FLOP : HANDROUND.PREFLOP;
+			}
+		}
+
+		/// <summary>
+		/// The name of the auto-load settings (AutoLoadSettings\name.autload) that choose the
+		/// adviser's profile.
+		/// </summary>
+		public string AutoLoadProfileSettings
+		{
+			get { return autoLoadProfileSettings; }
+			set
+			{
+				autoLoadProfileSettings = value;
+				if (adviser != null)
+				{
+					using (FileStream file = new FileStream(Path.Combine(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "AutoLoadSettings"), value + ".autload"), FileMode.Open, FileAccess.Read))
+					{
+						adviser.AutoLoadProfileSettings = (AutoLoadProfileSettings)new XmlSerializer(typeof(AutoLoadProfileSettings)).Deserialize(file);
+					}
+				}
+			}
+		}
+
+		public string AutoRatePlayerSettings
+		{
+			get { return autoRatePlayerSettings; }
+			set { autoRatePlayerSettings = value; }
+		}
+
+		/// <summary>
+		/// Takes the client's parser settings as the feed service sends them (gzip XML) and gets
+		/// the table's adviser ready.
+		/// </summary>
+		public void ReadParserSettings(byte[] bytes)
+		{
+			using (GZipStream settings = new GZipStream(new MemoryStream(bytes), CompressionMode.Decompress))
+			{
+				pokerEvents = ((HandHistoryParserSettings)new XmlSerializer(typeof(HandHistoryParserSettings)).Deserialize(settings)).PokerEvents;
+			}
+			adviser = new PokerAdviserAdapter();
+			AutoLoadProfileSettings = autoLoadProfileSettings;
+		}
+
+		/// <summary>
+		/// Opens the table's profile debugger, with an empty history.
+		/// </summary>
+		public void ShowDebugger()
+		{
+			if (debugger == null)
+			{
+				debugger = new PokerProfileDebuggerController();
+			}
+			debugger.Show();
+			debugEntryFilled = false;
+		}
+
+		public void HideDebugger()
+		{
+			if (debugger != null)
+			{
+				debugger.Hide();
+			}
+		}
+
+		/// <summary>
+		/// The captured text is shown on the bottom panel and read on the panels' thread. Native
+		/// code calls this on its own thread.
 		/// </summary>
 		private void Output(string text, int source, IntPtr lParam)
 		{
@@ -96,6 +204,279 @@ namespace DraveZa
 			if (form != null)
 			{
 				form.ShowOutput(text);
+				form.BeginInvoke(new MethodInvoker(delegate { Read(text); }));
+			}
+		}
+
+		/// <summary>
+		/// The first poker event whose template matches the line is applied to the hand.
+		/// </summary>
+		private void Read(string line)
+		{
+			foreach (PokerEvent pokerEvent in pokerEvents)
+			{
+				Match match = pokerEvent.Regex.Match(line);
+				if (match.Success)
+				{
+					Apply(pokerEvent.Type, match);
+					PlaySound(pokerEvent.Type);
+					if (hand != null && topForm != null)
+					{
+						Player next = NextToAct();
+						topForm.ShowAdvice(next != null && next == hand.Player ? Advise() : null);
+					}
+					return;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The template's groups name what the line tells: player, seat, chips and cards.
+		/// </summary>
+		private void Apply(ParserEventType type, Match match)
+		{
+			string player = match.Groups["player"].Value;
+			double chips = match.Groups["chips"].Success ? Double.Parse(match.Groups["chips"].Value, CultureInfo.InvariantCulture) : 0;
+			int[] cards = Cards(match.Groups["cards"].Value);
+			switch (type)
+			{
+				case ParserEventType.LimitHandInfo:
+				case ParserEventType.NoLimitHandInfo:
+				case ParserEventType.PotLimitHandInfo:
+				case ParserEventType.TournamentLimitHandInfo:
+				case ParserEventType.TournamentNoLimitHandInfo:
+				case ParserEventType.TournamentPotLimitHandInfo:
+					hand = new Hand();
+					adviser.NewGame();
+					return;
+			}
+			if (hand == null)
+			{
+				return;
+			}
+			switch (type)
+			{
+				case ParserEventType.DealerPlace:
+					hand.ButtonSeat = Int32.Parse(match.Groups["seat"].Value);
+					break;
+				case ParserEventType.Seat:
+					hand.AddPlayer(Int32.Parse(match.Groups["seat"].Value), player, chips);
+					break;
+				case ParserEventType.BigBlind:
+					hand.BigBlind = chips;
+					hand.AddAction(ACTION.BIGBLIND, player, chips, Round);
+					break;
+				case ParserEventType.SmallBlind:
+					hand.AddAction(ACTION.SMALLBLIND, player, chips, Round);
+					break;
+				case ParserEventType.Ante:
+					hand.AddAction(ACTION.ANTE, player, chips, Round);
+					break;
+				case ParserEventType.Post:
+					hand.AddAction(ACTION.POST, player, chips, Round);
+					break;
+				case ParserEventType.Fold:
+					hand.AddAction(ACTION.FOLD, player, chips, Round);
+					break;
+				case ParserEventType.Check:
+					hand.AddAction(ACTION.CHECK, player, chips, Round);
+					break;
+				case ParserEventType.Call:
+					hand.AddAction(ACTION.CALL, player, chips, Round);
+					break;
+				case ParserEventType.Bet:
+					hand.AddAction(ACTION.BET, player, chips, Round);
+					break;
+				case ParserEventType.Raise:
+					hand.AddAction(ACTION.RAISE, player, chips, Round);
+					break;
+				case ParserEventType.AllIn:
+					hand.AddAction(ACTION.ALLIN, player, chips, Round);
+					break;
+				case ParserEventType.Deal:
+					hand.SetPocketCards(player, cards[0], cards[1]);
+					break;
+				case ParserEventType.Flop:
+					hand.Flop1 = cards[0];
+					hand.Flop2 = cards[1];
+					hand.Flop3 = cards[2];
+					break;
+				case ParserEventType.Turn:
+					hand.Turn = cards[0];
+					break;
+				case ParserEventType.River:
+					hand.River = cards[0];
+					break;
+				case ParserEventType.Wins:
+					hand.SetWinner(player, chips);
+					break;
+				case ParserEventType.ShowCards:
+					hand.SetOpponentCards(player, cards[0], cards[1]);
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Cards written as face and suit, e.g. "Ah Kd", as indexes 0..51 (suit * 13 + face - 2,
+		/// in Card's suit order).
+		/// </summary>
+		private static int[] Cards(string text)
+		{
+			List<int> cards = new List<int>();
+			foreach (string card in text.Split(new char[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				cards.Add("scdh".IndexOf(Char.ToLower(card[1])) * 13 + "23456789TJQKA".IndexOf(Char.ToUpper(card[0])));
+			}
+			return cards.ToArray();
+		}
+
+		/// <summary>
+		/// The hand's players clockwise from the seat after the button, the button last.
+		/// </summary>
+		public Player[] SeatOrder()
+		{
+			List<Player> players = new List<Player>(hand.Players);
+			players.Sort(delegate(Player a, Player b) { return (a.Seat <= hand.ButtonSeat ? a.Seat + 1000 : a.Seat).CompareTo(b.Seat <= hand.ButtonSeat ? b.Seat + 1000 : b.Seat); });
+			return players.ToArray();
+		}
+
+		/// <summary>
+		/// The player whose turn it is: after the last to act this round (the first after the
+		/// button when nobody has), the next who has neither folded nor gone all in; nobody once
+		/// each of them has acted and put in as much as the others (to a thousandth: the sums of
+		/// chips are not exact).
+		/// </summary>
+		private Player NextToAct()
+		{
+			Player[] order = SeatOrder();
+			List<Player> active = new List<Player>();
+			Dictionary<Player, double> putIn = new Dictionary<Player, double>();
+			List<Player> acted = new List<Player>();
+			int last = -1;
+			foreach (Player player in order)
+			{
+				active.Add(player);
+				putIn[player] = 0;
+			}
+			foreach (Action action in hand.Actions)
+			{
+				if (action.Player == null)
+				{
+					continue;
+				}
+				if (action.ActionType == ACTION.FOLD || action.ActionType == ACTION.ALLIN)
+				{
+					active.Remove(action.Player);
+				}
+				if (action.Round == Round)
+				{
+					putIn[action.Player] += Math.Max(action.Chips, 0);
+					last = Array.IndexOf(order, action.Player);
+					if (action.ActionType != ACTION.SMALLBLIND && action.ActionType != ACTION.BIGBLIND && action.ActionType != ACTION.ANTE && action.ActionType != ACTION.POST)
+					{
+						acted.Add(action.Player);
+					}
+				}
+			}
+			double most = 0;
+			foreach (double chips in putIn.Values)
+			{
+				most = Math.Max(most, chips);
+			}
+			if (active.Count < 2 || active.TrueForAll(delegate(Player player) { return acted.Contains(player) && most - putIn[player] < 0.001; }))
+			{
+				return null;
+			}
+			for (int i = 1; i <= order.Length; i++)
+			{
+				Player player = order[(last + i) % order.Length];
+				if (active.Contains(player))
+				{
+					return player;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The adviser's advice for the hand as it stands; the debugger, when open, gets it as an
+		/// entry of its history.
+		/// </summary>
+		private IPPLAdviceInfo Advise()
+		{
+			IPPLAdviceDebugInfo debugInfo;
+			IPPLAdviceInfo advice = adviser.GetAdvice(this, out debugInfo);
+			if (debugger != null && debugInfo != null)
+			{
+				if (debugEntryFilled)
+				{
+					debugger.NewDebugEntry();
+				}
+				debugger.SetRound((RoundTypes)debugInfo.HandRound);
+				debugger.SetPlayerCards(debugInfo.PlayerCards);
+				debugger.SetBoardCards(debugInfo.BoardCards);
+				debugger.SetPosition((PositionTypes)debugInfo.PlayerPosition);
+				debugger.SetPotState((PotStateTypes)debugInfo.PotState);
+				debugger.SetPlayersCount(debugInfo.PlayersCount);
+				debugger.SetPotPlayersCount(debugInfo.PotPlayersCount);
+				debugger.SetCallersInPot(debugInfo.CallersInPot);
+				debugger.SetBigBlind(debugInfo.BigBlind);
+				debugger.SetPot(debugInfo.Pot);
+				debugger.SetLastBet(debugInfo.LastBet);
+				debugger.SetPlayerStack(debugInfo.PlayerStack);
+				debugger.SetOpponentStack(debugInfo.OpponentStack);
+				debugger.SetPotOdds(debugInfo.PotOdds);
+				debugger.SetTableTypeName(debugInfo.TableTypeName);
+				debugger.SetProfileName(debugInfo.ProfileName);
+				debugger.SetRuleID(debugInfo.RuleId);
+				debugger.SetPackageRuleName(debugInfo.PackageRuleName);
+				debugger.SetAdvice((AdviceTypes)debugInfo.Advice);
+				debugger.SetAdviceType((AdviceTypeTypes)debugInfo.AdviceType);
+				debugger.SetBetAdvice(debugInfo.BetAdvice);
+				debugEntryFilled = true;
+			}
+			return advice;
+		}
+
+		/// <summary>
+		/// Plays the sound set for the game event in the preferences, if sounds are on.
+		/// </summary>
+		private static void PlaySound(ParserEventType type)
+		{
+			string name = null;
+			switch (type)
+			{
+				case ParserEventType.Bet:
+					name = Resources.string_soundsettings_gameevent_bet;
+					break;
+				case ParserEventType.Check:
+					name = Resources.string_soundsettings_gameevent_check;
+					break;
+				case ParserEventType.Call:
+					name = Resources.string_soundsettings_gameevent_call;
+					break;
+				case ParserEventType.Raise:
+					name = Resources.string_soundsettings_gameevent_raise;
+					break;
+				case ParserEventType.Fold:
+					name = Resources.string_soundsettings_gameevent_fold;
+					break;
+				case ParserEventType.Deal:
+					name = Resources.string_soundsettings_gameevent_deal;
+					break;
+			}
+			if (name == null || !Config.Instance.EnableSounds)
+			{
+				return;
+			}
+			foreach (SoundNotification sound in Config.Instance.SoundNotifications)
+			{
+				if (sound.Name == name && sound.PlaySound && !String.IsNullOrEmpty(sound.FilePath))
+				{
+					// A bare file name is in the sound folder beside the executable, as the
+					// preferences show it.
+					Winmm.PlaySoundW(Path.Combine(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), PreferencesForm.DefaultSoundFolder), sound.FilePath), IntPtr.Zero, Winmm.SND_FILENAME | Winmm.SND_ASYNC);
+				}
 			}
 		}
 

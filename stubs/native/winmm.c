@@ -1,10 +1,12 @@
 /*
  * Stand-in for winmm.dll's PlaySoundW, with which DraveZa plays its sound files (the Play button of the
- * sound preferences). There is no sound device here: it checks that the named file is a WAVE file and
- * plays nothing. DraveZa.exe.config maps winmm.dll to this library (libdravezastubs.so).
+ * sound preferences, the game events at a table). There is no sound device here: it notes the file it is
+ * asked to play, a line in the file that the environment variable DRAVEZA_SOUNDS names (if set), checks
+ * that it is a WAVE file and plays nothing. DraveZa.exe.config maps winmm.dll to this library (libdravezastubs.so).
  */
 #include <stdint.h>
 #include <stdio.h>
+#include <stdlib.h>
 #include <string.h>
 
 typedef uint16_t WCHAR;
@@ -42,6 +44,11 @@ int32_t PlaySoundW(const WCHAR *sound, intptr_t module, int32_t flags)
 	}
 	path[n] = 0;
 
+	if (getenv("DRAVEZA_SOUNDS") && (file = fopen(getenv("DRAVEZA_SOUNDS"), "a")) != NULL)
+	{
+		fprintf(file, "%s\n", path);
+		fclose(file);
+	}
 	file = fopen(path, "rb");
 	if (file == NULL)
 		return 0;

@@ -24,5 +24,18 @@ namespace DraveZa.PokerProfileDebugger
 		{
 			get { return adviceHistoryView.AdviceHistory; }
 		}
+
+		/// <summary>
+		/// Closing the window hides it: the table's debugger shows it again.
+		/// </summary>
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			base.OnFormClosing(e);
+			if (e.CloseReason == CloseReason.UserClosing)
+			{
+				e.Cancel = true;
+				Hide();
+			}
+		}
 	}
 }

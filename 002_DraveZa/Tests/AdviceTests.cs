@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using NUnit.Framework;
+using PokerProfile;
+using PokerProfile.Data;
+
+namespace DraveZa.Tests
+{
+	/// <summary>
+	/// An attached PokerStars table plays the hand of the stand-in's dealer chat
+	/// (stubs/hands/2.txt): DraveZa reads it with the client's parser settings and advises.
+	/// </summary>
+	public partial class TablesTests
+	{
+		private Queue<string> dealer;
+
+		/// <summary>
+		/// The dealer says the hand's lines up to the one that starts so, each waited for until
+		/// the table has captured it.
+		/// </summary>
+		private void Play(Table table, string until)
+		{
+			if (dealer == null)
+			{
+				dealer = new Queue<string>(File.ReadAllLines(Path.Combine(User.Folder, "hands/2.txt")).Where(line => !line.StartsWith("#")));
+			}
+			string said;
+			do
+			{
+				said = dealer.Dequeue();
+				string line = File.ReadAllLines(WindowList).First(window => window.Contains(StarsChat.Substring(0, 14)));
+				ChangeWindows(line, line.Substring(0, line.IndexOf('|') + 1) + " " + said);
+				Assert.That(() => Shown(table.BottomForm), Is.EqualTo(said).After(5000, 20));
+				Application.DoEvents();
+			}
+			while (!said.StartsWith(until));
+		}
+
+		private static string Advice(Table table)
+		{
+			return User.Get<Label>(table.TopForm, "adviceLabel").Text;
+		}
+
+		private static object DebuggerView(Table table)
+		{
+			return User.Get<object>(User.Get<object>(User.Get<object>(table, "debugger"), "pokerProfileDebuggerForm"), "adviceHistoryView");
+		}
+
+		[Test]
+		public void PanelShowsTheAdviceWhenThePlayerIsToActAndTheDebuggerListsIt()
+		{
+			Table table = Attach(StarsTitle);
+			User.Click(table.TopForm, "debuggerButton");
+			Play(table, "Dealt to Hero");
+			Assert.That(Advice(table), Is.EqualTo("Fold"));
+			Play(table, "Hero: raises");
+			Assert.That(Advice(table), Is.Empty);
+			Play(table, "Cleo: bets");
+			Assert.That(Advice(table), Is.EqualTo("Fold"));
+
+			object view = DebuggerView(table);
+			ListView rows = User.Get<ListView>(view, "listViewAdviceHistory");
+			Assert.That(rows.Items.Cast<ListViewItem>().Select(row => string.Join("|", row.SubItems[0].Text, row.SubItems[1].Text, row.SubItems[2].Text, row.SubItems[3].Text, row.SubItems[4].Text, row.SubItems[15].Text.Split(' ')[0])),
+				Is.EqualTo(new string[] { "Flop|AhKd|Ks7c2d|Under the gun|Raised|15", "Preflop|AhKd||Under the gun|No action|92" }));
+			rows.Items[1].Selected = true;
+			User.Call(view, "menuItemCopy_Click", null, EventArgs.Empty);
+			Assert.That(Clipboard.GetText(), Does.StartWith("Round: Preflop; " + Environment.NewLine + "Player Cards: AhKd; "));
+			User.Call(view, "menuItemClearAll_Click", null, EventArgs.Empty);
+			Assert.That(rows.Items, Is.Empty);
+		}
+
+		[Test]
+		public void GameSettingsChooseTheAutoLoadSettingsAndSoTheProfile()
+		{
+			Profile raiser = (Profile)ProfileController.Instance.GetProfileByName("Default").Clone();
+			raiser.PreFlopRules.Items.GetValue(91).RecommendedActions[PositionTypes.UnderTheGun].Items[PotStateTypes.Check] = new PokerProfile.Data.Action(ActionTypes.Raise);
+			string profile = Path.Combine(ProfileController.Instance.DefaultProfileFolderPath, "Raiser.ppf");
+			string settings = Path.Combine(User.Folder, "AutoLoadSettings/Raiser.autload");
+			ProfileController.Instance.SaveProfile(raiser, profile);
+			File.WriteAllText(settings, File.ReadAllText(Path.Combine(User.Folder, "AutoLoadSettings/Default.autload")).Replace("<string>Default</string>", "<string>Raiser</string>"));
+			try
+			{
+				Table table = Attach(StarsTitle);
+				User.Answering(() => User.Click(table.TopForm, "settingsButton"), dialog =>
+				{
+					User.Get<ComboBox>(dialog, "autoLoadProfileSettingsComboBox").SelectedItem = "Raiser";
+					User.Click(dialog, "okButton");
+				});
+				Play(table, "Dealt to Hero");
+				Assert.That(Advice(table), Is.EqualTo("Raise"));
+			}
+			finally
+			{
+				File.Delete(profile);
+				File.Delete(settings);
+			}
+		}
+
+		[Test]
+		public void GameEventsPlayTheirSoundsWhileSoundsAreOn()
+		{
+			string played = Path.Combine(User.Home, "sounds.log");
+			Environment.SetEnvironmentVariable("DRAVEZA_SOUNDS", played);
+			Table table = Attach(StarsTitle);
+			Play(table, "Cleo: bets");
+			Assert.That(File.ReadAllLines(played).Select(Path.GetFileName), Is.EqualTo(new string[] { "Deal 1.wav", "Raise 1.wav", "Fold 1.wav", "Call 1.wav", "Call 1.wav", "Check 1.wav", "Bet 1.wav" }));
+			Assert.That(File.ReadAllLines(played).Last(), Is.EqualTo(Path.Combine(User.Folder, "SOUND", "Bet 1.wav")));
+			Config.Instance.EnableSounds = false;
+			Play(table, "Hero: calls");
+			Assert.That(File.ReadAllLines(played), Has.Length.EqualTo(7));
+		}
+	}
+}
