@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using NUnit.Framework;
 using PokerProfile;
@@ -31,12 +32,23 @@ namespace DraveZa.Tests
 			do
 			{
 				said = dealer.Dequeue();
+				Say(table, said);
+			}
+			while (!said.StartsWith(until));
+		}
+
+		/// <summary>
+		/// The dealer says the lines, each waited for until the table has captured it.
+		/// </summary>
+		private void Say(Table table, params string[] lines)
+		{
+			foreach (string said in lines)
+			{
 				string line = File.ReadAllLines(WindowList).First(window => window.Contains(StarsChat.Substring(0, 14)));
 				ChangeWindows(line, line.Substring(0, line.IndexOf('|') + 1) + " " + said);
 				Assert.That(() => Shown(table.BottomForm), Is.EqualTo(said).After(5000, 20));
 				Application.DoEvents();
 			}
-			while (!said.StartsWith(until));
 		}
 
 		private static string Advice(Table table)
@@ -111,6 +123,22 @@ namespace DraveZa.Tests
 			Config.Instance.EnableSounds = false;
 			Play(table, "Hero: calls");
 			Assert.That(File.ReadAllLines(played), Has.Length.EqualTo(7));
+		}
+
+		[Test]
+		public void BottomPanelShowsTheOddsOfThePlayersCardsAndTheBoard()
+		{
+			Table table = Attach(StarsTitle);
+			Label odds = User.Get<Label>(table.BottomForm, "statisticsLabel");
+			string[] headsUp = { "Table 'Lalande' 6-max Seat #1 is the button", "Seat 1: Anna ($2.00 in chips)", "Seat 2: Hero ($2.00 in chips)", "Anna: posts small blind $0.01", "Hero: posts big blind $0.02" };
+			Say(table, "PokerStars Hand #2: Hold'em No Limit ($0.01/$0.02)");
+			Say(table, headsUp);
+			Say(table, "Dealt to Hero [As Ah]");
+			Assert.That(double.Parse(Regex.Match(odds.Text, "^Chance of winning: ([0-9.]+)%$").Groups[1].Value), Is.InRange(80d, 90d));
+			Say(table, "PokerStars Hand #3: Hold'em No Limit ($0.01/$0.02)");
+			Say(table, headsUp);
+			Say(table, "Dealt to Hero [7s 7h]", "Anna: calls $0.01", "Hero: checks", "*** FLOP *** [7d Kc 2s]");
+			Assert.That(odds.Text, Does.EndWith("   Your hand: Three of a kind   Chance of getting: Four of a kind 2.1% (1 Outs) Fullhouse 14.9% (6 Outs)"));
 		}
 	}
 }

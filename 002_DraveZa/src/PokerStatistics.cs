@@ -249,7 +249,7 @@ namespace DraveZa
 						turnCombinationsInfo[i] = (COMBINATION_INFO)Marshal.PtrToStructure(ptr,typeof(COMBINATION_INFO));
 						// The pointer steps one struct at a time, so entry i starts i * structSize
 						// bytes into the buffer.
-						ptr = new IntPtr(ptr.ToInt32() + structSize);
+						ptr = new IntPtr(ptr.ToInt64() + structSize);
 					}
 
 					riverCombinationsInfo = new COMBINATION_INFO[9];
@@ -257,7 +257,7 @@ namespace DraveZa
 					for( int i = 0; i < riverCombinationsInfo.Length; i++)
 					{
 						riverCombinationsInfo[i] = (COMBINATION_INFO)Marshal.PtrToStructure( ptr, typeof(COMBINATION_INFO));
-						ptr = new IntPtr(ptr.ToInt32() + structSize);
+						ptr = new IntPtr(ptr.ToInt64() + structSize);
 					}
 
 					// PtrToStructure copies each entry, so the native buffers can be freed once
@@ -316,7 +316,7 @@ namespace DraveZa
 				{
 					// Entries are copied out one struct at a time before the buffer is freed.
 					riverCombinationsInfo[i] = (COMBINATION_INFO)Marshal.PtrToStructure( ptr, typeof(COMBINATION_INFO));
-					ptr = new IntPtr(ptr.ToInt32() + structSize);
+					ptr = new IntPtr(ptr.ToInt64() + structSize);
 				}
 
 				Marshal.FreeCoTaskMem( pRiverCombinationsInfo);

@@ -220,6 +220,11 @@ namespace DraveZa
 				{
 					Apply(pokerEvent.Type, match);
 					PlaySound(pokerEvent.Type);
+					// Flop, Turn, River and Deal change the cards.
+					if (pokerEvent.Type >= ParserEventType.Flop && pokerEvent.Type <= ParserEventType.Deal)
+					{
+						Calculate();
+					}
 					if (hand != null && topForm != null)
 					{
 						Player next = NextToAct();
@@ -396,6 +401,31 @@ namespace DraveZa
 				}
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// Works out the odds of the player's cards and the board for the bottom panel, against
+		/// the players still in the hand. StatisticsInfo's card ids are the hand's indexes plus
+		/// one, 0 for a card not dealt.
+		/// </summary>
+		private void Calculate()
+		{
+			if (hand == null || hand.Player == null || bottomForm == null)
+			{
+				return;
+			}
+			StatisticsInfo statistics = new StatisticsInfo();
+			statistics.Preflop1 = hand.Player.Card1 + 1;
+			statistics.Preflop2 = hand.Player.Card2 + 1;
+			statistics.Flop1 = hand.Flop1 + 1;
+			statistics.Flop2 = hand.Flop2 + 1;
+			statistics.Flop3 = hand.Flop3 + 1;
+			statistics.Turn = hand.Turn + 1;
+			statistics.River = hand.River + 1;
+			statistics.PlayersCount = new GameStateAdapter(this).PotPlayersCount;
+			statistics.SimulateOnly = false;
+			statistics.Calculate();
+			bottomForm.ShowStatistics(statistics);
 		}
 
 		/// <summary>
