@@ -201,7 +201,7 @@ namespace DraveZa
 		private void Output(string text, int source, IntPtr lParam)
 		{
 			TableBottomForm form = bottomForm;
-			if (form != null)
+			if (form != null && form.IsHandleCreated && !form.IsDisposed)
 			{
 				form.ShowOutput(text);
 				form.BeginInvoke(new MethodInvoker(delegate { Read(text); }));
@@ -236,6 +236,17 @@ namespace DraveZa
 		}
 
 		/// <summary>
+		/// The betting events and the actions they add to the hand.
+		/// </summary>
+		private static readonly Dictionary<ParserEventType, ACTION> BettingActions = new Dictionary<ParserEventType, ACTION>
+		{
+			{ ParserEventType.SmallBlind, ACTION.SMALLBLIND }, { ParserEventType.BigBlind, ACTION.BIGBLIND }, { ParserEventType.Ante, ACTION.ANTE },
+			{ ParserEventType.Post, ACTION.POST }, { ParserEventType.Fold, ACTION.FOLD }, { ParserEventType.Check, ACTION.CHECK },
+			{ ParserEventType.Call, ACTION.CALL }, { ParserEventType.Bet, ACTION.BET }, { ParserEventType.Raise, ACTION.RAISE },
+			{ ParserEventType.AllIn, ACTION.ALLIN }
+		};
+
+		/// <summary>
 		/// The template's groups name what the line tells: player, seat, chips and cards.
 		/// </summary>
 		private void Apply(ParserEventType type, Match match)
@@ -259,6 +270,11 @@ namespace DraveZa
 			{
 				return;
 			}
+			ACTION action;
+			if (BettingActions.TryGetValue(type, out action))
+			{
+				hand.AddAction(action, player, chips, Round);
+			}
 			switch (type)
 			{
 				case ParserEventType.DealerPlace:
@@ -269,34 +285,6 @@ namespace DraveZa
 					break;
 				case ParserEventType.BigBlind:
 					hand.BigBlind = chips;
-					hand.AddAction(ACTION.BIGBLIND, player, chips, Round);
-					break;
-				case ParserEventType.SmallBlind:
-					hand.AddAction(ACTION.SMALLBLIND, player, chips, Round);
-					break;
-				case ParserEventType.Ante:
-					hand.AddAction(ACTION.ANTE, player, chips, Round);
-					break;
-				case ParserEventType.Post:
-					hand.AddAction(ACTION.POST, player, chips, Round);
-					break;
-				case ParserEventType.Fold:
-					hand.AddAction(ACTION.FOLD, player, chips, Round);
-					break;
-				case ParserEventType.Check:
-					hand.AddAction(ACTION.CHECK, player, chips, Round);
-					break;
-				case ParserEventType.Call:
-					hand.AddAction(ACTION.CALL, player, chips, Round);
-					break;
-				case ParserEventType.Bet:
-					hand.AddAction(ACTION.BET, player, chips, Round);
-					break;
-				case ParserEventType.Raise:
-					hand.AddAction(ACTION.RAISE, player, chips, Round);
-					break;
-				case ParserEventType.AllIn:
-					hand.AddAction(ACTION.ALLIN, player, chips, Round);
 					break;
 				case ParserEventType.Deal:
 					hand.SetPocketCards(player, cards[0], cards[1]);
