@@ -227,7 +227,7 @@ namespace DraveZa
 					}
 					if (hand != null && topForm != null)
 					{
-						Player next = NextToAct();
+						Player next = new GameStateAdapter(this).PlayerToAct;
 						topForm.ShowAdvice(next != null && next == hand.Player ? Advise() : null);
 					}
 					return;
@@ -321,74 +321,6 @@ namespace DraveZa
 				cards.Add("scdh".IndexOf(Char.ToLower(card[1])) * 13 + "23456789TJQKA".IndexOf(Char.ToUpper(card[0])));
 			}
 			return cards.ToArray();
-		}
-
-		/// <summary>
-		/// The hand's players clockwise from the seat after the button, the button last.
-		/// </summary>
-		public Player[] SeatOrder()
-		{
-			List<Player> players = new List<Player>(hand.Players);
-			players.Sort(delegate(Player a, Player b) { return (a.Seat <= hand.ButtonSeat ? a.Seat + 1000 : a.Seat).CompareTo(b.Seat <= hand.ButtonSeat ? b.Seat + 1000 : b.Seat); });
-			return players.ToArray();
-		}
-
-		/// <summary>
-		/// The player whose turn it is: after the last to act this round (the first after the
-		/// button when nobody has), the next who has neither folded nor gone all in; nobody once
-		/// each of them has acted and put in as much as the others (to a thousandth: the sums of
-		/// chips are not exact).
-		/// </summary>
-		private Player NextToAct()
-		{
-			Player[] order = SeatOrder();
-			List<Player> active = new List<Player>();
-			Dictionary<Player, double> putIn = new Dictionary<Player, double>();
-			List<Player> acted = new List<Player>();
-			int last = -1;
-			foreach (Player player in order)
-			{
-				active.Add(player);
-				putIn[player] = 0;
-			}
-			foreach (Action action in hand.Actions)
-			{
-				if (action.Player == null)
-				{
-					continue;
-				}
-				if (action.ActionType == ACTION.FOLD || action.ActionType == ACTION.ALLIN)
-				{
-					active.Remove(action.Player);
-				}
-				if (action.Round == Round)
-				{
-					putIn[action.Player] += Math.Max(action.Chips, 0);
-					last = Array.IndexOf(order, action.Player);
-					if (action.ActionType != ACTION.SMALLBLIND && action.ActionType != ACTION.BIGBLIND && action.ActionType != ACTION.ANTE && action.ActionType != ACTION.POST)
-					{
-						acted.Add(action.Player);
-					}
-				}
-			}
-			double most = 0;
-			foreach (double chips in putIn.Values)
-			{
-				most = Math.Max(most, chips);
-			}
-			if (active.Count < 2 || active.TrueForAll(delegate(Player player) { return acted.Contains(player) && most - putIn[player] < 0.001; }))
-			{
-				return null;
-			}
-			for (int i = 1; i <= order.Length; i++)
-			{
-				Player player = order[(last + i) % order.Length];
-				if (active.Contains(player))
-				{
-					return player;
-				}
-			}
-			return null;
 		}
 
 		/// <summary>

@@ -19,6 +19,13 @@ namespace DraveZa.Adviser
 		private Dictionary<Player, double> putIn = new Dictionary<Player, double>();
 		private Dictionary<Player, double> putInRound = new Dictionary<Player, double>();
 		private List<Player> folded = new List<Player>();
+		private List<Player> allIn = new List<Player>();
+		/// <summary>
+		/// The players who have acted this round of their own will (blinds, antes and posts
+		/// aside), and the last player to put in or act this round.
+		/// </summary>
+		private List<Player> acted = new List<Player>();
+		private Player lastActor;
 		private int raises;
 		private int calls;
 		private double pot;
@@ -46,9 +53,13 @@ namespace DraveZa.Adviser
 				{
 					putIn[action.Player] += chips;
 				}
-				if (action.ActionType == ACTION.FOLD)
+				if (action.ActionType == ACTION.FOLD && action.Player != null)
 				{
 					folded.Add(action.Player);
+				}
+				if (action.ActionType == ACTION.ALLIN && action.Player != null)
+				{
+					allIn.Add(action.Player);
 				}
 				if (action.Round != round)
 				{
@@ -57,6 +68,11 @@ namespace DraveZa.Adviser
 				if (action.Player != null)
 				{
 					putInRound[action.Player] += chips;
+					lastActor = action.Player;
+					if (action.ActionType != ACTION.SMALLBLIND && action.ActionType != ACTION.BIGBLIND && action.ActionType != ACTION.ANTE && action.ActionType != ACTION.POST)
+					{
+						acted.Add(action.Player);
+					}
 				}
 				switch (action.ActionType)
 				{
@@ -96,7 +112,7 @@ namespace DraveZa.Adviser
 				{
 					return PPL_PlayerPosition.PPL_PlayerPosition_Null;
 				}
-				Player[] order = table.SeatOrder();
+				Player[] order = SeatOrder();
 				int seat = Array.IndexOf(order, hand.Player);
 				if (seat == order.Length - 1)
 				{
@@ -224,14 +240,69 @@ namespace DraveZa.Adviser
 				{
 					return 0;
 				}
+				double toCall = MostPutInRound - putInRound[hand.Player];
+				return toCall > 0.001 ? pot / toCall : 0;
+			}
+		}
+
+		/// <summary>
+		/// The player whose turn it is: after the last to act this round (the first after the
+		/// button when nobody has), the next who has neither folded nor gone all in; nobody once
+		/// each of them has acted and put in as much as the others (to a thousandth: the sums of
+		/// chips are not exact).
+		/// </summary>
+		public Player PlayerToAct
+		{
+			get
+			{
+				if (hand == null)
+				{
+					return null;
+				}
+				Player[] order = SeatOrder();
+				List<Player> active = new List<Player>(order).FindAll(delegate(Player player) { return !folded.Contains(player) && !allIn.Contains(player); });
+				double most = MostPutInRound;
+				if (active.Count < 2 || active.TrueForAll(delegate(Player player) { return acted.Contains(player) && most - putInRound[player] < 0.001; }))
+				{
+					return null;
+				}
+				int last = Array.IndexOf(order, lastActor);
+				for (int i = 1; i <= order.Length; i++)
+				{
+					Player player = order[(last + i) % order.Length];
+					if (active.Contains(player))
+					{
+						return player;
+					}
+				}
+				return null;
+			}
+		}
+
+		/// <summary>
+		/// The most chips a player has put in this round.
+		/// </summary>
+		private double MostPutInRound
+		{
+			get
+			{
 				double most = 0;
 				foreach (double chips in putInRound.Values)
 				{
 					most = Math.Max(most, chips);
 				}
-				double toCall = most - putInRound[hand.Player];
-				return toCall > 0.001 ? pot / toCall : 0;
+				return most;
 			}
+		}
+
+		/// <summary>
+		/// The hand's players clockwise from the seat after the button, the button last.
+		/// </summary>
+		private Player[] SeatOrder()
+		{
+			List<Player> players = new List<Player>(hand.Players);
+			players.Sort(delegate(Player a, Player b) { return (a.Seat <= hand.ButtonSeat ? a.Seat + 1000 : a.Seat).CompareTo(b.Seat <= hand.ButtonSeat ? b.Seat + 1000 : b.Seat); });
+			return players.ToArray();
 		}
 
 		public IntPtr WindowHandle { get { return table.Hwnd; } }
