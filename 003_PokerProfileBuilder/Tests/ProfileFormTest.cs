@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using NUnit.Framework;
 using PokerProfile;
@@ -160,14 +161,22 @@ namespace PokerProfileBuilder.Tests
         }
 
         [Test]
-        public void RecentProfilesListsWhatWasOpened()
+        public void RecentProfilesListsWhatWasOpenedInOrderAfterARestart()
         {
-            List<string> recent = new List<string>();
-            string caption = null;
+            ProfileController.Instance.SaveProfile(new Profile(), ProfilePath("Gamma"));
             new BuilderScript()
                 .Dialog(OpenProfile("Alpha"))
                 .Main(form => Click(form, "menuItemFileOpen"))
                 .Dialog(OpenProfile("Beta"))
+                .Main(form => Click(form, "menuItemFileOpen"))
+                .Dialog(OpenProfile("Gamma"))
+                .Main(form => Click(form, "menuItemFileExit"))
+                .Run();
+            UserConfig.Reload();
+            List<string> recent = new List<string>();
+            string caption = null;
+            new BuilderScript()
+                .Dialog(OpenProfile("Gamma"))
                 .Main(form =>
                 {
                     MenuItem recentFiles = Field<MenuItem>(form, "menuItemFileRecentFiles");
@@ -175,12 +184,12 @@ namespace PokerProfileBuilder.Tests
                     {
                         recent.Add(item.Text);
                     }
-                    recentFiles.MenuItems[1].PerformClick();
+                    recentFiles.MenuItems[2].PerformClick();
                     caption = form.Text;
                     Click(form, "menuItemFileExit");
                 })
                 .Run();
-            Assert.That(recent, Is.EqualTo(new[] { "Beta", "Alpha" }));
+            Assert.That(recent, Is.EqualTo(new[] { "Gamma", "Beta", "Alpha" }));
             Assert.That(caption, Does.EndWith(" - Alpha"));
         }
 
@@ -232,6 +241,8 @@ namespace PokerProfileBuilder.Tests
                 .Run();
             Assert.That(isChecked, Is.True);
             Assert.That(isViewFourColor, Is.True);
+            // The settings folder is named by the product version, the same for every build.
+            Assert.That(typeof(ProfileForm).Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion, Is.EqualTo("1.0.0"));
         }
 
         private static string ProfilePath(string name)

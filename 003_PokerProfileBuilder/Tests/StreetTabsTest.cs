@@ -57,9 +57,15 @@ namespace PokerProfileBuilder.Tests
             Profile profile = ProfileController.Instance.GetProfileByName("Alpha");
             foreach (ActionRules rules in new[] { profile.PreFlopRules, profile.FlopRules, profile.TurnRules, profile.RiverRules })
             {
-                PositionTypes position = rules == profile.PreFlopRules ? PositionTypes.UnderTheGun : PositionTypes.BTN;
-                Assert.That(rules.Items[1].RecommendedActions[position].Items[PotStateTypes.Limped].Type, Is.EqualTo(ActionTypes.Raise));
-                Assert.That(rules.Items[0].RecommendedActions[position].Items[PotStateTypes.Limped].Type, Is.EqualTo(ActionTypes.Fold));
+                bool preFlop = rules == profile.PreFlopRules;
+                PositionTypes position = preFlop ? PositionTypes.UnderTheGun : PositionTypes.BTN;
+                PotStateTypes potState = preFlop ? PotStateTypes.Limped : PotStateTypes.Raised;
+                Assert.That(rules.Items[1].RecommendedActions[position].Items[potState].Type, Is.EqualTo(ActionTypes.Raise));
+                Assert.That(rules.Items[0].RecommendedActions[position].Items[potState].Type, Is.EqualTo(ActionTypes.Fold));
+                if (!preFlop)
+                {
+                    Assert.That(rules.Items[1].RecommendedActions[position].Items[PotStateTypes.Limped].Type, Is.EqualTo(ActionTypes.Fold));
+                }
             }
         }
 

@@ -57,10 +57,12 @@ namespace PokerProfileBuilder.Config {
 		}
 
 		/// <summary>
-		/// XmlSerializer fills IEnumerable types through a public Add method.
+		/// XmlSerializer fills IEnumerable types through a public Add method, in the stored order,
+		/// so each entry goes last; one already listed (the last profile opened) moves there.
 		/// </summary>
 		public void Add(object obj) {
-			this.Push(obj as string);
+			this.arRecentFiles.Remove(obj);
+			this.arRecentFiles.Add(obj);
 		}
 	}
 }

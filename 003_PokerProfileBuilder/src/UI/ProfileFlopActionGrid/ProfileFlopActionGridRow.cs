@@ -47,10 +47,10 @@ namespace PokerProfileBuilder.UI.ProfileFlopActionGrid {
             // One cell per pot state from Check to RaisedLimpedOrCalled, in enum order, so cells
             // line up with the grid's columns.
             for (PotStateTypes potState = PotStateTypes.Check; potState <= PotStateTypes.RaisedLimpedOrCalled; potState ++) {
-                if (potState != PotStateTypes.Raised) {
-                    // Raised has no column, so states after it move one column left; the state
-                    // right after Raised uses Raised's own column index.
-                    int       colIndex = (potState < PotStateTypes.Raised) ? (int) potState : (int) potState - 1;
+                if (potState != PotStateTypes.Limped) {
+                    // Limped does not occur after the flop and has no column, so states after it
+                    // move one column left; Raised uses Limped's own column index.
+                    int       colIndex = (potState < PotStateTypes.Limped) ? (int) potState : (int) potState - 1;
                     DataGridExColumn col = (DataGridExColumn) grid.Columns[colIndex];
                     PokerProfile.Data.Action rec = recommendedAction.Items[potState];
 
