@@ -165,7 +165,7 @@ namespace DraveZa.Tests
 			Assert.That(User.Get<CaptureProfile[]>(table, "captureProfiles"), Has.Length.EqualTo(2));
 			Assert.That(GetDashboard(table.Hwnd), Is.EqualTo(User.Get<CallbackWindowForm>(form, "callbackWindow").Handle));
 			Assert.That(table.TopForm.Visible && table.BottomForm.Visible, Is.True);
-			Assert.That(table.TopForm.Bounds, Is.EqualTo(new Rectangle(100, 100, 800, 20)));
+			Assert.That(table.TopForm.Bounds, Is.EqualTo(new Rectangle(100, 98, 800, 22)));
 			Assert.That(table.BottomForm.Bounds, Is.EqualTo(new Rectangle(100, 700, 800, 40)));
 			Assert.That(Shown(table.TopForm), Is.EqualTo(StarsTitle));
 			Assert.That(() => Shown(table.BottomForm), Is.EqualTo(StarsTitle).After(5000, 50));
@@ -187,7 +187,7 @@ namespace DraveZa.Tests
 			Table table = Attach(StarsTitle);
 			ChangeWindows("100 120 900 700", "200 150 1200 650");
 			Hook(table.Hwnd, WM_SOURCEPOSCHANGED);
-			Assert.That(table.TopForm.Bounds, Is.EqualTo(new Rectangle(200, 130, 1000, 20)));
+			Assert.That(table.TopForm.Bounds, Is.EqualTo(new Rectangle(200, 128, 1000, 22)));
 			Assert.That(table.BottomForm.Bounds, Is.EqualTo(new Rectangle(200, 650, 1000, 40)));
 		}
 

@@ -18,7 +18,8 @@ namespace DraveZa
 			FormBorderStyle = FormBorderStyle.None;
 			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.Manual;
-			ClientSize = new Size(300, 20);
+			// One line of text, and room for the captions of the top panel's buttons under Mono.
+			ClientSize = new Size(300, 22);
 			textLabel.Dock = DockStyle.Fill;
 			Controls.Add(textLabel);
 		}
