@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using NUnit.Framework;
 
@@ -14,7 +13,7 @@ namespace DraveZa.Tests
 	/// <summary>
 	/// DraveZa finding, attaching and detaching poker tables, tried behind the licence check: the
 	/// test sets the logged-in state. Placeholder poker clients (stubs/poker-client) put their
-	/// windows into the window list of the native stand-in, and the test plays the clients' hook.
+	/// windows into the window list of the native stand-in, which also plays the clients' hook.
 	/// </summary>
 	[TestFixture, Apartment(System.Threading.ApartmentState.STA)]
 	public partial class TablesTests
@@ -26,18 +25,10 @@ namespace DraveZa.Tests
 		/// </summary>
 		private const string StarsChat = "0x1003 0x1001 1 110 600 890 690 RichEdit20W |";
 		private const string NobleTitle = "Gorgeous 3 - 0.02/0.04 NL Hold'em";
-		private const int WM_SOURCEPOSCHANGED = 0x401;
-		private const int WM_DESTROYSOURCE = 0x402;
 		private static readonly string WindowList = Path.Combine(User.Home, "windows.txt");
 		private List<Process> clients = new List<Process>();
 		private DraveZaForm form;
 		private CheckedListBox list;
-
-		[DllImport("libdravezastubs.so")]
-		private static extern IntPtr GetDashboard(IntPtr table);
-
-		[DllImport("libdravezastubs.so", CharSet = CharSet.Unicode)]
-		private static extern IntPtr RegisterWindowMessageW(string name);
 
 		/// <summary>
 		/// A PokerStars table and lobby, a Noble Poker table (with the child that marks it) above
@@ -103,17 +94,6 @@ namespace DraveZa.Tests
 			File.Move(changed, WindowList);
 		}
 
-		/// <summary>
-		/// The client's hook tells the window registered with the table what became of it.
-		/// </summary>
-		private static void Hook(IntPtr table, int notification)
-		{
-			Assembly forms = typeof(Form).Assembly;
-			Type msg = forms.GetType("System.Windows.Forms.Msg");
-			MethodInfo send = forms.GetType("System.Windows.Forms.XplatUI").GetMethod("SendMessage", BindingFlags.Static | BindingFlags.NonPublic, null, new Type[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
-			send.Invoke(null, new object[] { GetDashboard(table), Enum.ToObject(msg, RegisterWindowMessageW("WM_DASHBOARDNOTIFICATION").ToInt32()), new IntPtr(notification), table });
-		}
-
 		private void Scan()
 		{
 			User.Call(form, "tableScanTimer_Tick", form, EventArgs.Empty);
@@ -163,7 +143,6 @@ namespace DraveZa.Tests
 		{
 			Table table = Attach(StarsTitle);
 			Assert.That(User.Get<CaptureProfile[]>(table, "captureProfiles"), Has.Length.EqualTo(2));
-			Assert.That(GetDashboard(table.Hwnd), Is.EqualTo(User.Get<CallbackWindowForm>(form, "callbackWindow").Handle));
 			Assert.That(table.TopForm.Visible && table.BottomForm.Visible, Is.True);
 			Assert.That(table.TopForm.Bounds, Is.EqualTo(new Rectangle(100, 98, 800, 22)));
 			Assert.That(table.BottomForm.Bounds, Is.EqualTo(new Rectangle(100, 700, 800, 40)));
@@ -186,9 +165,8 @@ namespace DraveZa.Tests
 		{
 			Table table = Attach(StarsTitle);
 			ChangeWindows("100 120 900 700", "200 150 1200 650");
-			Hook(table.Hwnd, WM_SOURCEPOSCHANGED);
-			Assert.That(table.TopForm.Bounds, Is.EqualTo(new Rectangle(200, 128, 1000, 22)));
-			Assert.That(table.BottomForm.Bounds, Is.EqualTo(new Rectangle(200, 650, 1000, 40)));
+			Assert.That(() => { Application.DoEvents(); return new Rectangle[] { table.TopForm.Bounds, table.BottomForm.Bounds }; },
+				Is.EqualTo(new Rectangle[] { new Rectangle(200, 128, 1000, 22), new Rectangle(200, 650, 1000, 40) }).After(5000, 50));
 		}
 
 		[Test]
@@ -197,8 +175,7 @@ namespace DraveZa.Tests
 			Table table = Attach(StarsTitle);
 			Form top = table.TopForm, bottom = table.BottomForm;
 			ChangeWindows("0x1001", null);
-			Hook(new IntPtr(0x1001), WM_DESTROYSOURCE);
-			Assert.That(list.Items.Cast<Table>().Select(listed => listed.ToString()), Is.EqualTo(new string[] { NobleTitle }));
+			Assert.That(() => { Application.DoEvents(); return list.Items.Cast<Table>().Select(listed => listed.ToString()); }, Is.EqualTo(new string[] { NobleTitle }).After(5000, 50));
 			Assert.That(top.IsDisposed && bottom.IsDisposed, Is.True);
 		}
 
@@ -210,7 +187,6 @@ namespace DraveZa.Tests
 			list.SetItemChecked(0, false);
 			Assert.That(top.IsDisposed && bottom.IsDisposed, Is.True);
 			Assert.That(table.TopForm, Is.Null);
-			Assert.That(GetDashboard(table.Hwnd), Is.EqualTo(IntPtr.Zero));
 			Assert.That(list.Items, Has.Count.EqualTo(2));
 		}
 
@@ -224,7 +200,6 @@ namespace DraveZa.Tests
 			User.Click(form, "logoutToolStripMenuItem");
 			Assert.That(panels.All(panel => panel.IsDisposed), Is.True);
 			Assert.That(list.CheckedItems, Is.Empty);
-			Assert.That(GetDashboard(new IntPtr(0x1001)), Is.EqualTo(IntPtr.Zero));
 			Assert.That(User.Get<Panel>(form, "loginPanel").Visible, Is.True);
 		}
 	}

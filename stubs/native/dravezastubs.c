@@ -1,6 +1,7 @@
 /*
  * Stand-in for the Windows calls of DraveZa (kernel32, user32, ...) and for the entry points of the product's
- * native DLLs (PokerProSettings.dll, EventHandler.dll, PokerStatistics.dll), which do not exist on Linux.
+ * native DLLs (PokerProSettings.dll, EventHandler.dll, PokerStatistics.dll), which do not exist on Linux; the windows, the
+ * capture and PokerProSettings.dll's hook are in windows.c.
  * DraveZa.exe.config maps those DLL names to this library (libdravezastubs.so) with <dllmap>.
  * Strings are UTF-16, as Mono marshals CharSet.Unicode; handles and IntPtr values are intptr_t.
  */
@@ -66,10 +67,4 @@ intptr_t RegisterWindowMessageW(const WCHAR *name)
 		return 0;
 	memcpy(registeredMessages[registeredMessageCount], name, length * sizeof(WCHAR));
 	return 0xC000 + registeredMessageCount++;
-}
-
-/* PokerProSettings.dll: the hook into the poker clients' windows has nothing to hook here. */
-int32_t InitializeHook(void)
-{
-	return 1;
 }

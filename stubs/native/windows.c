@@ -1,11 +1,12 @@
 /*
- * Stand-in for the desktop's windows as DraveZa's table scan and panels ask user32 about them, and for
- * EventHandler.dll, which captures the text of a poker table. Part of libdravezastubs.so (see dravezastubs.c).
+ * Stand-in for the desktop's windows as DraveZa's table scan and panels ask user32 about them, for
+ * EventHandler.dll, which captures the text of a poker table, and for the hook that PokerProSettings.dll sets into the
+ * poker clients. Part of libdravezastubs.so (see dravezastubs.c).
  * The windows are a list in the text file that the environment variable DRAVEZA_WINDOWS names, read again at each
  * call, one window a line, the top of the z-order first (stubs/poker-client writes its windows there):
  *     pid hwnd parent visible left top right bottom class | text
  * parent 0 is a top-level window; numbers may be written 0x... A table's dashboard registration (WM_REGISTERDASHBOARD)
- * is kept here, and GetDashboard tells it to whoever plays the poker client's hook.
+ * is kept here, and the hook tells the dashboard when its table moves or is gone.
  */
 #include <stdint.h>
 #include <stdio.h>
@@ -13,6 +14,10 @@
 #include <string.h>
 #include <pthread.h>
 #include <unistd.h>
+/* Xlib's Window is an X window id; this file's Window is a window of the list. */
+#define Window XWindow
+#include <X11/Xlib.h>
+#undef Window
 
 typedef uint16_t WCHAR;
 typedef intptr_t (*EnumWindowsCallback)(intptr_t hwnd, intptr_t lParam);
@@ -23,6 +28,10 @@ intptr_t RegisterWindowMessageW(const WCHAR *name);
 #define WM_GETTEXT 0x000D
 #define WM_GETTEXTLENGTH 0x000E
 #define GW_HWNDPREV 3
+#define WM_USER 0x0400
+#define WM_SOURCEPOSCHANGED (WM_USER + 1)
+#define WM_DESTROYSOURCE (WM_USER + 2)
+#define HOOK_INTERVAL 200
 #define MAX_WINDOWS 64
 #define TEXT_LENGTH 512
 
@@ -33,6 +42,7 @@ typedef struct {
 	char className[64], text[TEXT_LENGTH];
 } Window;
 
+/* The windows in the list; -1 when there is no list to read. */
 static int ReadWindows(Window *list)
 {
 	const char *path = getenv("DRAVEZA_WINDOWS");
@@ -40,7 +50,7 @@ static int ReadWindows(Window *list)
 	char line[1024];
 	int count = 0;
 	if (!file)
-		return 0;
+		return -1;
 	while (count < MAX_WINDOWS && fgets(line, sizeof line, file)) {
 		Window *w = &list[count];
 		memset(w, 0, sizeof *w);
@@ -164,10 +174,13 @@ intptr_t SetWindowPos(intptr_t hwnd, intptr_t insertAfter, intptr_t x, intptr_t 
 	return 1;
 }
 
+/* The table's rectangle when the hook last looked, to tell a move. */
 static struct {
 	long table;
 	intptr_t dashboard;
+	int32_t rect[4];
 } dashboards[MAX_WINDOWS];
+static pthread_mutex_t dashboardLock = PTHREAD_MUTEX_INITIALIZER;
 
 static int Dashboard(long table)
 {
@@ -183,23 +196,80 @@ intptr_t SendMessageTimeoutW(intptr_t hwnd, intptr_t message, intptr_t wParam, i
 {
 	Window list[MAX_WINDOWS], *w = Read(list, hwnd);
 	WCHAR text[TEXT_LENGTH];
+	int i;
 	if (!w)
 		return 0;
 	if (message == WM_GETTEXTLENGTH)
 		*result = Widen(w->text, text, TEXT_LENGTH);
 	else if (message == WM_GETTEXT)
 		*result = Widen(w->text, (WCHAR *)lParam, (int)wParam);
-	else if (message == RegisterWindowMessageW(u"WM_REGISTERDASHBOARD"))
-		dashboards[Dashboard(hwnd)].dashboard = lParam ? wParam : 0;
-	else
+	else if (message == RegisterWindowMessageW(u"WM_REGISTERDASHBOARD")) {
+		pthread_mutex_lock(&dashboardLock);
+		i = Dashboard(hwnd);
+		dashboards[i].dashboard = lParam ? wParam : 0;
+		memcpy(dashboards[i].rect, w->rect, sizeof w->rect);
+		pthread_mutex_unlock(&dashboardLock);
+	} else
 		return 0;
 	return 1;
 }
 
-/* Not a Windows call: the window registered as the table's dashboard, 0 if none. */
-intptr_t GetDashboard(intptr_t table)
+/* PokerProSettings.dll */
+
+/* Posts WM_DASHBOARDNOTIFICATION to the dashboard as Mono's X11 driver posts a message: a ClientMessage of type
+ * _SWF_PostMessageAtom to the X window that the form's handle is, holding { window, message, wParam, lParam }. */
+static void Notify(Display *display, intptr_t dashboard, long notification, long table)
 {
-	return dashboards[Dashboard(table)].dashboard;
+	XEvent event;
+	memset(&event, 0, sizeof event);
+	event.xclient.type = ClientMessage;
+	event.xclient.window = dashboard;
+	event.xclient.message_type = XInternAtom(display, "_SWF_PostMessageAtom", False);
+	event.xclient.format = 32;
+	event.xclient.data.l[0] = dashboard;
+	event.xclient.data.l[1] = RegisterWindowMessageW(u"WM_DASHBOARDNOTIFICATION");
+	event.xclient.data.l[2] = notification;
+	event.xclient.data.l[3] = table;
+	XSendEvent(display, dashboard, False, 0, &event);
+	XFlush(display);
+}
+
+/* The hook: each table with a dashboard registered tells it when its rectangle changes (WM_SOURCEPOSCHANGED) and when
+ * its window is gone from the list (WM_DESTROYSOURCE, which ends the registration). */
+static void *Hook(void *display)
+{
+	Window list[MAX_WINDOWS], *w;
+	int i, count;
+	for (;;) {
+		usleep(HOOK_INTERVAL * 1000);
+		if ((count = ReadWindows(list)) < 0)
+			continue;
+		pthread_mutex_lock(&dashboardLock);
+		for (i = 0; i < MAX_WINDOWS; i++) {
+			if (!dashboards[i].dashboard)
+				continue;
+			if (!(w = Find(list, count, dashboards[i].table))) {
+				Notify(display, dashboards[i].dashboard, WM_DESTROYSOURCE, dashboards[i].table);
+				dashboards[i].dashboard = 0;
+			} else if (memcmp(w->rect, dashboards[i].rect, sizeof w->rect) != 0) {
+				memcpy(dashboards[i].rect, w->rect, sizeof w->rect);
+				Notify(display, dashboards[i].dashboard, WM_SOURCEPOSCHANGED, dashboards[i].table);
+			}
+		}
+		pthread_mutex_unlock(&dashboardLock);
+	}
+	return NULL;
+}
+
+/* Starts the hook once, on its own connection to the X display; 0 when there is no display. */
+int32_t InitializeHook(void)
+{
+	static pthread_t thread;
+	static int started;
+	Display *display;
+	if (!started && (display = XOpenDisplay(NULL)))
+		started = pthread_create(&thread, NULL, Hook, display) == 0;
+	return started;
 }
 
 /* EventHandler.dll */
