@@ -44,7 +44,7 @@ namespace DraveZa.Tests
 		{
 			foreach (string said in lines)
 			{
-				string line = File.ReadAllLines(WindowList).First(window => window.Contains(StarsChat.Substring(0, 14)));
+				string line = File.ReadAllLines(WindowList).First(window => window.Contains(StarsChat.Substring(0, 7)));
 				ChangeWindows(line, line.Substring(0, line.IndexOf('|') + 1) + " " + said);
 				Assert.That(() => Shown(table.BottomForm), Is.EqualTo(said).After(5000, 20));
 				Application.DoEvents();
@@ -85,7 +85,7 @@ namespace DraveZa.Tests
 		}
 
 		[Test]
-		public void GameSettingsChooseTheAutoLoadSettingsAndSoTheProfile()
+		public void GameSettingsChooseTheAutoLoadSettingsAndSoTheProfileAndMakeThemTheDefault()
 		{
 			Profile raiser = (Profile)ProfileController.Instance.GetProfileByName("Default").Clone();
 			raiser.PreFlopRules.Items.GetValue(91).RecommendedActions[PositionTypes.UnderTheGun].Items[PotStateTypes.Check] = new PokerProfile.Data.Action(ActionTypes.Raise);
@@ -96,19 +96,47 @@ namespace DraveZa.Tests
 			try
 			{
 				Table table = Attach(StarsTitle);
-				User.Answering(() => User.Click(table.TopForm, "settingsButton"), dialog =>
-				{
-					User.Get<ComboBox>(dialog, "autoLoadProfileSettingsComboBox").SelectedItem = "Raiser";
-					User.Click(dialog, "okButton");
-				});
+				ChooseRaiser(table, false);
 				Play(table, "Dealt to Hero");
 				Assert.That(Advice(table), Is.EqualTo("Raise"));
+				Assert.That(Config.Instance.DefaultAutoLoadProfileSettings, Is.EqualTo("Default"));
+
+				ChooseRaiser(table, true);
+				// The client closes the table and opens another: DraveZa drops the one and finds the other.
+				ChangeWindows("0x1001", "0x1101");
+				Assert.That(() => { Application.DoEvents(); return list.Items.Count; }, Is.EqualTo(1).After(5000, 50));
+				table = Attach(StarsTitle);
+				dealer = null;
+				Play(table, "Dealt to Hero");
+				Assert.That(Advice(table), Is.EqualTo("Raise"));
+				string opened = null;
+				User.Answering(() => User.Click(form, "autoLoadProfileSettingsToolStripMenuItem"), editor =>
+				{
+					opened = ((AutoLoadProfileForm)editor).FilePath;
+					editor.Close();
+				});
+				Assert.That(opened, Is.EqualTo(Path.GetFullPath(settings)));
 			}
 			finally
 			{
 				File.Delete(profile);
 				File.Delete(settings);
+				Config.Instance.DefaultAutoLoadProfileSettings = "Default";
+				Config.Instance.Save();
 			}
+		}
+
+		/// <summary>
+		/// The table's Game Settings choose the auto-load settings Raiser, made the default or not.
+		/// </summary>
+		private static void ChooseRaiser(Table table, bool makeAsDefault)
+		{
+			User.Answering(() => User.Click(table.TopForm, "settingsButton"), dialog =>
+			{
+				User.Get<ComboBox>(dialog, "autoLoadProfileSettingsComboBox").SelectedItem = "Raiser";
+				User.Get<CheckBox>(dialog, "defaultCheckBox").Checked = makeAsDefault;
+				User.Click(dialog, "okButton");
+			});
 		}
 
 		[Test]

@@ -282,6 +282,11 @@ namespace DraveZa
             set { tableName = value; }
         }
 
+        public bool MakeAsDefault
+        {
+            get { return makeAsDefault; }
+        }
+
         private void editPlayerTypeSettingsButton_Click(object sender, EventArgs e)
         {
             PlayerTypesForm playerTypesForm = new PlayerTypesForm();

@@ -75,7 +75,8 @@ namespace DraveZa
 		}
 
 		/// <summary>
-		/// The table's adviser takes the auto-load settings chosen here.
+		/// The table's adviser takes the auto-load settings chosen here; with "Make as Default"
+		/// they also become the default that tables found later take.
 		/// </summary>
 		private void settingsButton_Click(object sender, EventArgs e)
 		{
@@ -88,6 +89,11 @@ namespace DraveZa
 				{
 					table.AutoLoadProfileSettings = settings.AutoLoadProfileSettings;
 					table.AutoRatePlayerSettings = settings.AutoRatePlayerSettings;
+					if (settings.MakeAsDefault)
+					{
+						Config.Instance.DefaultAutoLoadProfileSettings = settings.AutoLoadProfileSettings;
+						Config.Instance.Save();
+					}
 				}
 			}
 		}
