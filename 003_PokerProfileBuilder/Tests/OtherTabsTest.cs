@@ -46,13 +46,7 @@ namespace PokerProfileBuilder.Tests
         {
             userDataPath = UseNewUserConfig();
             ProfileController.Instance.SaveProfile(new Profile(), Path.Combine(ProfileController.Instance.DefaultProfileFolderPath, "Alpha.ppf"));
-            foreach (TableTypesSettingsAdapter settings in TableTypesSettingsFactory.Instance.TableTypesSettings)
-            {
-                if (settings.Name == "Cash")
-                {
-                    settings.IsCurrent = true;
-                }
-            }
+            MakeCurrent("Cash");
         }
 
         [TearDown]
@@ -78,8 +72,10 @@ namespace PokerProfileBuilder.Tests
         public void AnotherTableTypeShowsItsColumns()
         {
             List<string> headers = new List<string>();
+            Control view = null;
             List<string> shown = EditSaveAndReopen("tabPageBluffing", form =>
             {
+                view = Field<Control>(form, "profileBluffingView");
                 ChooseTableTypes(form, "Tournament");
                 headers = Headers(BluffingGrid(form));
                 // The rebuilt grid takes edits: Last to act on the turn, 35% at Short tables.
@@ -94,6 +90,10 @@ namespace PokerProfileBuilder.Tests
             Assert.That(headers, Is.EqualTo(new[] { "Condition", "Short", "Default %" }));
             Assert.That(shown, Is.EqualTo(new[] { "Last to act, no bet", "35%", "0%", "Condition", "Loose", "Tight", "Default %" }));
             Assert.That(ProfileController.Instance.GetProfileByName("Alpha").Bluffing.BluffingItems[BluffingTypes.Turn].Styles["Short"], Is.EqualTo(35));
+            // The closed window's tab no longer follows the table-type settings.
+            DataGridEx closedGrid = Field<DataGridEx>(view, "bluffingConditionGrid");
+            MakeCurrent("Tournament");
+            Assert.That(Field<DataGridEx>(view, "bluffingConditionGrid"), Is.SameAs(closedGrid));
         }
 
         [Test]
@@ -155,6 +155,17 @@ namespace PokerProfileBuilder.Tests
         {
             ComboBox comboBox = Find<ComboBox>(Field<Control>(Field<Control>(form, "profileBluffingView"), "profileTableTypeSettingsView1"));
             comboBox.SelectedIndex = comboBox.FindStringExact(name);
+        }
+
+        private static void MakeCurrent(string name)
+        {
+            foreach (TableTypesSettingsAdapter settings in TableTypesSettingsFactory.Instance.TableTypesSettings)
+            {
+                if (settings.Name == name)
+                {
+                    settings.IsCurrent = true;
+                }
+            }
         }
 
         private static List<string> Headers(DataGridEx grid)

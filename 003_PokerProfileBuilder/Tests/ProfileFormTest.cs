@@ -229,6 +229,10 @@ namespace PokerProfileBuilder.Tests
                     Click(form, "menuItemFileExit");
                 })
                 .Run();
+            // A config held across a reload still saves its own settings.
+            UserConfig config = UserConfig.Instance;
+            UserConfig.Reload();
+            config.Save();
             UserConfig.Reload();
             new BuilderScript()
                 .Dialog(OpenProfile("Alpha"))

@@ -88,8 +88,7 @@ namespace PokerProfileBuilder.Config {
 			{
 				// Instantiate the XmlSerializer
 				XmlSerializer serializer = new XmlSerializer(typeof(UserConfig));
-				// Writes the static instance, whichever object Save is called on.
-				serializer.Serialize(sourceStream, UserConfig.instance);
+				serializer.Serialize(sourceStream, this);
 			}
 		}
 	}

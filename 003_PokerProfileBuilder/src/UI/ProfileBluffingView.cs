@@ -85,8 +85,7 @@ namespace PokerProfileBuilder.UI
             }
 
 
-            // This subscription to a static event is never removed in Dispose, so the factory
-            // keeps this view reachable for as long as it lives.
+            // Removed again in Dispose, so the static factory does not keep the view alive.
             TableTypesSettingsFactory.TableTypeSettingsChanged += new TableTypeSettingsChangedEventHandler(tableTypeSettings_Changed);
             StatusBoxController.Instance.AutoProgressBarrier += 10;
             
@@ -96,6 +95,7 @@ namespace PokerProfileBuilder.UI
         {
             if( disposing )
             {
+                TableTypesSettingsFactory.TableTypeSettingsChanged -= new TableTypeSettingsChangedEventHandler(tableTypeSettings_Changed);
                 if(components != null)
                 {
                     components.Dispose();

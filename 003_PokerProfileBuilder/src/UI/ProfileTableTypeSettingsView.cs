@@ -151,8 +151,8 @@ namespace PokerProfileBuilder.UI
                 {
                     TableTypesSettingsAdapter settings = item as TableTypesSettingsAdapter;
                     // Every factory entry whose name matches, ignoring case, is flagged as
-                    // current; entries that don't match are left unchanged here.
-                    if ( String.Compare( adapter.Name, settings.Name, true ) == 0 )
+                    // current; entries that don't match, or are not adapters, are left unchanged here.
+                    if ( settings != null && String.Compare( adapter.Name, settings.Name, true ) == 0 )
                     {
                         settings.IsCurrent = true;
                     }

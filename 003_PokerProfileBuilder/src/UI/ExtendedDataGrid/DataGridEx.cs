@@ -149,8 +149,14 @@ namespace PokerProfileBuilder.UI.ExtendedDataGrid
         {
             rowDescriptions.Clear();
 
-            // Columns are removed as well as rows; the table style keeps its old column styles,
-            // and they are not added again once columns are finalized.
+            // Columns are removed as well as rows, and their styles with them; the table style is
+            // attached again by the next AddRow, after the new columns.
+            tableStyle.GridColumnStyles.Clear();
+            if (isColumnsFinalized)
+            {
+                dataGrid.TableStyles.Remove(tableStyle);
+                isColumnsFinalized = false;
+            }
             dataTable.Columns.Clear();
             dataTable.Clear();
             currentRow = 0;
