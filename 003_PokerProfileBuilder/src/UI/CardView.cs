@@ -90,6 +90,9 @@ namespace PokerProfileBuilder.UI {
 				if (!File.Exists(path)) {
 					throw new System.IO.FileNotFoundException("Image file for the passed card not found.", path);
 				}
+				if (this.pictureBox1.Image != null) {
+					this.pictureBox1.Image.Dispose();
+				}
 				this.pictureBox1.Image = new Bitmap(path);
 			}
 		}

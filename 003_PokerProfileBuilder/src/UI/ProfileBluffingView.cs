@@ -513,8 +513,8 @@ namespace PokerProfileBuilder.UI
 
                 UpdateBluffingItems();
 
-                // The old grid is removed but never disposed.
                 Controls.Remove(bluffingConditionGrid);
+                bluffingConditionGrid.Dispose();
 
                 bluffingConditionGrid = new ProfileBluffingConditionGrid.ProfileBluffingConditionGrid();
                 bluffingConditionGrid.Anchor =

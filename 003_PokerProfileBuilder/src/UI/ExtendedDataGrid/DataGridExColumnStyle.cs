@@ -195,7 +195,10 @@ namespace PokerProfileBuilder.UI.ExtendedDataGrid
             // With no cell for this row, only the background is filled and no text is drawn.
             if (dataGridExCell != null)
             {
-                g.DrawString(dataGridExCell.Text, DataGridTableStyle.DataGrid.Font, backBrush2, rectangle, GetStringFormat());
+                using (StringFormat stringFormat = GetStringFormat())
+                {
+                    g.DrawString(dataGridExCell.Text, DataGridTableStyle.DataGrid.Font, backBrush2, rectangle, stringFormat);
+                }
             }
         }
 

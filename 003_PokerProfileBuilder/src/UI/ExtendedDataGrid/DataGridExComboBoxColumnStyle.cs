@@ -58,7 +58,8 @@ namespace PokerProfileBuilder.UI.ExtendedDataGrid {
                 comboBoxField.SelectedItem = cell.Value;
                 comboBoxField.Visible      = true;
                 // Attached only after the current value is set, so showing the box doesn't count
-                // as a selection change.
+                // as a selection change; once, when the cell is edited again before it is left.
+                comboBoxField.SelectedIndexChanged -= new EventHandler(ComboBoxIndexChanged);
                 comboBoxField.SelectedIndexChanged += new EventHandler(ComboBoxIndexChanged);
             } else if (cell != null && !cell.IsEmpty) { // We want to see just the current value, the cell is not in focus
                 comboBoxField.SelectedItem = cell.Value;
