@@ -133,6 +133,7 @@ namespace DraveZa.Tests
 		{
 			User.Answering(() => User.Click(table.TopForm, "settingsButton"), dialog =>
 			{
+				Assert.That(dialog.Text, Is.EqualTo("Game Settings - " + StarsTitle));
 				User.Get<ComboBox>(dialog, "autoLoadProfileSettingsComboBox").SelectedItem = "Raiser";
 				User.Get<CheckBox>(dialog, "defaultCheckBox").Checked = makeAsDefault;
 				User.Click(dialog, "okButton");

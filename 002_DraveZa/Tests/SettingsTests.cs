@@ -157,6 +157,25 @@ namespace DraveZa.Tests
 				{
 					Assert.That(User.Get<DataTable>(editor, "settingsDataTable").Rows[3][0], Is.EqualTo(""));
 					Assert.That(User.Get<DataTable>(editor, "settingsDataTable").Rows[4][0], Is.EqualTo("Default"));
+					// Default.autload uses the same table types file: the grid shows its cells.
+					User.Click(editor, "openButton");
+					Assert.That(User.Get<DataTable>(editor, "settingsDataTable").Rows[3][0], Is.EqualTo("Default"));
+					editor.Close();
+				},
+				FileDialog(Path.Combine(User.Folder, "AutoLoadSettings", "Default.autload")));
+		}
+
+		[Test]
+		public void AutoLoadProfileSettingsWhoseTableTypesFileIsGoneStillOpen()
+		{
+			string file = Path.Combine(User.Folder, "AutoLoadSettings", Saved + ".autload");
+			File.WriteAllText(file, File.ReadAllText(Path.Combine(User.Folder, "AutoLoadSettings", "Default.autload")).Replace("<TableTypeSettings>Default<", "<TableTypeSettings>Gone<"));
+			Config.Instance.DefaultAutoLoadProfileSettings = Saved;
+			User.Answering(delegate { User.Click(form, "autoLoadProfileSettingsToolStripMenuItem"); },
+				delegate(Form editor)
+				{
+					Assert.That(User.Get<ComboBox>(editor, "tableTypesSettingsComboBox").SelectedIndex, Is.EqualTo(-1));
+					Assert.That(User.Get<DataTable>(editor, "settingsDataTable").Rows[0][0], Is.EqualTo("Default"));
 					editor.Close();
 				});
 		}
@@ -270,6 +289,22 @@ namespace DraveZa.Tests
 				});
 			Assert.That(autoConnect, Is.False);
 			Assert.That(folder, Is.EqualTo(personal));
+		}
+
+		[Test]
+		public void PreferencesListAPokerClientThatTheFeedServerDoesNotServeByItsId()
+		{
+			HandHistorySettings unserved = new HandHistorySettings();
+			unserved.PokerClientId = 3;
+			Config.Instance.HandHistorySettings = new HandHistorySettings[] { unserved };
+			List<string> clients = null;
+			User.Answering(delegate { User.Click(form, "preferencesToolStripMenuItem"); },
+				delegate(Form preferences)
+				{
+					clients = User.Get<ListBox>(preferences, "pokerClientsListBox").Items.Cast<object>().Select(client => client.ToString()).ToList();
+					preferences.Close();
+				});
+			Assert.That(clients, Is.EqualTo(new string[] { "PartyPoker", "PokerStars", "Full Tilt Poker", "Noble Poker", "Titan Poker", "3" }));
 		}
 	}
 }

@@ -798,7 +798,8 @@ namespace DraveZa
 
 			LoadTableTypesSettings();
 			UpdateControlsData();
-			bool changed = CheckTableTypes();
+			// With no table types file loaded there is nothing to reconcile the stored types with.
+			bool changed = tableTypesSettings != null && CheckTableTypes();
 			RefreshSettingsGrid();
 			// Types added or removed by reconciliation count as unsaved changes.
 			updateUIState(changed);

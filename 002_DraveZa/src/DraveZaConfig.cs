@@ -429,7 +429,9 @@ namespace DraveZa
 		}
 		public override string ToString()
 		{
-            return Config.Instance.DraveZaConfig.GetPokerClient(-1, pokerClientId).Name;
+            // A client that the feed server does not serve is shown by its id.
+            PokerClient pokerClient = Config.Instance.DraveZaConfig.GetPokerClient(-1, pokerClientId);
+            return pokerClient != null ? pokerClient.Name : pokerClientId.ToString();
 		}
 	}
 }

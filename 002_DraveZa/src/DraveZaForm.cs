@@ -777,8 +777,13 @@ namespace DraveZa
             }
 
             // Unchecking raises ItemCheck. By this point TopForm is already null, so
-            // tablesCheckedListBox_ItemCheck does not detach a second time.
-            tablesCheckedListBox.SetItemChecked(tablesCheckedListBox.Items.IndexOf(table), false);
+            // tablesCheckedListBox_ItemCheck does not detach a second time. A table already
+            // taken out of the list has no item to uncheck.
+            int index = tablesCheckedListBox.Items.IndexOf(table);
+            if (index != -1)
+            {
+                tablesCheckedListBox.SetItemChecked(index, false);
+            }
         }
 
         private Boolean IsPokerStarsTable(IntPtr hWnd, String application, String className, String text)
@@ -1191,26 +1196,26 @@ namespace DraveZa
                             // DetachFromTable looks the item up with IndexOf, and ItemCheck reads
                             // Items[e.Index].
                             tables.Add(hwnd.ToInt64(), table);
-                            Int32 item = tablesCheckedListBox.Items.Add(table);
+                            tablesCheckedListBox.Items.Add(table);
                             if (Config.Instance.AutoConnect)
                             {
                                 // AttachToTable returns false only when GetWindowRect fails. The
                                 // table then stays in tables unchecked, so later scans do not
-                                // rediscover it.
-                                if (AttachToTable(table))
+                                // rediscover it. The item is looked up again, since items may
+                                // have left the list meanwhile.
+                                if (AttachToTable(table) && table.Hwnd != IntPtr.Zero)
                                 {
-                                    tablesCheckedListBox.SetItemChecked(item, true);
+                                    tablesCheckedListBox.SetItemChecked(tablesCheckedListBox.Items.IndexOf(table), true);
                                 }
                                 // Hwnd is zeroed by the WM_DESTROYSOURCE handler in
                                 // CallbackWndProc. A zero here means that handler ran while
-                                // AttachToTable was waiting on the table window, and the table is
-                                // dropped.
+                                // AttachToTable was waiting on the table window and has already
+                                // taken the table out of tables and the list; the panels made
+                                // after it ran are closed here.
                                 if (table.Hwnd == IntPtr.Zero)
                                 {
                                     tables.Remove(hwnd.ToInt64());
                                     DetachFromTable(table);
-                                    // Removal from the list comes after DetachFromTable, which
-                                    // needs the item's index to uncheck it.
                                     tablesCheckedListBox.Items.Remove(table);
                                 }
                             }

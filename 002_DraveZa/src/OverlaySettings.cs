@@ -62,15 +62,17 @@ namespace DraveZa
     
     /// <summary>
     /// The font is stored through this LOGFONT because Font itself is not serialized. The getter
-    /// builds a new font handle on every read.
+    /// builds a new font handle on every read and deletes it once read.
     /// </summary>
     public Gdi32.LOGFONT LFont
     {
       get 
       {
         Gdi32.LOGFONT rv = new Gdi32.LOGFONT();
+        IntPtr hfont = font.ToHfont();
         // The buffer size passed is the marshalled size of LOGFONT.
-        Gdi32.GetLogFont(font.ToHfont(), new IntPtr(Marshal.SizeOf(typeof(Gdi32.LOGFONT))), ref rv);
+        Gdi32.GetLogFont(hfont, new IntPtr(Marshal.SizeOf(typeof(Gdi32.LOGFONT))), ref rv);
+        Gdi32.DeleteObject(hfont);
         return rv; 
       }
       set 

@@ -118,14 +118,14 @@ namespace DraveZa
 
 		/// <summary>
 		/// Loaded lazily and cached once it succeeds. A relative path resolves against the
-		/// executable's folder. A missing file or a failed load yields null and is retried on the
-		/// next access.
+		/// executable's folder. No path, a missing file or a failed load yields null and is retried
+		/// on the next access.
 		/// </summary>
 		public Image Picture
 		{
 			get
 			{
-				if(picture == null)
+				if(picture == null && pictureFilePath != null)
 				{
 					string pictureFilePath_;
 					if(Path.IsPathRooted(pictureFilePath))
@@ -142,9 +142,11 @@ namespace DraveZa
 					{
 						try
 						{
+							// The image needs its stream as long as it lives, so a copy is kept.
 							using(FileStream pictureFileStream = new FileStream(pictureFilePath_, FileMode.Open, FileAccess.Read, FileShare.Read))
+							using(Image image = Image.FromStream(pictureFileStream))
 							{
-								picture = Image.FromStream(pictureFileStream);
+								picture = new Bitmap(image);
 							}
 						}
 						catch(Exception)

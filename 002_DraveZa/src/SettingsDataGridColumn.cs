@@ -136,10 +136,10 @@ namespace DraveZa
             }
 
 			// When scrolling or a column resize moves the edited cell, this keeps the combo box
-			// over it; only a change in width or X position moves it.
+			// over it; a change in width or position moves it.
 			if (comboBox.Tag == this && comboBox.Visible && editRow == rowNum)
 			{
-                if (comboBox.Width != bounds.Width || comboBox.Location.X != bounds.X)
+                if (comboBox.Width != bounds.Width || comboBox.Location.X != bounds.X || comboBox.Location.Y != bounds.Y)
                 {
                     comboBox.Bounds =
                         new Rectangle(bounds.X, bounds.Y, bounds.Width, bounds.Height);

@@ -201,7 +201,7 @@ namespace DraveZa
 
         private void TableSettingsForm_Load(object sender, System.EventArgs e)
         {
-            Name = Name + " - " + tableName;
+            Text = Text + " - " + tableName;
 
             defaultCheckBox.Checked = makeAsDefault;
 

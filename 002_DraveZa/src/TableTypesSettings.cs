@@ -210,10 +210,10 @@ namespace DraveZa
 		{
 			get
 			{
-				// Only a successful load is cached: a missing or unreadable file is retried on
-				// every access, and changing PictureFilePath after a load does not reload the
-				// picture.
-				if (picture == null)
+				// Only a successful load is cached: no path, a missing or unreadable file is
+				// retried on every access, and changing PictureFilePath after a load does not
+				// reload the picture.
+				if (picture == null && pictureFilePath != null)
 				{
 					string path;
 					if (Path.IsPathRooted(pictureFilePath))
