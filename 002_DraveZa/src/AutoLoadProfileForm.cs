@@ -1114,10 +1114,13 @@ namespace DraveZa
 
 			StringFormat sf = new StringFormat();
 			sf.Alignment = StringAlignment.Near;
+			SolidBrush brush = new SolidBrush(e.ForeColor);
 
 			// Index -1 is the edit area of the box, which shows the current selection.
 			e.Graphics.DrawString(e.Index == -1 ? (((ComboBox)sender).SelectedIndex == -1 ? "" : (string)((ComboBox)sender).SelectedItem) : (string)((ComboBox)sender).Items[e.Index],
-				e.Font, new SolidBrush(e.ForeColor), e.Bounds, sf);
+				e.Font, brush, e.Bounds, sf);
+			brush.Dispose();
+			sf.Dispose();
 		}
 
 		private void AutoLoadProfileForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
@@ -1130,7 +1133,7 @@ namespace DraveZa
 			if (isModify)
 			{
 				DialogResult dr = MessageBox.Show(Properties.Resources.message_confirmation_savechanges,
-					Properties.Resources.string_playertypesform_messageboxtitle,
+					Properties.Resources.string_autoloadprofileform_messageboxtitle,
 					MessageBoxButtons.YesNoCancel,
 					MessageBoxIcon.Question);
 				if (dr == DialogResult.Cancel) return; 

@@ -178,8 +178,10 @@ namespace DraveZa
 				{
 					try
 					{
-						Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(this.registerKey);
-						value = (String)k.GetValue(this.registerValue);
+						using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(this.registerKey))
+						{
+							value = (String)k.GetValue(this.registerValue);
+						}
 						if (!System.IO.Directory.Exists(value))
 						{
 							value = value.Substring(0, value.LastIndexOf('\\'));

@@ -499,8 +499,8 @@ namespace DraveZa
 
         public void Logout()
         {
-            // The scan timer stops first, so no tick can add tables while teardown runs. List
-            // items remain afterwards, only unchecked.
+            // The scan timer stops first, so no tick can add tables while teardown runs. The list
+            // is emptied with tables, so the scans after the next login list each table once.
             tableScanTimer.Enabled = false;
 
             login = false;
@@ -510,6 +510,7 @@ namespace DraveZa
                 DetachFromTable(table);
             }
             tables.Clear();
+            tablesCheckedListBox.Items.Clear();
 
             loginPanel.Visible = true;
             contentPanel.Visible = false;
@@ -756,9 +757,10 @@ namespace DraveZa
 
             if (table.Overlay != null)
             {
-                // The DC handed to DestroyOverlay comes from the overlay Graphics. Overlay is then
-                // cleared so a second detach skips this step.
+                // The DC handed to DestroyOverlay comes from the overlay Graphics, which releases
+                // it when disposed. Overlay is then cleared so a second detach skips this step.
                 DestroyOverlay(table.Overlay.GetHdc());
+                table.Overlay.Dispose();
                 table.Overlay = null;
             }
 
@@ -1110,7 +1112,10 @@ namespace DraveZa
                         try {
                             // MainModule throws for processes this one cannot open. The failure is
                             // swallowed and the window-message fallback below is tried instead.
-                            applicationPath = Process.GetProcessById(processId.ToInt32()).MainModule.FileName;
+                            using (Process process = Process.GetProcessById(processId.ToInt32()))
+                            {
+                                applicationPath = process.MainModule.FileName;
+                            }
                         }
                         catch (Exception) {
                         }

@@ -132,6 +132,7 @@ namespace DraveZa
 
                     g.DrawString(val.ToString(),
                         DataGridTableStyle.DataGrid.Font, foreBrush, bounds, sf);
+                    sf.Dispose();
                 }
             }
 

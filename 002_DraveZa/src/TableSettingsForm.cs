@@ -311,6 +311,7 @@ namespace DraveZa
 
                 autoRatePlayerSettingsComboBox.SelectedIndex = FindStringExactIgnoreCase(autoRatePlayerSettingsComboBox, autoRatePlayerSettings);
             }
+            playerTypesForm.Dispose();
         }
 
         private void editAutoLoadProfileSettingsButton_Click(object sender, EventArgs e)
@@ -333,6 +334,7 @@ namespace DraveZa
 
                 autoLoadProfileSettingsComboBox.SelectedIndex = FindStringExactIgnoreCase(autoLoadProfileSettingsComboBox, autoLoadProfileSettings);
             }
+            autoLoadProfileForm.Dispose();
         }
 
         private void defaultCheckBox_CheckedChanged(object sender, EventArgs e)
