@@ -13,6 +13,9 @@ namespace PokerAdviser.Profile
 	{
 		private Package package;
 
+		// One generator for all the draws, so draws in quick succession differ.
+		private Random randomGen = new Random();
+
 		#region Methods
 
 		internal PackageController()
@@ -123,17 +126,16 @@ namespace PokerAdviser.Profile
 				}
 			}
 
-			Random randomGen = new Random();
-			// Draws 0 to 100 and takes the first action whose running Percent total reaches the
-			// draw. For 50 and 30: 0 to 50 picks the first, 51 to 80 the second, and above 80
+			// Draws 0 to 99 and takes the first action whose running Percent total is above the
+			// draw. For 50 and 30: 0 to 49 picks the first, 50 to 79 the second, and from 80 on
 			// there is no action, which gives null.
-			int randomValue = randomGen.Next(101);
+			int randomValue = randomGen.Next(100);
 			int percent = 0;
 
 			foreach (RuleAction curRuleAction in sortedActions)
 			{
 				percent += curRuleAction.Percent;
-				if (randomValue <= percent)
+				if (randomValue < percent)
 				{
 					action = curRuleAction;
 					break;

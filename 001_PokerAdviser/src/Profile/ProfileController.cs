@@ -11,6 +11,9 @@ namespace PokerAdviser.Profile
         PokerProfile.Data.Profile currentProfile;
         bool isUnitTest;
 
+        // One generator for all the random decisions, so decisions in quick succession differ.
+        private Random random = new Random();
+
         private IPPLAutoLoadProfileSettings autoLoadProfileSettings;
 
         /// <summary>
@@ -221,11 +224,11 @@ namespace PokerAdviser.Profile
                 if (playingStyle != null)
                 {
                     int percent = playingStyle.Styles[tableTypeName];
-                    // Next(101) gives 0 to 100 inclusive, so a percent of 100 always fires and a
-                    // percent of 0 still fires once in 101 draws.
-                    int chance = new Random().Next(101);
+                    // Next(100) gives 0 to 99, so a percent of 100 always fires and a percent of 0
+                    // never does.
+                    int chance = random.Next(100);
 
-                    if (chance <= percent)
+                    if (chance < percent)
                     {
                         // With no bet in front the bluff is a bet, otherwise a raise.
                         if (potState == PotStateTypes.Check)
@@ -271,11 +274,10 @@ namespace PokerAdviser.Profile
                 if (bettingAgain != null && playersCount <= bettingAgain.MaxOpponents)
                 {
                     int percent = bettingAgain.Bet;
-                    // Same draw as for bluffing: 0 to 100 inclusive compared with the configured
-                    // percent.
-                    int chance = new Random().Next(101);
+                    // Same draw as for bluffing: 0 to 99 compared with the configured percent.
+                    int chance = random.Next(100);
 
-                    if (chance <= percent)
+                    if (chance < percent)
                     {
                         if (potState == PotStateTypes.Check)
                         {
@@ -383,9 +385,9 @@ namespace PokerAdviser.Profile
                 if (playingStyle != null)
                 {
                     int percent = playingStyle.Styles[playingStyleType];
-                    int chance = new Random().Next(101);
+                    int chance = random.Next(100);
 
-                    if (chance <= percent)
+                    if (chance < percent)
                     {
                         // The second action type and 100 form the follow-up: bet then call when
                         // checked to, otherwise raise then fold.
@@ -423,10 +425,10 @@ namespace PokerAdviser.Profile
                     if (checkRaiseData != null && checkRaiseData.MaxOpponent < playersCount && checkRaiseData.PlayingStyle != null)
                     {
                         int percent = checkRaiseData.PlayingStyle.Styles[playingStyleType];
-                        // Draw from 0 to 100 inclusive, as in the other random decisions.
-                        int chance = new Random().Next(101);
+                        // Draw from 0 to 99, as in the other random decisions.
+                        int chance = random.Next(100);
 
-                        if (chance <= percent)
+                        if (chance < percent)
                         {
                             if (potState == PotStateTypes.Check)
                             {

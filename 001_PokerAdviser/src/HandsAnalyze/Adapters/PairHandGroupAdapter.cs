@@ -276,7 +276,7 @@ namespace PokerAdviser.HandsAnalyze.Adapters
 			// indexing it throws.
 			int prevCount = 0;
 			int curCount = curHandGroups.Count;
-			ApplyBoardCardFilter(ref curHandGroups);
+			curCount = ApplyBoardCardFilter(ref curHandGroups);
 			// On a paired board the kicker is checked before the hand strength, and on the river a
 			// four-flush board is checked before the hand filter.
 			if (curHandGroups[0].Board == HandGroup.BoardCards.Pair)

@@ -306,8 +306,7 @@ namespace  PokerAdviser.HandsAnalyze.Adapters
             int count = 0;
 
             count = handGroups.Count;
-            // The board filter's count is ignored; count still holds the size before it.
-            ApplyBoardCardFilter(ref handGroups);
+            count = ApplyBoardCardFilter(ref handGroups);
 
             tmpCount = ApplyHandCardFilter(ref handGroups);
             if (count != tmpCount && tmpCount > 1)
