@@ -129,8 +129,9 @@ namespace PokerAdviser
                             // added, so only new board cards are appended. For example, with 2
                             // hole cards and 3 flop cards already in, the turn starts at index 3
                             // of a 4-card board. The start index is read once, before any card is
-                            // added.
-                            for (int i = handsAnalyzer.CardsCount - 2, count = boardCards.Count; i < count; i++)
+                            // added; without the player's cards it is negative and no board card
+                            // is added.
+                            for (int i = handsAnalyzer.CardsCount - 2, count = boardCards.Count; i >= 0 && i < count; i++)
                                 handsAnalyzer.AddCard(boardCards[i]);
 
                             cardsString = String.Empty;
@@ -196,7 +197,7 @@ namespace PokerAdviser
 
                             adviceDebugInfo.PlayerCards = cardsString;
 
-                            for (int i = handsAnalyzer.CardsCount - 2, count = boardCards.Count; i < count; i++)
+                            for (int i = handsAnalyzer.CardsCount - 2, count = boardCards.Count; i >= 0 && i < count; i++)
                                 handsAnalyzer.AddCard(boardCards[i]);
 
                             cardsString = String.Empty;
@@ -262,7 +263,7 @@ namespace PokerAdviser
 
                             adviceDebugInfo.PlayerCards = cardsString;
 
-                            for (int i = handsAnalyzer.CardsCount - 2, count = boardCards.Count; i < count; i++)
+                            for (int i = handsAnalyzer.CardsCount - 2, count = boardCards.Count; i >= 0 && i < count; i++)
                                 handsAnalyzer.AddCard(boardCards[i]);
 
                             cardsString = String.Empty;

@@ -16,8 +16,8 @@ namespace PokerProfile.Data
         }
 
         /// <summary>
-        /// When to check-raise with one hand: with more than MaxOpponent players, at the percent
-        /// of the playing style.
+        /// When to check-raise with one hand: with no more than MaxOpponent players, at the
+        /// percent of the playing style.
         /// </summary>
         public class CheckRaiseData
         {

@@ -420,9 +420,9 @@ namespace PokerAdviser.Profile
                     HandTypes hand = GetHands(handGroup);
                     CheckRaiseItem.CheckRaiseData checkRaiseData = checkRaiseItem.Items[hand];
 
-                    // Fires only when the players count exceeds MaxOpponent and the entry has a
+                    // Fires only when the players count is within MaxOpponent and the entry has a
                     // playing style.
-                    if (checkRaiseData != null && checkRaiseData.MaxOpponent < playersCount && checkRaiseData.PlayingStyle != null)
+                    if (checkRaiseData != null && playersCount <= checkRaiseData.MaxOpponent && checkRaiseData.PlayingStyle != null)
                     {
                         int percent = checkRaiseData.PlayingStyle.Styles[playingStyleType];
                         // Draw from 0 to 99, as in the other random decisions.

@@ -161,6 +161,9 @@ namespace PokerAdviser.UnitTests
             Assert.AreEqual(PPL_AdviceType.PPL_ADVICETYPE_SLOWPLAY, info.AdviceType);
         }
 
+        /// <summary>
+        /// A check-raise is advised with no more players than the entry's limit.
+        /// </summary>
         [Test]
         public void TestCheckRaise()
         {
@@ -168,13 +171,35 @@ namespace PokerAdviser.UnitTests
             CheckRaiseItem.CheckRaiseData data = new CheckRaiseItem.CheckRaiseData();
             data.PlayingStyle = new PlayingStyle();
             data.PlayingStyle.Styles[string.Empty] = 100;
+            data.MaxOpponent = 5;
             profile.CheckRaise.Items[RoundTypes.River].Items[HandTypes.Undefined] = data;
 
+            GameStateTestImpl gameState = MakeGameState("AhAd", "7c5s2hJd9s", PPL_PotState.PPL_PotState_Check);
             IPPLAdviceDebugInfo debugInfo;
-            IPPLAdviceInfo info = GetAdvice(profile, MakeGameState("AhAd", "7c5s2hJd9s", PPL_PotState.PPL_PotState_Check), out debugInfo);
+            IPPLAdviceInfo info = GetAdvice(profile, gameState, out debugInfo);
 
             Assert.AreEqual(PPL_Advice.PPL_Advice_Bet, info.Advice);
             Assert.AreEqual(PPL_AdviceType.PPL_ADVICETYPE_CHECKRAISE, info.AdviceType);
+
+            // Five players are over a limit of four.
+            data.MaxOpponent = 4;
+            info = GetAdvice(profile, gameState, out debugInfo);
+
+            Assert.AreEqual(PPL_Advice.PPL_Advice_Fold, info.Advice);
+            Assert.AreEqual((PPL_AdviceType)0, info.AdviceType);
+        }
+
+        /// <summary>
+        /// Without the player's cards the flop has no hand group, and the board is still shown.
+        /// </summary>
+        [Test]
+        public void TestNoPlayerCards()
+        {
+            IPPLAdviceDebugInfo debugInfo;
+            IPPLAdviceInfo info = GetAdvice(MakeProfile(), MakeGameState(string.Empty, "7c5s2h", PPL_PotState.PPL_PotState_Check), out debugInfo);
+
+            Assert.AreEqual((PPL_Advice)0, info.Advice);
+            Assert.AreEqual("7c5s2h", debugInfo.BoardCards);
         }
 
         #region Helpers

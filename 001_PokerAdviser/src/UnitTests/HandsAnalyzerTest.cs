@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using NUnit.Framework;
 using PokerAdviser.HandsAnalyze;
+using PokerAdviser.HandsAnalyze.GeneticHands;
+using PokerAdviser.HandsAnalyze.GeneticHands.Individuals;
 using PokerProfile.Data.HandGroups;
 using PokerProfile.Data.Cards;
 using PokerProfile.Data;
@@ -207,6 +209,53 @@ namespace PokerAdviser.UnitTests
 
             Assert.IsNotNull(res, "For cards: {0}", cards);
             StringAssert.StartsWith(kind + ":", res.HandText, "For cards: {0}", cards);
+        }
+
+        /// <summary>
+        /// Hands whose group rests on the draws and the hole cards being read right.
+        /// </summary>
+        [TestCase("Qh3cKh7h2h", "Flush draw: the king of the suit in hand")]
+        [TestCase("5cJc5d7d6d8d", "Straight draw: open-ended")]
+        [TestCase("QcJcKd8cAd9c7h", "Straight flush draw: inside")]
+        [TestCase("2c4cAd5d8c6c", "Straight draw: inside")]
+        [TestCase("Ad3d4c5d3c4d2h", "Wheel straight: ace to five")]
+        [TestCase("7c7dAsAdAh", "Full house: pocket sevens or lower with trips on the board")]
+        public void TestHandGroups(string cards, string handText)
+        {
+            HandsAnalyzer handsAnalyzer = new HandsAnalyzer();
+            foreach (Card card in ParseCards(cards))
+                handsAnalyzer.AddCard(card);
+
+            Assert.AreEqual(handText, handsAnalyzer.HandGroup.HandText, "For cards: {0}", cards);
+        }
+
+        /// <summary>
+        /// A straight-flush run is found once from the straight and once from the flush, and a
+        /// card below a gap joins no run above it.
+        /// </summary>
+        [TestCase("9h8h7h6hKc5dQc", "6h7h8h9h", 2)]
+        [TestCase("8h7h6h5h3h2hKc", "2h5h6h7h8h", 0)]
+        public void TestStraightFlushRuns(string cards, string run, int expected)
+        {
+            Genetic genetic = new Genetic();
+            List<Card> testCards = ParseCards(cards);
+            for (int i = 0; i < testCards.Count; i++)
+            {
+                testCards[i].Index = i;
+                genetic.AddCard(testCards[i], i > 1);
+            }
+
+            int found = 0;
+            foreach (Individual individual in genetic.HandPopulation.GetSubPopulation(IndividualTypes.StraightFlushDraw))
+            {
+                string text = string.Empty;
+                foreach (Card card in (individual as StraightFlushIndividual).Cards)
+                    text += card.Text;
+                if (text == run)
+                    found++;
+            }
+
+            Assert.AreEqual(expected, found, "For cards: {0}", cards);
         }
 
         /// <summary>

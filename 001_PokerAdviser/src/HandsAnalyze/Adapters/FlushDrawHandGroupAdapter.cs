@@ -60,9 +60,10 @@ namespace PokerAdviser.HandsAnalyze.Adapters
 
             // Index below 2 is taken to be a hole card. A hole ace counts as 2, a hole king as 1.
             // Otherwise the loop walks from the highest card down, comparing it with faces 14, 13
-            // and so on, and counts hole cards that sit at the top face values, stopping at 2. For
-            // example, hole Q with a board of A,K: ace is 14, king is 13, queen is 12, so the
-            // count is 1.
+            // and so on (13 down when the king is the highest card, as for a hole king), and counts
+            // hole cards that sit at the top face values, stopping at 2. For example, hole Q with a
+            // board of A,K: ace is 14, king is 13, queen is 12, so the count is 1; so it is with a
+            // board K and no ace.
             if (cards[cards.Count - 1].Face == PokerProfile.Data.Cards.Face.Ace && cards[cards.Count - 1].Index < 2)
             {
                 flushPossiblCount = 2;
@@ -73,7 +74,7 @@ namespace PokerAdviser.HandsAnalyze.Adapters
             }
             else
             {
-                for (int i = 14, k = cards.Count - 1; i > 2 && k >= 0 && k < cards.Count && flushPossiblCount < 2; i--, k--)
+                for (int i = (cards[cards.Count - 1].Face == PokerProfile.Data.Cards.Face.King) ? 13 : 14, k = cards.Count - 1; i > 2 && k >= 0 && k < cards.Count && flushPossiblCount < 2; i--, k--)
                 {
                     if ((int)cards[k].Face.ToPPLFace() == i && cards[k].Index < 2)
                     {

@@ -52,10 +52,10 @@ namespace PokerAdviser.HandsAnalyze.Adapters
             HandGroup.Hands hands = HandGroup.Hands.no;
             List<Card> cards = individual.Cards;
             // Card Index below 2 appears to mark a hole card. Both leading cards being hole cards
-            // selects a pocket-pair bucket by face: below 7, 8-10, or above 10.
+            // selects a pocket-pair bucket by face: 7 or below, 8-10, or above 10.
             if (cards[0].Index < 2 && cards[1].Index < 2)
             {
-                if (cards[0].Face < Face.Seven)
+                if (cards[0].Face < Face.Eight)
                     hands = HandGroup.Hands.OverPairAce5to7;
                 else if (cards[0].Face > Face.Ten)
                     hands = HandGroup.Hands.OverPairAce11to14;

@@ -191,9 +191,11 @@ namespace PokerAdviser.HandsAnalyze.Adapters
 
             #region "Select the first group or None"
 
-            // Takes the first remaining group; if every group was filtered out this throws rather
-            // than returning None.
-            handGroup = matchedGroups[0];
+            // Takes the first remaining group; with no group left the result is None (null).
+            if (matchedGroups.Count > 0)
+            {
+                handGroup = matchedGroups[0];
+            }
             
             #endregion //"Select the first group or None"
 

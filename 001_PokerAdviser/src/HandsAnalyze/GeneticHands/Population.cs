@@ -580,11 +580,17 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands
                                 {
                                     Individual straightFlush = new StraightFlushIndividual(straightFlushCards);
                                     individualsFinalized.Add(straightFlush);
+
+                                    // The card of another suit starts a new run.
+                                    suit = insideDrawCards[j].Suit;
+                                    straightFlushCards.Clear();
+                                    straightFlushCards.Add(insideDrawCards[j]);
                                 }
                                 else
                                 {
                                     suit = insideDrawCards[j].Suit;
                                     straightFlushCards.Clear();
+                                    straightFlushCards.Add(insideDrawCards[j]);
                                 }
 
                                 if (j == 0)
@@ -621,6 +627,11 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands
                                 {
                                     Individual straightFlush = new StraightFlushIndividual(straightFlushCards);
                                     individualsFinalized.Add(straightFlush);
+
+                                    // After the emitted run, the gap starts a new run at the
+                                    // current card.
+                                    straightFlushCards.Clear();
+                                    straightFlushCards.Add(flushDraw.Cards[i]);
                                 }
                                 else
                                 {

@@ -143,9 +143,8 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands.Individuals
             this.cards.Clear();
             this.cards.AddRange(cards);
 
-            // The loop starts at 1, so the first card in the list is never counted as a board or
-            // backdoor card.
-            for (int i = 1, len = cards.Count; i < len; ++i)
+            // Every card in the list, the first included, is counted as a board or backdoor card.
+            for (int i = 0, len = cards.Count; i < len; ++i)
             {
                 if (cards[i].Index > 1)
                 {
@@ -423,8 +422,9 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands.Individuals
         {
             Individual newIndividual = null;
 
-            // The check uses the Straight chromosomes but clears only the WheelStraight ones.
-            if (Chromosomes.Straight && individual.Chromosomes.Straight && 
+            // The check and the clearing both use the WheelStraight chromosomes, so the two cross
+            // only once.
+            if (Chromosomes.WheelStraight && individual.Chromosomes.WheelStraight && 
                 (int)cards[0].Face.ToPPLFace() == (int)individual.Cards[individual.Cards.Count-1].Face.ToPPLFace() + 1)
             {
                 newIndividual = new WheelStraightDrawIndividual(individual, this);
@@ -468,7 +468,7 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands.Individuals
         {
             cards.AddRange(firstIndividual.Cards);
             // Copies cards from the second run only until five cards are held in total.
-            for (int i = 0; i < 5-cards.Count && i < secondIndividual.Cards.Count; ++i)
+            for (int i = 0, k = cards.Count; i < 5-k && i < secondIndividual.Cards.Count; ++i)
             {
                 cards.Add(secondIndividual.Cards[i]);
             }

@@ -41,11 +41,11 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands.Individuals
                     this.cards = new List<Card>();
                     this.cards.AddRange(cards);
                     Suit suit = cards[0].Suit;
-                    for (int i = 1, n = cards.Count; i < n; i++)
+                    for (int i = 0, n = cards.Count; i < n; i++)
                     {
                         // Any face gap between neighbours marks the run as inside, which also
                         // stops it becoming a made straight flush.
-                        if (((int)cards[i].Face.ToPPLFace() - (int)cards[i - 1].Face.ToPPLFace()) != 1)
+                        if (i > 0 && ((int)cards[i].Face.ToPPLFace() - (int)cards[i - 1].Face.ToPPLFace()) != 1)
                         {
                             isInside = true;
                         }

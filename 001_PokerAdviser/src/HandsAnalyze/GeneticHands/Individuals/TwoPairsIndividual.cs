@@ -58,11 +58,10 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands.Individuals
                             else
                             {
                                 lowFace = pair.Face;
-                                // The new middle pair is inserted at the front and shifts the old
-                                // low pair to indexes 2-3. RemoveRange(0, 2) then removes the new
-                                // cards instead, while lowFace has already changed.
-                                cards.Insert(0, pair.Cards[0]);
-                                cards.Insert(0, pair.Cards[1]);
+                                // The new middle pair is inserted between the old low pair and
+                                // the high pair, so RemoveRange(0, 2) drops the old low pair.
+                                cards.Insert(2, pair.Cards[0]);
+                                cards.Insert(2, pair.Cards[1]);
                             }
                             cards.RemoveRange(0, 2);
                         }
