@@ -576,18 +576,15 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands
                                     // ascending order.
                                     straightFlushCards.Insert(0, insideDrawCards[j]);
                                 }
-                                else if (straightFlushCards.Count > 3)
-                                {
-                                    Individual straightFlush = new StraightFlushIndividual(straightFlushCards);
-                                    individualsFinalized.Add(straightFlush);
-
-                                    // The card of another suit starts a new run.
-                                    suit = insideDrawCards[j].Suit;
-                                    straightFlushCards.Clear();
-                                    straightFlushCards.Add(insideDrawCards[j]);
-                                }
                                 else
                                 {
+                                    if (straightFlushCards.Count > 3)
+                                    {
+                                        Individual straightFlush = new StraightFlushIndividual(straightFlushCards);
+                                        individualsFinalized.Add(straightFlush);
+                                    }
+
+                                    // The card of another suit starts a new run.
                                     suit = insideDrawCards[j].Suit;
                                     straightFlushCards.Clear();
                                     straightFlushCards.Add(insideDrawCards[j]);
@@ -623,20 +620,15 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands
                                 {
                                     straightFlushCards.Insert(0, flushDraw.Cards[i]);
                                 }
-                                else if (straightFlushCards.Count > 3)
-                                {
-                                    Individual straightFlush = new StraightFlushIndividual(straightFlushCards);
-                                    individualsFinalized.Add(straightFlush);
-
-                                    // After the emitted run, the gap starts a new run at the
-                                    // current card.
-                                    straightFlushCards.Clear();
-                                    straightFlushCards.Add(flushDraw.Cards[i]);
-                                }
                                 else
                                 {
-                                    // A gap with fewer than four collected cards starts a new run
-                                    // at the current card.
+                                    if (straightFlushCards.Count > 3)
+                                    {
+                                        Individual straightFlush = new StraightFlushIndividual(straightFlushCards);
+                                        individualsFinalized.Add(straightFlush);
+                                    }
+
+                                    // The gap starts a new run at the current card.
                                     straightFlushCards.Clear();
                                     straightFlushCards.Add(flushDraw.Cards[i]);
                                 }
