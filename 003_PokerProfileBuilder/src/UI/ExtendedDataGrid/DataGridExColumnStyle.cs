@@ -65,26 +65,26 @@ namespace PokerProfileBuilder.UI.ExtendedDataGrid
 
         protected DataGridExRow GetRow(int rowNum)
         {
-            DataGridExRow dataGridExRow1 = null;
+            DataGridExRow dataGridExRow = null;
             // A row number at or past Rows.Count gives null rather than throwing, so Paint falls
             // back to the passed brushes.
             if (rowNum < dataGridEx.Rows.Count)
             {
-                dataGridExRow1 = dataGridEx.Rows[rowNum] as DataGridExRow;
+                dataGridExRow = dataGridEx.Rows[rowNum] as DataGridExRow;
             }
 
-            return dataGridExRow1;
+            return dataGridExRow;
         }
 
         protected DataGridExCell GetCellAtRow(int rowNum)
         {
             DataGridExCell dataGridExCell = null;
-            DataGridExRow dataGridExRow1 = GetRow(rowNum);
-            if (dataGridExRow1 != null)
+            DataGridExRow dataGridExRow = GetRow(rowNum);
+            if (dataGridExRow != null)
             {
                 // The cell is found by this column's MappingName, so the row's cell key must match
                 // it.
-                dataGridExCell = dataGridExRow1[MappingName];
+                dataGridExCell = dataGridExRow[MappingName];
             }
             return dataGridExCell;
         }
@@ -152,21 +152,21 @@ namespace PokerProfileBuilder.UI.ExtendedDataGrid
         protected override void Paint(Graphics g, Rectangle bounds, CurrencyManager source, int rowNum,
             Brush backBrush, Brush foreBrush, bool alignToRight)
         {
-            Brush backBrush1 = backBrush;
-            Brush backBrush2 = foreBrush;
+            Brush cellBackBrush = backBrush;
+            Brush cellForeBrush = foreBrush;
             DataGridExCell dataGridExCell = GetCellAtRow(rowNum);
             if (dataGridExCell != null)
             {
                 if (!dataGridExCell.ForeColor.IsEmpty)
-                    backBrush2 = new SolidBrush(dataGridExCell.ForeColor);
+                    cellForeBrush = new SolidBrush(dataGridExCell.ForeColor);
                 if (!dataGridExCell.BackColor.IsEmpty)
-                    backBrush1 = new SolidBrush(dataGridExCell.BackColor);
+                    cellBackBrush = new SolidBrush(dataGridExCell.BackColor);
                 if (IsCurrentRow(rowNum))
                 {
                     if (!dataGridExCell.SelectedForeColor.IsEmpty)
-                        backBrush2 = new SolidBrush(dataGridExCell.SelectedForeColor);
+                        cellForeBrush = new SolidBrush(dataGridExCell.SelectedForeColor);
                     if (!dataGridExCell.SelectedBackColor.IsEmpty)
-                        backBrush1 = new SolidBrush(dataGridExCell.SelectedBackColor);
+                        cellBackBrush = new SolidBrush(dataGridExCell.SelectedBackColor);
                 }
             }
             else
@@ -175,29 +175,28 @@ namespace PokerProfileBuilder.UI.ExtendedDataGrid
                 if (dataGridExRow != null)
                 {
                     if (!dataGridExRow.ForeColor.IsEmpty)
-                        backBrush2 = new SolidBrush(dataGridExRow.ForeColor);
+                        cellForeBrush = new SolidBrush(dataGridExRow.ForeColor);
                     if (!dataGridExRow.BackColor.IsEmpty)
-                        backBrush1 = new SolidBrush(dataGridExRow.BackColor);
+                        cellBackBrush = new SolidBrush(dataGridExRow.BackColor);
                     if (IsCurrentRow(rowNum))
                     {
                         if (!dataGridExRow.SelectedForeColor.IsEmpty)
-                            backBrush2 = new SolidBrush(dataGridExRow.SelectedForeColor);
+                            cellForeBrush = new SolidBrush(dataGridExRow.SelectedForeColor);
                         if (!dataGridExRow.SelectedBackColor.IsEmpty)
-                            backBrush1 = new SolidBrush(dataGridExRow.SelectedBackColor);
+                            cellBackBrush = new SolidBrush(dataGridExRow.SelectedBackColor);
                     }
                 }
             }
-            Rectangle rectangle = bounds;
-            g.FillRectangle(backBrush1, rectangle);
+            g.FillRectangle(cellBackBrush, bounds);
             // Text starts 3 pixels below the cell top. The height is unchanged, so the layout box
             // reaches 3 pixels below the cell.
-            rectangle = new Rectangle(bounds.X, bounds.Y + 3, bounds.Width, bounds.Height);
+            Rectangle rectangle = new Rectangle(bounds.X, bounds.Y + 3, bounds.Width, bounds.Height);
             // With no cell for this row, only the background is filled and no text is drawn.
             if (dataGridExCell != null)
             {
                 using (StringFormat stringFormat = GetStringFormat())
                 {
-                    g.DrawString(dataGridExCell.Text, DataGridTableStyle.DataGrid.Font, backBrush2, rectangle, stringFormat);
+                    g.DrawString(dataGridExCell.Text, DataGridTableStyle.DataGrid.Font, cellForeBrush, rectangle, stringFormat);
                 }
             }
         }
