@@ -322,15 +322,13 @@ namespace PokerProfileBuilder.UI.ExtendedDataGrid
 
         private void dataGrid_CurrentCellChanged(object sender, System.EventArgs e)
         {
-            CurrentRowChangedEventArgs cae = null;
             DataGridCell gridCell = this.dataGrid.CurrentCell;
 
             // Cell moves within the same row raise no event. currentRow starts at 0, so the first
             // selection in row 0 raises nothing.
             if (gridCell.RowNumber != currentRow)
             {
-                cae = new CurrentRowChangedEventArgs(currentRow, this.dataGrid.CurrentCell.RowNumber);
-                OnCurrentRowChanged(cae);
+                OnCurrentRowChanged(new CurrentRowChangedEventArgs(currentRow, this.dataGrid.CurrentCell.RowNumber));
                 // Updated after the event is raised, so handlers still see the old row in this
                 // field.
                 currentRow = this.dataGrid.CurrentCell.RowNumber; 
