@@ -72,9 +72,6 @@ namespace PokerProfileBuilder.UI.ProfilePreflopSituationGrid
 				350));
 
 
-            // The counter is incremented for each row but never read.
-            int index = 0;
-            
 			// When the provider has no preflop groups, the grid shows only its headers.
 			if (HandGroupsProvider.Instance.PreFlopHandGroups != null)
 			{
@@ -85,8 +82,6 @@ namespace PokerProfileBuilder.UI.ProfilePreflopSituationGrid
 						new ProfilePreflopSituationGridRow(handGroup);
 
 					AddRow(profilePreflopGridRow);
-
-					++index;
 				}
 			}
 
