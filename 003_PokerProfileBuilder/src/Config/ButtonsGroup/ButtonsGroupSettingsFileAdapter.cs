@@ -14,8 +14,7 @@ namespace PokerProfileBuilder.Config.ButtonsGroup
         {
             get
             {
-                ButtonsGroupSettings settings = null;
-                settings = LoadSettings();
+                ButtonsGroupSettings settings = LoadSettings();
 
                 if (settings == null)
                 {
