@@ -52,9 +52,8 @@ namespace PokerProfileBuilder.UI.ProfileFlopActionGrid {
                     // move one column left; Raised uses Limped's own column index.
                     int       colIndex = (potState < PotStateTypes.Limped) ? (int) potState : (int) potState - 1;
                     DataGridExColumn col = (DataGridExColumn) grid.Columns[colIndex];
-                    PokerProfile.Data.Action rec = recommendedAction.Items[potState];
 
-                    AddCell( new ProfileFlopActionGridCell( col.MappingName, rec, potState, this ) );
+                    AddCell( new ProfileFlopActionGridCell( col.MappingName, recommendedAction.Items[potState], potState, this ) );
                 }
             }
         }
