@@ -45,7 +45,7 @@ namespace PokerProfileBuilder.UI
     private ProfileNotesView profileNotesView;
     private System.Windows.Forms.MenuItem menuItem3;
     private System.Windows.Forms.MenuItem menuItemFileRecentFiles;
-    private System.Windows.Forms.MenuItem menuItem1;
+    private System.Windows.Forms.MenuItem menuItemSettings;
     private System.Windows.Forms.MenuItem menuItemSettingsFourColorDeck;
 
     private bool isProfileModified;
@@ -255,7 +255,7 @@ namespace PokerProfileBuilder.UI
       this.menuItemFileRecentFiles = new System.Windows.Forms.MenuItem();
       this.menuItem2 = new System.Windows.Forms.MenuItem();
       this.menuItemFileExit = new System.Windows.Forms.MenuItem();
-      this.menuItem1 = new System.Windows.Forms.MenuItem();
+      this.menuItemSettings = new System.Windows.Forms.MenuItem();
       this.menuItemSettingsFourColorDeck = new System.Windows.Forms.MenuItem();
       this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
       this.saveFileDialog = new System.Windows.Forms.SaveFileDialog();
@@ -454,7 +454,7 @@ namespace PokerProfileBuilder.UI
       // 
       this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
                                                                               this.menuItemFile,
-                                                                              this.menuItem1});
+                                                                              this.menuItemSettings});
       // 
       // menuItemFile
       // 
@@ -516,12 +516,12 @@ namespace PokerProfileBuilder.UI
       this.menuItemFileExit.Text = "Exit";
       this.menuItemFileExit.Click += new System.EventHandler(this.menuItemFileExit_Click);
       // 
-      // menuItem1
+      // menuItemSettings
       // 
-      this.menuItem1.Index = 1;
-      this.menuItem1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+      this.menuItemSettings.Index = 1;
+      this.menuItemSettings.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
                                                                                this.menuItemSettingsFourColorDeck});
-      this.menuItem1.Text = "Settings";
+      this.menuItemSettings.Text = "Settings";
       // 
       // menuItemSettingsFourColorDeck
       // 
@@ -569,8 +569,8 @@ namespace PokerProfileBuilder.UI
       this.Name = "ProfileForm";
       this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
       this.Text = "DraveZa";
-      this.Closing += new System.ComponentModel.CancelEventHandler(this.Form1_Closing);
-      this.Load += new System.EventHandler(this.Form1_Load);
+      this.Closing += new System.ComponentModel.CancelEventHandler(this.ProfileForm_Closing);
+      this.Load += new System.EventHandler(this.ProfileForm_Load);
       this.panel1.ResumeLayout(false);
       this.tabControl.ResumeLayout(false);
       this.tabPagePreFlop.ResumeLayout(false);
@@ -852,7 +852,7 @@ namespace PokerProfileBuilder.UI
 
     #region XP support callback method
 
-    private void Form1_Load(object sender, System.EventArgs e)
+    private void ProfileForm_Load(object sender, System.EventArgs e)
     {
 	    this.EnableXPStyle();
     }
@@ -905,7 +905,7 @@ namespace PokerProfileBuilder.UI
 
     #region Closing callback methods
 
-    private void Form1_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+    private void ProfileForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
     {
       // Closing is stopped only when the profile is modified and the user picks Cancel.
       e.Cancel = (IsProfileModified && DialogResult.Cancel == SaveFileAlert());
