@@ -649,13 +649,13 @@ namespace PokerProfileBuilder.UI
     private void menuItemFileSaveAs_Click(object sender, System.EventArgs e)
     {
       // Save profile to a new file name
-      using (SaveAsProfileForm saveProfilForm = new SaveAsProfileForm())
+      using (SaveAsProfileForm saveAsProfileForm = new SaveAsProfileForm())
       {
-        if(DialogResult.OK == saveProfilForm.ShowDialog())
+        if(DialogResult.OK == saveAsProfileForm.ShowDialog())
         {
           // Must come before the save, because the target path is built from CurrentProfileName;
           // reversing them would write under the old name.
-          this.CurrentProfileName = saveProfilForm.ProfileName;
+          this.CurrentProfileName = saveAsProfileForm.ProfileName;
           PokerProfile.ProfileController.Instance.SaveProfile(this.Profile, Path.Combine(PokerProfile.ProfileController.Instance.DefaultProfileFolderPath, new System.Text.StringBuilder().AppendFormat("{0}.{1}",
             CurrentProfileName, PokerProfile.ProfileController.Instance.ProfileExtension).ToString()));
           this.IsProfileModified = false;
