@@ -30,19 +30,15 @@ namespace PokerAdviser
             AdviceInfo adviceInfo = null;
             adviceDebugInfo = new AdviceDebugInfo();
 
-            PokerProfile.Data.Action defalutAction = null;
+            PokerProfile.Data.Action defaultAction = null;
             PokerProfile.Data.Action advisingAction = null;
             PokerProfile.Data.HandGroups.HandGroup handGroup = null;
 
             string cardsString = String.Empty;
 
-            List<PokerProfile.Data.Cards.Card> playerCards =
-                new List<PokerProfile.Data.Cards.Card>();
-            playerCards = ReadPlayerCards(gameState);
+            List<PokerProfile.Data.Cards.Card> playerCards = ReadPlayerCards(gameState);
 
-            List<PokerProfile.Data.Cards.Card> boardCards =
-                new List<PokerProfile.Data.Cards.Card>();
-            boardCards = ReadBoardCards(gameState);
+            List<PokerProfile.Data.Cards.Card> boardCards = ReadBoardCards(gameState);
 
             PokerProfile.Data.RoundTypes roundType = (PokerProfile.Data.RoundTypes)gameState.HandRoundType;
             PokerProfile.Data.Position position =
@@ -85,7 +81,7 @@ namespace PokerAdviser
                         PokerProfile.Data.HandGroups.PreFlopHandGroup prfHandGroup =
                             handsAnalyzer.PreFlopHandGroup;
 
-                        // With no pre-flop group, defalutAction stays null and no package rule is
+                        // With no pre-flop group, defaultAction stays null and no package rule is
                         // tried. Fallback advice is only sought after the flop, so pre-flop then
                         // yields an AdviceInfo with no Advice.
                         if (prfHandGroup != null)
@@ -93,7 +89,7 @@ namespace PokerAdviser
                             int preFlopRuleId = prfHandGroup.Id;
                             adviceDebugInfo.RuleId = preFlopRuleId;
 
-                            defalutAction = profileController.GetPreFlopAction(preFlopRuleId,
+                            defaultAction = profileController.GetPreFlopAction(preFlopRuleId,
                                                                                position,
                                                                                potState);
                         }
@@ -171,7 +167,7 @@ namespace PokerAdviser
                             int flopRuleId = handGroup.Id;
                             adviceDebugInfo.RuleId = flopRuleId;
 
-                            defalutAction = profileController.GetFlopAction(flopRuleId,
+                            defaultAction = profileController.GetFlopAction(flopRuleId,
                                                                             position,
                                                                             potState);
                         }
@@ -237,7 +233,7 @@ namespace PokerAdviser
                             int turnRuleId = handGroup.Id;
                             adviceDebugInfo.RuleId = turnRuleId;
 
-                            defalutAction = profileController.GetTurnAction(turnRuleId,
+                            defaultAction = profileController.GetTurnAction(turnRuleId,
                                                                             position,
                                                                             potState);
                         }
@@ -303,7 +299,7 @@ namespace PokerAdviser
                             int riverRuleId = handGroup.Id;
                             adviceDebugInfo.RuleId = riverRuleId;
 
-                            defalutAction = profileController.GetRiverAction(riverRuleId,
+                            defaultAction = profileController.GetRiverAction(riverRuleId,
                                                                              position,
                                                                              potState);
                         }
@@ -326,9 +322,9 @@ namespace PokerAdviser
             // field is replaced.
             if (packageController != null)
             {
-                if (defalutAction != null)
+                if (defaultAction != null)
                 {
-                    ArrayList packageRules = defalutAction.PackageRules;
+                    ArrayList packageRules = defaultAction.PackageRules;
 
                     // Rules are tried in profile order and the first non-null advice wins. Each
                     // entry is unboxed as a Guid, so any other element type throws
@@ -426,7 +422,7 @@ namespace PokerAdviser
 
                     // With no fallback the profile's own rule gives the advice.
                     if (advisingAction == null)
-                        advisingAction = defalutAction;
+                        advisingAction = defaultAction;
 
                     if (advisingAction != null)
                         adviceInfo.Advice = advisingAction.ResultingAction;

@@ -39,19 +39,17 @@ namespace PokerAdviser
 
             if (adviceInfoFactory != null)
             {
-                AdviceInfo advinceInfoProtected = adviceInfoFactory.GetAdviceInfo(gameState, out adviceDebugInfo);
-                if (advinceInfoProtected != null)
+                AdviceInfo factoryAdviceInfo = adviceInfoFactory.GetAdviceInfo(gameState, out adviceDebugInfo);
+                if (factoryAdviceInfo != null)
                 {
                     // Only Advice, AdviceType and BetAdvice are copied into a new object, so the
                     // caller never holds the factory's own instance.
                     adviceInfo = new AdviceInfo();
-                    adviceInfo.Advice = advinceInfoProtected.Advice;
-                    adviceInfo.AdviceType = advinceInfoProtected.AdviceType;
-                    adviceInfo.BetAdvice = advinceInfoProtected.BetAdvice;
+                    adviceInfo.Advice = factoryAdviceInfo.Advice;
+                    adviceInfo.AdviceType = factoryAdviceInfo.AdviceType;
+                    adviceInfo.BetAdvice = factoryAdviceInfo.BetAdvice;
                 }
             }
-
-            return;
         }
 
         /// <summary>
