@@ -24,25 +24,21 @@ namespace PokerAdviser.HandsAnalyze.Adapters
         {
             this.individual = individual as FlushDrawIndividual;
 
-            // The group lists are static and loaded once for all instances. The empty list
-            // assigned first is immediately replaced by the provider's result.
+            // The group lists are static and loaded once for all instances.
             if (FlushDrawHandGroupAdapter.handGroupsFlop == null)
             {
-                FlushDrawHandGroupAdapter.handGroupsFlop = new List<HandGroup>();
                 FlushDrawHandGroupAdapter.handGroupsFlop =
                     HandGroupsProvider.Instance.GetFlopHandGroups(PokerProfile.Data.HandGroups.HandGroup.HandCardsGroups.Group3);
             }
 
             if (FlushDrawHandGroupAdapter.handGroupsTurn == null)
             {
-                FlushDrawHandGroupAdapter.handGroupsTurn = new List<HandGroup>();
                 FlushDrawHandGroupAdapter.handGroupsTurn =
                     HandGroupsProvider.Instance.GetTurnHandGroups(PokerProfile.Data.HandGroups.HandGroup.HandCardsGroups.Group3);
             }
 
             if (FlushDrawHandGroupAdapter.handGroupsRiver == null)
             {
-                FlushDrawHandGroupAdapter.handGroupsRiver = new List<HandGroup>();
                 FlushDrawHandGroupAdapter.handGroupsRiver =
                     HandGroupsProvider.Instance.GetRiverHandGroups(PokerProfile.Data.HandGroups.HandGroup.HandCardsGroups.Group3);
             }

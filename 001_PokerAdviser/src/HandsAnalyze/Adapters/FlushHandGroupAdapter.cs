@@ -41,19 +41,16 @@ namespace PokerAdviser.HandsAnalyze.Adapters
             if (handGroupsFlop == null)
             {
                 //// define all possible hand groups for situation of Flush Draw.
-                handGroupsFlop = new List<HandGroup>();
                 handGroupsFlop = HandGroupsProvider.Instance.GetFlopHandGroups(HandGroup.HandCardsGroups.FlushDraw);
             }
             if (handGroupsTurn == null)
             {
                 //// define all possible hand groups for situation of Flush Draw.
-                handGroupsTurn = new List<HandGroup>();
                 handGroupsTurn = HandGroupsProvider.Instance.GetTurnHandGroups(HandGroup.HandCardsGroups.FlushDraw);
             }
             if (handGroupsRiver == null)
             {
                 //// define all possible hand groups for situation of Flush Draw.
-                handGroupsRiver = new List<HandGroup>();
                 handGroupsRiver = HandGroupsProvider.Instance.GetRiverHandGroups(HandGroup.HandCardsGroups.FlushDraw);
             }
         }

@@ -28,19 +28,16 @@ namespace PokerAdviser.HandsAnalyze.Adapters
             this.individual = individual as FullHouseIndividual;
             if (handGroupsFlop == null)
             {
-                handGroupsFlop = new List<HandGroup>();
                 handGroupsFlop = HandGroupsProvider.Instance.GetFlopHandGroups(HandGroup.HandCardsGroups.FullHouse);
             }
 
             if (handGroupsTurn == null)
             {
-                handGroupsTurn = new List<HandGroup>();
                 handGroupsTurn = HandGroupsProvider.Instance.GetTurnHandGroups(HandGroup.HandCardsGroups.FullHouse);
             }
 
             if (handGroupsRiver == null)
             {
-                handGroupsRiver = new List<HandGroup>();
                 handGroupsRiver = HandGroupsProvider.Instance.GetRiverHandGroups(HandGroup.HandCardsGroups.FullHouse);
             }
 

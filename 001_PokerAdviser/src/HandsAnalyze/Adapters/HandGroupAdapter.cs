@@ -188,10 +188,9 @@ namespace PokerAdviser.HandsAnalyze.Adapters
             {
                 if (cardsFlag == HandGroup.CardsFlags.Unknown)
                 {
-                    List<GeneticHands.Individual> individuals = new List<GeneticHands.Individual>();
                     // Only a single pair is ranked; with no pair or with two pairs this step is
                     // skipped.
-                    individuals = genetic.HandPopulation.GetSubPopulation(GeneticHands.IndividualTypes.Pair);
+                    List<GeneticHands.Individual> individuals = genetic.HandPopulation.GetSubPopulation(GeneticHands.IndividualTypes.Pair);
                     if ((individuals.Count > 0)
                         && (individuals.Count == 1)
                         && ((individuals[0] as GeneticHands.Individuals.PairIndividual) is GeneticHands.Individuals.PairIndividual)
@@ -201,7 +200,7 @@ namespace PokerAdviser.HandsAnalyze.Adapters
                         GeneticHands.Individuals.PairIndividual pairIndividual = (individuals[0] as GeneticHands.Individuals.PairIndividual);
                         PokerProfile.Data.Cards.Face face = pairIndividual.Face;
 
-                        List<PokerProfile.Data.Cards.Card> unpairedCards = new List<PokerProfile.Data.Cards.Card>();
+                        List<PokerProfile.Data.Cards.Card> unpairedCards;
 
                         // A pair of board cards is ranked against the board faces, otherwise
                         // against the player's faces.

@@ -22,20 +22,16 @@ namespace PokerAdviser.HandsAnalyze.Adapters
         {
             if (handGroupsFlop == null)
             {
-                handGroupsFlop = new List<HandGroup>();
-                // This assignment replaces the list created just above.
                 handGroupsFlop = HandGroupsProvider.Instance.GetFlopHandGroups(HandGroup.HandCardsGroups.NoPair);
             }
 
             if (handGroupsTurn == null)
             {
-                handGroupsTurn = new List<HandGroup>();
                 handGroupsTurn = HandGroupsProvider.Instance.GetTurnHandGroups(HandGroup.HandCardsGroups.NoPair);
             }
 
             if (handGroupsRiver == null)
             {
-                handGroupsRiver = new List<HandGroup>();
                 handGroupsRiver = HandGroupsProvider.Instance.GetRiverHandGroups(HandGroup.HandCardsGroups.NoPair);
             }
         }

@@ -33,19 +33,16 @@ namespace PokerAdviser.HandsAnalyze.Adapters
 			// up before that.
 			if (handGroupsFlop == null)
 			{
-				handGroupsFlop = new List<HandGroup>();
 				handGroupsFlop = HandGroupsProvider.Instance.GetFlopHandGroups(HandGroup.HandCardsGroups.WeakPlayer | HandGroup.HandCardsGroups.MediumPlayer | HandGroup.HandCardsGroups.StrongPlayer);
 			}
 
 			if (handGroupsTurn == null)
 			{
-				handGroupsTurn = new List<HandGroup>();
 				handGroupsTurn = HandGroupsProvider.Instance.GetTurnHandGroups(HandGroup.HandCardsGroups.WeakPlayer | HandGroup.HandCardsGroups.MediumPlayer | HandGroup.HandCardsGroups.StrongPlayer);
 			}
 
 			if (handGroupsRiver == null)
 			{
-				handGroupsRiver = new List<HandGroup>();
 				handGroupsRiver = HandGroupsProvider.Instance.GetRiverHandGroups(HandGroup.HandCardsGroups.WeakPlayer | HandGroup.HandCardsGroups.MediumPlayer | HandGroup.HandCardsGroups.StrongPlayer);
 			}
 		}

@@ -26,19 +26,16 @@ namespace PokerAdviser.HandsAnalyze.Adapters
             this.individual = individual as QuadIndividual;
             if (handGroupsFlop == null)
             {
-                handGroupsFlop = new List<HandGroup>();
                 handGroupsFlop = HandGroupsProvider.Instance.GetFlopHandGroups(HandGroup.HandCardsGroups.OnePairFirstCard | HandGroup.HandCardsGroups.AnyCardSecond);
             }
 
             if (handGroupsTurn == null)
             {
-                handGroupsTurn = new List<HandGroup>();
                 handGroupsTurn = HandGroupsProvider.Instance.GetTurnHandGroups(HandGroup.HandCardsGroups.OnePairFirstCard | HandGroup.HandCardsGroups.AnyCardSecond);
             }
 
             if (handGroupsRiver == null)
             {
-                handGroupsRiver = new List<HandGroup>();
                 handGroupsRiver = HandGroupsProvider.Instance.GetRiverHandGroups(HandGroup.HandCardsGroups.OnePairFirstCard | HandGroup.HandCardsGroups.AnyCardSecond);
             }
         }

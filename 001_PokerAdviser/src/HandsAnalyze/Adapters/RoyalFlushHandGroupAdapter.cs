@@ -22,19 +22,16 @@ namespace PokerAdviser.HandsAnalyze.Adapters
         {
             if (handGroupsFlop == null)
             {
-                handGroupsFlop = new List<HandGroup>();
                 handGroupsFlop = HandGroupsProvider.Instance.GetFlopHandGroups(HandGroup.HandCardsGroups.SuitedConnectorsFirstCard | HandGroup.HandCardsGroups.SuitedConnectorsSecond);
             }
 
             if (handGroupsTurn == null)
             {
-                handGroupsTurn = new List<HandGroup>();
                 handGroupsTurn = HandGroupsProvider.Instance.GetTurnHandGroups(HandGroup.HandCardsGroups.SuitedConnectorsFirstCard | HandGroup.HandCardsGroups.SuitedConnectorsSecond);
             }
 
             if (handGroupsRiver == null)
             {
-                handGroupsRiver = new List<HandGroup>();
                 handGroupsRiver = HandGroupsProvider.Instance.GetRiverHandGroups(HandGroup.HandCardsGroups.SuitedConnectorsFirstCard | HandGroup.HandCardsGroups.SuitedConnectorsSecond);
             }
         }

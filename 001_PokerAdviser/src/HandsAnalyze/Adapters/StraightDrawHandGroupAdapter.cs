@@ -43,17 +43,14 @@ namespace PokerAdviser.HandsAnalyze.Adapters
             // instances reuse them whatever their Genetic object.
             if (handGroupsFlop == null)
             {
-                handGroupsFlop = new List<PokerProfile.Data.HandGroups.HandGroup>();
                 handGroupsFlop = PokerProfile.Data.HandGroups.HandGroupsProvider.Instance.GetFlopHandGroups(PokerProfile.Data.HandGroups.HandGroup.HandCardsGroups.FD);
             }
             if (handGroupsTurn == null)
             {
-                handGroupsTurn = new List<PokerProfile.Data.HandGroups.HandGroup>();
                 handGroupsTurn = PokerProfile.Data.HandGroups.HandGroupsProvider.Instance.GetTurnHandGroups(PokerProfile.Data.HandGroups.HandGroup.HandCardsGroups.FD);
             }
             if (handGroupsRiver == null)
             {
-                handGroupsRiver = new List<PokerProfile.Data.HandGroups.HandGroup>();
                 handGroupsRiver = PokerProfile.Data.HandGroups.HandGroupsProvider.Instance.GetRiverHandGroups(PokerProfile.Data.HandGroups.HandGroup.HandCardsGroups.FD);
             }
         }

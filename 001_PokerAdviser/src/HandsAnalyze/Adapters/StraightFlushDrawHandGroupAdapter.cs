@@ -28,19 +28,16 @@ namespace PokerAdviser.HandsAnalyze.Adapters
 
 			if (handGroupsFlop == null)
 			{
-				handGroupsFlop = new List<HandGroup>();
 				handGroupsFlop = HandGroupsProvider.Instance.GetFlopHandGroups(HandGroup.HandCardsGroups.WeakPlayer | HandGroup.HandCardsGroups.MediumPlayer);
 			}
 
 			if (handGroupsTurn == null)
 			{
-				handGroupsTurn = new List<HandGroup>();
 				handGroupsTurn = HandGroupsProvider.Instance.GetTurnHandGroups(HandGroup.HandCardsGroups.WeakPlayer | HandGroup.HandCardsGroups.MediumPlayer);
 			}
 
 			if (handGroupsRiver == null)
 			{
-				handGroupsRiver = new List<HandGroup>();
 				handGroupsRiver = HandGroupsProvider.Instance.GetRiverHandGroups(HandGroup.HandCardsGroups.WeakPlayer | HandGroup.HandCardsGroups.MediumPlayer);
 			}
 		}

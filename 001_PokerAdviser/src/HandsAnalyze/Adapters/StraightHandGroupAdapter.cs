@@ -26,19 +26,16 @@ namespace PokerAdviser.HandsAnalyze.Adapters
 
             if (handGroupsFlop == null)
             {
-                handGroupsFlop = new List<HandGroup>();
                 handGroupsFlop = HandGroupsProvider.Instance.GetFlopHandGroups(HandGroup.HandCardsGroups.Blank);
             }
 
             if (handGroupsTurn == null)
             {
-                handGroupsTurn = new List<HandGroup>();
                 handGroupsTurn = HandGroupsProvider.Instance.GetTurnHandGroups(HandGroup.HandCardsGroups.Blank);
             }
 
             if (handGroupsRiver == null)
             {
-                handGroupsRiver = new List<HandGroup>();
                 handGroupsRiver = HandGroupsProvider.Instance.GetRiverHandGroups(HandGroup.HandCardsGroups.Blank);
             }
         }

@@ -39,20 +39,15 @@ namespace  PokerAdviser.HandsAnalyze.Adapters
 
             if (handGroupsFlop == null)
             {
-                 handGroupsFlop = new List<HandGroup>();
-                 // Replaces the empty list made on the line above, so the group list is whatever
-                 // the provider returns.
                  handGroupsFlop = HandGroupsProvider.Instance.GetFlopHandGroups(HandGroup.HandCardsGroups.TwoPairs);
             }
             if (handGroupsTurn == null)
             {
-                handGroupsTurn = new List<HandGroup>();
                 handGroupsTurn = HandGroupsProvider.Instance.GetTurnHandGroups(HandGroup.HandCardsGroups.TwoPairs);
             }
 
             if (handGroupsRiver == null)
             {
-                handGroupsRiver = new List<HandGroup>();
                 handGroupsRiver = HandGroupsProvider.Instance.GetRiverHandGroups(HandGroup.HandCardsGroups.TwoPairs);
             }
         }
