@@ -140,20 +140,20 @@ namespace PokerAdviser.HandsAnalyze.Adapters
                     }
             }
 
-            int count = 0;
-            int r = handGroups.Count;
+            int currentCount = 0;
+            int previousCount = handGroups.Count;
 
             ApplyBoardCardFilter(ref handGroups);
 
-            count = ApplyHandCardFilter(ref handGroups);
+            currentCount = ApplyHandCardFilter(ref handGroups);
 
             // The flag filter only runs when the hand filter removed some groups but more than one
             // still remains.
-            if (r != count && count > 1)
+            if (previousCount != currentCount && currentCount > 1)
             {
-                r = count;
+                previousCount = currentCount;
 
-                count = ApplyCardsFlagFilter(ref handGroups);
+                currentCount = ApplyCardsFlagFilter(ref handGroups);
             }
 
             // The first remaining group is taken, so the filters must leave at least one, or this

@@ -271,25 +271,25 @@ namespace PokerAdviser.HandsAnalyze.Adapters
 
 			// Assumes a flop, turn or river round; any other value leaves the list empty and
 			// indexing it throws.
-			int prevCount = 0;
-			int curCount = curHandGroups.Count;
-			curCount = ApplyBoardCardFilter(ref curHandGroups);
+			int currentCount = 0;
+			int previousCount = curHandGroups.Count;
+			previousCount = ApplyBoardCardFilter(ref curHandGroups);
 			// On a paired board the kicker is checked before the hand strength, and on the river a
 			// four-flush board is checked before the hand filter.
 			if (curHandGroups[0].Board == HandGroup.BoardCards.Pair)
 			{
-				prevCount = ApplyKickerFilter(ref curHandGroups);
-				if (curCount != prevCount && prevCount > 1)
+				currentCount = ApplyKickerFilter(ref curHandGroups);
+				if (previousCount != currentCount && currentCount > 1)
 				{
-					curCount = prevCount;
-					prevCount = ApplyCardsFlagFilter(individual.Cards, ref curHandGroups);
-					if (curCount != prevCount && prevCount > 1)
+					previousCount = currentCount;
+					currentCount = ApplyCardsFlagFilter(individual.Cards, ref curHandGroups);
+					if (previousCount != currentCount && currentCount > 1)
 					{
 						if (round == RoundTypes.River)
 						{
-							prevCount = ApplyFlushBoardCardFilter(ref curHandGroups);
+							currentCount = ApplyFlushBoardCardFilter(ref curHandGroups);
 
-							if (prevCount > 1)
+							if (currentCount > 1)
 							{
 								ApplyHandCardFilter(ref curHandGroups);
 							}
@@ -303,32 +303,32 @@ namespace PokerAdviser.HandsAnalyze.Adapters
 			}
 			else
 			{
-				prevCount = ApplyHandCardFilter(ref curHandGroups);
-				if (curCount != prevCount && prevCount > 1)
+				currentCount = ApplyHandCardFilter(ref curHandGroups);
+				if (previousCount != currentCount && currentCount > 1)
 				{
-					curCount = prevCount;
-					prevCount = ApplyKickerFilter(ref curHandGroups);
+					previousCount = currentCount;
+					currentCount = ApplyKickerFilter(ref curHandGroups);
 					// If the kicker filter removed nothing, the flush/straight flags are tried
 					// directly and the cards flag filter is skipped.
-					if (curCount != prevCount)
+					if (previousCount != currentCount)
 					{
-						if (prevCount > 1)
+						if (currentCount > 1)
 						{
-							curCount = prevCount;
+							previousCount = currentCount;
 
-							prevCount = ApplyCardsFlagFilter(individual.Cards, ref curHandGroups);
+							currentCount = ApplyCardsFlagFilter(individual.Cards, ref curHandGroups);
 
-							if (prevCount > 1)
+							if (currentCount > 1)
 							{
-								curCount = prevCount;
-								prevCount = ApplyFlushStraightFlagFilter(ref curHandGroups);
+								previousCount = currentCount;
+								currentCount = ApplyFlushStraightFlagFilter(ref curHandGroups);
 							}
 						}
 					}
 					else
 					{
-						curCount = prevCount;
-						prevCount = ApplyFlushStraightFlagFilter(ref curHandGroups);
+						previousCount = currentCount;
+						currentCount = ApplyFlushStraightFlagFilter(ref curHandGroups);
 					}
 				}
 			}

@@ -89,16 +89,16 @@ namespace PokerAdviser.HandsAnalyze.Adapters
 					break;
 			}
 
-			int prevCount = 0;
-			int curCount = curHandGroups.Count;
+			int currentCount = 0;
+			int previousCount = curHandGroups.Count;
 			// The board filter's count is not kept, so the change test compares against the
 			// unfiltered total; the draw-cards filter runs only when more than one group remains.
 			ApplyBoardCardFilter(ref curHandGroups);
-			prevCount = ApplyHandCardFilter(ref curHandGroups);
-			if (curCount != prevCount && prevCount > 1)
+			currentCount = ApplyHandCardFilter(ref curHandGroups);
+			if (previousCount != currentCount && currentCount > 1)
 			{
-				curCount = prevCount;
-				prevCount = ApplyCardsFlagFilter(ref curHandGroups);
+				previousCount = currentCount;
+				currentCount = ApplyCardsFlagFilter(ref curHandGroups);
 			}
 
 			handGroup = curHandGroups[0];

@@ -121,42 +121,40 @@ namespace PokerAdviser.HandsAnalyze.Adapters
                 case RoundTypes.River: handGroups.AddRange(handGroupsRiver); break;
             }
 
-            // The names are swapped: afterCount holds the count before filtering and beforeCount
-            // the result.
-            int beforeCount = 0;
-            int afterCount = handGroups.Count;
+            int currentCount = 0;
+            int previousCount = handGroups.Count;
             ApplyBoardCardFilter(ref handGroups);
 
-            beforeCount = ApplyHandCardFilter(ref handGroups);
+            currentCount = ApplyHandCardFilter(ref handGroups);
             // Further filters run only when the hand filter changed the count and more than one
             // group is left.
-            if (afterCount != beforeCount && beforeCount > 1)
+            if (previousCount != currentCount && currentCount > 1)
             {
-                afterCount = beforeCount;
-                beforeCount = ApplyKickerFilter(ref handGroups);
+                previousCount = currentCount;
+                currentCount = ApplyKickerFilter(ref handGroups);
 
                 // When the kicker filter narrows the list, the cards flag filter runs and then the
                 // flush/straight filter. When it changes nothing, the list goes straight to the
                 // flush/straight filter.
-                if (afterCount != beforeCount)
+                if (previousCount != currentCount)
                 {
-                    if (beforeCount > 1)
+                    if (currentCount > 1)
                     {
-                        afterCount = beforeCount;
-                        beforeCount = ApplyCardsFlagFilter(individual.Cards, ref handGroups);
+                        previousCount = currentCount;
+                        currentCount = ApplyCardsFlagFilter(individual.Cards, ref handGroups);
 
-                        if (beforeCount > 1)
+                        if (currentCount > 1)
                         {
-                            afterCount = beforeCount;
-                            beforeCount = ApplyFlushStraightFlagFilter(ref handGroups);
+                            previousCount = currentCount;
+                            currentCount = ApplyFlushStraightFlagFilter(ref handGroups);
                         }
                     }
 
                 }
                 else
                 {
-                    afterCount = beforeCount;
-                    beforeCount = ApplyFlushStraightFlagFilter(ref handGroups);
+                    previousCount = currentCount;
+                    currentCount = ApplyFlushStraightFlagFilter(ref handGroups);
                 }
 
             }

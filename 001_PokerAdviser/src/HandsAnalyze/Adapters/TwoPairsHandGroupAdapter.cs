@@ -297,29 +297,29 @@ namespace  PokerAdviser.HandsAnalyze.Adapters
                 case RoundTypes.River: handGroups.AddRange(handGroupsRiver); break;
             }
 
-            int tmpCount = 0;
-            int count = 0;
+            int currentCount = 0;
+            int previousCount = 0;
 
-            count = handGroups.Count;
-            count = ApplyBoardCardFilter(ref handGroups);
+            previousCount = handGroups.Count;
+            previousCount = ApplyBoardCardFilter(ref handGroups);
 
-            tmpCount = ApplyHandCardFilter(ref handGroups);
-            if (count != tmpCount && tmpCount > 1)
+            currentCount = ApplyHandCardFilter(ref handGroups);
+            if (previousCount != currentCount && currentCount > 1)
             {
-                count = tmpCount;
-                tmpCount = ApplyKickerFilter(ref handGroups);
-                if (count != tmpCount)
+                previousCount = currentCount;
+                currentCount = ApplyKickerFilter(ref handGroups);
+                if (previousCount != currentCount)
                 {
-                    if (tmpCount > 1)
+                    if (currentCount > 1)
                     {
-                        count = tmpCount;
+                        previousCount = currentCount;
                         // just for ensure
-                        tmpCount = ApplyCardsFlagFilter(individual.Cards, ref handGroups);
+                        currentCount = ApplyCardsFlagFilter(individual.Cards, ref handGroups);
 
-                        if (tmpCount > 1)
+                        if (currentCount > 1)
                         {
-                            count = tmpCount;
-                            tmpCount = ApplyFlushStraightFlagFilter(ref handGroups);
+                            previousCount = currentCount;
+                            currentCount = ApplyFlushStraightFlagFilter(ref handGroups);
                         }
                     }
                 }
@@ -327,8 +327,8 @@ namespace  PokerAdviser.HandsAnalyze.Adapters
                 {
                     // Kicker filter removed nothing, so the flags filter is tried directly instead
                     // of the card-flag filter.
-                    count = tmpCount;
-                    tmpCount = ApplyFlushStraightFlagFilter(ref handGroups);
+                    previousCount = currentCount;
+                    currentCount = ApplyFlushStraightFlagFilter(ref handGroups);
                 }
             }
 

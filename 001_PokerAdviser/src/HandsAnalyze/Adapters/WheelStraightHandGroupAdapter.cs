@@ -119,34 +119,34 @@ namespace PokerAdviser.HandsAnalyze.Adapters
                 case RoundTypes.River: handGroups.AddRange(handGroupsRiver); break;
             }
 
-            int tmpCount = 0;
-            int count = 0;
+            int currentCount = 0;
+            int previousCount = 0;
 
-            tmpCount = ApplyBoardCardFilter(ref handGroups);
-            count = handGroups.Count;
+            currentCount = ApplyBoardCardFilter(ref handGroups);
+            previousCount = handGroups.Count;
 
-            if (tmpCount > 1)
+            if (currentCount > 1)
             {
-                count = tmpCount;
+                previousCount = currentCount;
                 // On the river a back-door draw is first matched to the door group; if that
                 // removes nothing it falls back to the open-draw group.
                 if (round == RoundTypes.River && individual.IsBackDoor)
                 {
-                    tmpCount = ApplyHandCardFilter(HandGroup.Hands.StraightDrawDoor, ref handGroups);
-                    if (tmpCount == count)
+                    currentCount = ApplyHandCardFilter(HandGroup.Hands.StraightDrawDoor, ref handGroups);
+                    if (currentCount == previousCount)
                     {
-                        tmpCount = ApplyHandCardFilter(HandGroup.Hands.StraightDrawOpen, ref handGroups);
+                        currentCount = ApplyHandCardFilter(HandGroup.Hands.StraightDrawOpen, ref handGroups);
                     }
                 }
                 else
                 {
-                    tmpCount = ApplyHandCardFilter(HandGroup.Hands.StraightDrawOpen, ref handGroups);
+                    currentCount = ApplyHandCardFilter(HandGroup.Hands.StraightDrawOpen, ref handGroups);
                 }
 
-                if (count != tmpCount && tmpCount > 1)
+                if (previousCount != currentCount && currentCount > 1)
                 {
-                    count = tmpCount;
-                    tmpCount = ApplyFlushStraightFlagFilter(ref handGroups);
+                    previousCount = currentCount;
+                    currentCount = ApplyFlushStraightFlagFilter(ref handGroups);
                 }
             }
 
