@@ -193,7 +193,7 @@ namespace PokerAdviser.HandsAnalyze.Adapters
                     List<GeneticHands.Individual> individuals = genetic.HandPopulation.GetSubPopulation(GeneticHands.IndividualTypes.Pair);
                     if ((individuals.Count > 0)
                         && (individuals.Count == 1)
-                        && ((individuals[0] as GeneticHands.Individuals.PairIndividual) is GeneticHands.Individuals.PairIndividual)
+                        && (individuals[0] is GeneticHands.Individuals.PairIndividual)
                         )
                     {
                         Int32 outcardCount = 2;

@@ -38,7 +38,7 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands
                         dominantIndex = i;
                     }
                     else if (individualsFinalized[i].Fitness == dominantFitness &&
-                        (int) individualsFinalized[i].Type > (int) individualsFinalized[dominantIndex].Type)
+                        individualsFinalized[i].Type > individualsFinalized[dominantIndex].Type)
                     {
                         dominantFitness = individualsFinalized[i].Fitness;
                         dominantIndex = i;
@@ -71,7 +71,7 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands
 
                 for (int i = 0, count = individualsFinalized.Count; i < count; i++)
                 {
-                    if ((int) individualsFinalized[i].Type > (int) dominantType)
+                    if (individualsFinalized[i].Type > dominantType)
                     {
                         dominantType = individualsFinalized[i].Type;
                         dominantIndex = i;

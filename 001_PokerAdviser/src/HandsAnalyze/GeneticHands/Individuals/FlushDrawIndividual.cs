@@ -170,7 +170,7 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands.Individuals
                     bool wheelStraight = true;
                     for (int i = 0, len = cards.Count; wheelStraight && i < len - 2; i++)
                     {
-                        wheelStraight = (int)cards[i].Face.ToPPLFace() + 1 == (int)cards[i + 1].Face.ToPPLFace();
+                        wheelStraight = cards[i].Face.ToPPLFace() + 1 == cards[i + 1].Face.ToPPLFace();
                     }
                     if (wheelStraight)
                     {

@@ -354,8 +354,8 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands.Individuals
             {
                 // The card must sit right below the lowest face or right above the highest face. A
                 // face already in the run does not match.
-                if ((int)individual.Card.Face.ToPPLFace() == (int)cards[0].Face.ToPPLFace() - 1 || 
-                    (int)individual.Card.Face.ToPPLFace() == (int)cards[cards.Count - 1].Face.ToPPLFace() + 1)
+                if (individual.Card.Face.ToPPLFace() == cards[0].Face.ToPPLFace() - 1 || 
+                    individual.Card.Face.ToPPLFace() == cards[cards.Count - 1].Face.ToPPLFace() + 1)
                 {
                     newIndividual = new StraightDrawIndividual(this, individual);
                     Chromosomes.Straight = false;
@@ -383,7 +383,7 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands.Individuals
             {
                 // The other run sits directly below this one. The second check stops a join when
                 // the run ends in a repeated face.
-                if ((int)cards[0].Face.ToPPLFace() == (int)individual.cards[individual.cards.Count - 1].Face.ToPPLFace() + 1 && 
+                if (cards[0].Face.ToPPLFace() == individual.cards[individual.cards.Count - 1].Face.ToPPLFace() + 1 && 
                     cards[0].Face != individual.cards[individual.cards.Count - 2].Face)
                 {
                     newIndividual = new StraightDrawIndividual(individual, this);
@@ -399,7 +399,7 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands.Individuals
                     Chromosomes.Straight = false;
                     individual.Chromosomes.Straight = false;
                 }
-                else if ((int)cards[cards.Count - 1].Face.ToPPLFace() == (int)individual.cards[0].Face.ToPPLFace() - 1 && 
+                else if (cards[cards.Count - 1].Face.ToPPLFace() == individual.cards[0].Face.ToPPLFace() - 1 && 
                          cards[cards.Count - 2].Face != individual.cards[0].Face)
                 {
                     newIndividual = new StraightDrawIndividual(this, individual);
@@ -425,7 +425,7 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands.Individuals
             // The check and the clearing both use the WheelStraight chromosomes, so the two cross
             // only once.
             if (Chromosomes.WheelStraight && individual.Chromosomes.WheelStraight && 
-                (int)cards[0].Face.ToPPLFace() == (int)individual.Cards[individual.Cards.Count-1].Face.ToPPLFace() + 1)
+                cards[0].Face.ToPPLFace() == individual.Cards[individual.Cards.Count-1].Face.ToPPLFace() + 1)
             {
                 newIndividual = new WheelStraightDrawIndividual(individual, this);
                 Chromosomes.WheelStraight = false;

@@ -45,7 +45,7 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands.Individuals
                     {
                         // Any face gap between neighbours marks the run as inside, which also
                         // stops it becoming a made straight flush.
-                        if (i > 0 && ((int)cards[i].Face.ToPPLFace() - (int)cards[i - 1].Face.ToPPLFace()) != 1)
+                        if (i > 0 && (cards[i].Face.ToPPLFace() - cards[i - 1].Face.ToPPLFace()) != 1)
                         {
                             isInside = true;
                         }
