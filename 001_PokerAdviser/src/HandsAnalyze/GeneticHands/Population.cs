@@ -432,214 +432,212 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands
                     }
                 }
 
+                // two pairs
+                if (pairs.Count > 1)
                 {
-                    // two pairs
-                    if (pairs.Count > 1)
-                    {
-                        Individual twoPairs = new TwoPairsIndividual(pairs);
-                        individualsFinalized.Add(twoPairs);
-                    }
+                    Individual twoPairs = new TwoPairsIndividual(pairs);
+                    individualsFinalized.Add(twoPairs);
+                }
 
-                    // Inside draws:
-                    foreach (StraightDrawIndividual straightDraw in straightDraws)
+                // Inside draws:
+                foreach (StraightDrawIndividual straightDraw in straightDraws)
+                {
+                    // A three-card run can be extended by one card with a one-face gap on
+                    // either side, giving an inside draw. A run starting at Three may take an
+                    // Ace as the low card below the gap.
+                    if (straightDraw.Cards.Count == 3)
                     {
-                        // A three-card run can be extended by one card with a one-face gap on
-                        // either side, giving an inside draw. A run starting at Three may take an
-                        // Ace as the low card below the gap.
-                        if (straightDraw.Cards.Count == 3)
+                        foreach (Card card in this.cardsFaceSorted)
                         {
-                            foreach (Card card in this.cardsFaceSorted)
+                            if (straightDraw.Cards[0].Face == Face.Three && card.Face == Face.Ace)
                             {
-                                if (straightDraw.Cards[0].Face == Face.Three && card.Face == Face.Ace)
-                                {
-                                    CardIndividual card4Individual = new CardIndividual(card);
+                                CardIndividual card4Individual = new CardIndividual(card);
 
-                                    Individual insideStraightDraw = new InsideStraightDrawIndividual(straightDraw, card4Individual);
-                                    individualsFinalized.Add(insideStraightDraw);
+                                Individual insideStraightDraw = new InsideStraightDrawIndividual(straightDraw, card4Individual);
+                                individualsFinalized.Add(insideStraightDraw);
 
-                                    // addind into common list
-                                    insideDraws.Add(insideStraightDraw);
-                                }
-                                else if (straightDraw.Cards[0].Face.ToPPLFace() == card.Face.ToPPLFace() + 2)
-                                {
-                                    CardIndividual card4Individual = new CardIndividual(card);
-
-                                    Individual insideStraightDraw = new InsideStraightDrawIndividual(straightDraw, card4Individual);
-                                    individualsFinalized.Add(insideStraightDraw);
-
-                                    // adding into common list
-                                    insideDraws.Add(insideStraightDraw);
-                                }
-                                else if (straightDraw.Cards[straightDraw.Cards.Count - 1].Face.ToPPLFace() == card.Face.ToPPLFace() - 2)
-                                {
-                                    CardIndividual card4Individual = new CardIndividual(card);
-
-                                    Individual insideStraightDraw = new InsideStraightDrawIndividual(straightDraw, card4Individual);
-                                    individualsFinalized.Add(insideStraightDraw);
-
-                                    // adding into common list
-                                    insideDraws.Add(insideStraightDraw);
-                                }
+                                // addind into common list
+                                insideDraws.Add(insideStraightDraw);
                             }
-                        }
-                        else
-                        {
-                            // Longer runs are joined to other incomplete runs lying one face away.
-                            // The run placed first in the new draw is the lower one.
-                            foreach (StraightDrawIndividual other in straightDraws)
+                            else if (straightDraw.Cards[0].Face.ToPPLFace() == card.Face.ToPPLFace() + 2)
                             {
-                                if (!other.IsComplete)
-                                {
-                                    if (straightDraw.Cards[0].Face.ToPPLFace() == other.Cards[other.Cards.Count - 1].Face.ToPPLFace() + 2)
-                                    {
-                                        Individual insideStraightDraw = new InsideStraightDrawIndividual(other, straightDraw);
-                                        individualsFinalized.Add(insideStraightDraw);
-                                        insideDraws.Add(insideStraightDraw);
-                                    }
-                                    else if (straightDraw.Cards[straightDraw.Cards.Count - 1].Face.ToPPLFace() == other.Cards[0].Face.ToPPLFace() - 2)
-                                    {
-                                        Individual insideStraightDraw = new InsideStraightDrawIndividual(straightDraw, other);
-                                        individualsFinalized.Add(insideStraightDraw);
-                                        insideDraws.Add(insideStraightDraw);
-                                    }
-                                }
+                                CardIndividual card4Individual = new CardIndividual(card);
+
+                                Individual insideStraightDraw = new InsideStraightDrawIndividual(straightDraw, card4Individual);
+                                individualsFinalized.Add(insideStraightDraw);
+
+                                // adding into common list
+                                insideDraws.Add(insideStraightDraw);
+                            }
+                            else if (straightDraw.Cards[straightDraw.Cards.Count - 1].Face.ToPPLFace() == card.Face.ToPPLFace() - 2)
+                            {
+                                CardIndividual card4Individual = new CardIndividual(card);
+
+                                Individual insideStraightDraw = new InsideStraightDrawIndividual(straightDraw, card4Individual);
+                                individualsFinalized.Add(insideStraightDraw);
+
+                                // adding into common list
+                                insideDraws.Add(insideStraightDraw);
                             }
                         }
                     }
-
-                    foreach (WheelStraightDrawIndividual wheelStraightDraw in wheelStraightDraws)
+                    else
                     {
-                        if (wheelStraightDraw.Cards.Count == 3)
+                        // Longer runs are joined to other incomplete runs lying one face away.
+                        // The run placed first in the new draw is the lower one.
+                        foreach (StraightDrawIndividual other in straightDraws)
                         {
-                            foreach (Card card in this.cardsFaceSorted)
+                            if (!other.IsComplete)
                             {
-                                // Wheel runs are only extended upward, by a card two faces above
-                                // their top card.
-                                if (wheelStraightDraw.Cards[wheelStraightDraw.Cards.Count - 1].Face.ToPPLFace() == card.Face.ToPPLFace() - 2)
+                                if (straightDraw.Cards[0].Face.ToPPLFace() == other.Cards[other.Cards.Count - 1].Face.ToPPLFace() + 2)
                                 {
-                                    CardIndividual card4Individual = new CardIndividual(card);
-
-                                    Individual insideStraightDraw = new InsideStraightDrawIndividual(wheelStraightDraw, card4Individual);
+                                    Individual insideStraightDraw = new InsideStraightDrawIndividual(other, straightDraw);
                                     individualsFinalized.Add(insideStraightDraw);
-
-                                    // addind into common list
                                     insideDraws.Add(insideStraightDraw);
                                 }
-                            }
-                        }
-                        else
-                        {
-                            foreach (StraightDrawIndividual other in straightDraws)
-                            {
-                                if (!other.IsComplete &&
-                                    wheelStraightDraw.Cards[wheelStraightDraw.Cards.Count - 1].Face.ToPPLFace() == other.Cards[0].Face.ToPPLFace() - 2)
+                                else if (straightDraw.Cards[straightDraw.Cards.Count - 1].Face.ToPPLFace() == other.Cards[0].Face.ToPPLFace() - 2)
                                 {
-                                    Individual insideStraightDraw = new InsideStraightDrawIndividual(wheelStraightDraw, other);
+                                    Individual insideStraightDraw = new InsideStraightDrawIndividual(straightDraw, other);
                                     individualsFinalized.Add(insideStraightDraw);
-
-                                    // adding into common list
                                     insideDraws.Add(insideStraightDraw);
                                 }
                             }
                         }
                     }
+                }
 
-                    // We looking for straight flushes
-                    foreach (Individual insideDraw in insideDraws)
+                foreach (WheelStraightDrawIndividual wheelStraightDraw in wheelStraightDraws)
+                {
+                    if (wheelStraightDraw.Cards.Count == 3)
                     {
-                        List<Card> insideDrawCards = new List<Card>();
-                        if (insideDraw is StraightDrawIndividual)
+                        foreach (Card card in this.cardsFaceSorted)
                         {
-                            insideDrawCards.AddRange((insideDraw as StraightDrawIndividual).Cards);
-                        }
-                        else if (insideDraw is WheelStraightDrawIndividual)
-                        {
-                            insideDrawCards.AddRange((insideDraw as WheelStraightDrawIndividual).Cards);
-                        }
-                        else if (insideDraw is InsideStraightDrawIndividual)
-                        {
-                            insideDrawCards.AddRange((insideDraw as InsideStraightDrawIndividual).Cards);
-                        }
-
-                        List<Card> straightFlushCards = new List<Card>();
-
-                        // Straight flush only can be with five cards (except A as one card)
-                        if (3 < insideDrawCards.Count)
-                        {
-                            Suit suit = insideDrawCards[3].Suit;
-
-                            for (int j = insideDrawCards.Count - 1; j >= 0 && j < insideDrawCards.Count; j--)
+                            // Wheel runs are only extended upward, by a card two faces above
+                            // their top card.
+                            if (wheelStraightDraw.Cards[wheelStraightDraw.Cards.Count - 1].Face.ToPPLFace() == card.Face.ToPPLFace() - 2)
                             {
-                                if (insideDrawCards[j].Suit == suit)
-                                {
-                                    // Inserting at the front keeps the collected cards in
-                                    // ascending order.
-                                    straightFlushCards.Insert(0, insideDrawCards[j]);
-                                }
-                                else
-                                {
-                                    if (straightFlushCards.Count > 3)
-                                    {
-                                        Individual straightFlush = new StraightFlushIndividual(straightFlushCards);
-                                        individualsFinalized.Add(straightFlush);
-                                    }
+                                CardIndividual card4Individual = new CardIndividual(card);
 
-                                    // The card of another suit starts a new run.
-                                    suit = insideDrawCards[j].Suit;
-                                    straightFlushCards.Clear();
-                                    straightFlushCards.Add(insideDrawCards[j]);
+                                Individual insideStraightDraw = new InsideStraightDrawIndividual(wheelStraightDraw, card4Individual);
+                                individualsFinalized.Add(insideStraightDraw);
+
+                                // addind into common list
+                                insideDraws.Add(insideStraightDraw);
+                            }
+                        }
+                    }
+                    else
+                    {
+                        foreach (StraightDrawIndividual other in straightDraws)
+                        {
+                            if (!other.IsComplete &&
+                                wheelStraightDraw.Cards[wheelStraightDraw.Cards.Count - 1].Face.ToPPLFace() == other.Cards[0].Face.ToPPLFace() - 2)
+                            {
+                                Individual insideStraightDraw = new InsideStraightDrawIndividual(wheelStraightDraw, other);
+                                individualsFinalized.Add(insideStraightDraw);
+
+                                // adding into common list
+                                insideDraws.Add(insideStraightDraw);
+                            }
+                        }
+                    }
+                }
+
+                // We looking for straight flushes
+                foreach (Individual insideDraw in insideDraws)
+                {
+                    List<Card> insideDrawCards = new List<Card>();
+                    if (insideDraw is StraightDrawIndividual)
+                    {
+                        insideDrawCards.AddRange((insideDraw as StraightDrawIndividual).Cards);
+                    }
+                    else if (insideDraw is WheelStraightDrawIndividual)
+                    {
+                        insideDrawCards.AddRange((insideDraw as WheelStraightDrawIndividual).Cards);
+                    }
+                    else if (insideDraw is InsideStraightDrawIndividual)
+                    {
+                        insideDrawCards.AddRange((insideDraw as InsideStraightDrawIndividual).Cards);
+                    }
+
+                    List<Card> straightFlushCards = new List<Card>();
+
+                    // Straight flush only can be with five cards (except A as one card)
+                    if (3 < insideDrawCards.Count)
+                    {
+                        Suit suit = insideDrawCards[3].Suit;
+
+                        for (int j = insideDrawCards.Count - 1; j >= 0 && j < insideDrawCards.Count; j--)
+                        {
+                            if (insideDrawCards[j].Suit == suit)
+                            {
+                                // Inserting at the front keeps the collected cards in
+                                // ascending order.
+                                straightFlushCards.Insert(0, insideDrawCards[j]);
+                            }
+                            else
+                            {
+                                if (straightFlushCards.Count > 3)
+                                {
+                                    Individual straightFlush = new StraightFlushIndividual(straightFlushCards);
+                                    individualsFinalized.Add(straightFlush);
                                 }
 
-                                if (j == 0)
+                                // The card of another suit starts a new run.
+                                suit = insideDrawCards[j].Suit;
+                                straightFlushCards.Clear();
+                                straightFlushCards.Add(insideDrawCards[j]);
+                            }
+
+                            if (j == 0)
+                            {
+                                if (straightFlushCards.Count > 3)
                                 {
-                                    if (straightFlushCards.Count > 3)
-                                    {
-                                        Individual straightFlush = new StraightFlushIndividual(straightFlushCards);
-                                        individualsFinalized.Add(straightFlush);
-                                    }
+                                    Individual straightFlush = new StraightFlushIndividual(straightFlushCards);
+                                    individualsFinalized.Add(straightFlush);
                                 }
                             }
                         }
                     }
+                }
 
-                    foreach (FlushDrawIndividual flushDraw in flushDraws)
+                foreach (FlushDrawIndividual flushDraw in flushDraws)
+                {
+                    List<Card> straightFlushCards = new List<Card>();
+
+                    // Flush draw cards are walked from the top down, looking for consecutive
+                    // faces. Example: Five, Six, Seven, Eight of one suit gives four cards and
+                    // is emitted.
+                    if (3 < flushDraw.Cards.Count)
                     {
-                        List<Card> straightFlushCards = new List<Card>();
+                        // There we have wheel case also
+                        straightFlushCards.Add(flushDraw.Cards[flushDraw.Cards.Count - 1]);
 
-                        // Flush draw cards are walked from the top down, looking for consecutive
-                        // faces. Example: Five, Six, Seven, Eight of one suit gives four cards and
-                        // is emitted.
-                        if (3 < flushDraw.Cards.Count)
+                        for (int i = flushDraw.Cards.Count - 2; i >= 0 && i < flushDraw.Cards.Count; i--)
                         {
-                            // There we have wheel case also
-                            straightFlushCards.Add(flushDraw.Cards[flushDraw.Cards.Count - 1]);
-
-                            for (int i = flushDraw.Cards.Count - 2; i >= 0 && i < flushDraw.Cards.Count; i--)
+                            if (flushDraw.Cards[i].Face.ToPPLFace() == flushDraw.Cards[i + 1].Face.ToPPLFace() - 1)
                             {
-                                if (flushDraw.Cards[i].Face.ToPPLFace() == flushDraw.Cards[i + 1].Face.ToPPLFace() - 1)
+                                straightFlushCards.Insert(0, flushDraw.Cards[i]);
+                            }
+                            else
+                            {
+                                if (straightFlushCards.Count > 3)
                                 {
-                                    straightFlushCards.Insert(0, flushDraw.Cards[i]);
-                                }
-                                else
-                                {
-                                    if (straightFlushCards.Count > 3)
-                                    {
-                                        Individual straightFlush = new StraightFlushIndividual(straightFlushCards);
-                                        individualsFinalized.Add(straightFlush);
-                                    }
-
-                                    // The gap starts a new run at the current card.
-                                    straightFlushCards.Clear();
-                                    straightFlushCards.Add(flushDraw.Cards[i]);
+                                    Individual straightFlush = new StraightFlushIndividual(straightFlushCards);
+                                    individualsFinalized.Add(straightFlush);
                                 }
 
-                                if (i == 0)
+                                // The gap starts a new run at the current card.
+                                straightFlushCards.Clear();
+                                straightFlushCards.Add(flushDraw.Cards[i]);
+                            }
+
+                            if (i == 0)
+                            {
+                                if (straightFlushCards.Count > 3)
                                 {
-                                    if (straightFlushCards.Count > 3)
-                                    {
-                                        Individual straightFlush = new StraightFlushIndividual(straightFlushCards);
-                                        individualsFinalized.Add(straightFlush);
-                                    }
+                                    Individual straightFlush = new StraightFlushIndividual(straightFlushCards);
+                                    individualsFinalized.Add(straightFlush);
                                 }
                             }
                         }
