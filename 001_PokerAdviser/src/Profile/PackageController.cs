@@ -164,13 +164,11 @@ namespace PokerAdviser.Profile
 						switch (ruleCondition.Parameter)
 						{
 								case ParameterTypes.CallersCount:
-								int callersCount = gameState.CallersCount;
-								prev &= ruleCondition.Check(callersCount);
+								prev &= ruleCondition.Check(gameState.CallersCount);
 								break;
 
 								case ParameterTypes.PotPlayersCount:
-								int potPlayersCount = gameState.PotPlayersCount;
-								prev &= ruleCondition.Check(potPlayersCount);
+								prev &= ruleCondition.Check(gameState.PotPlayersCount);
 								break;
 
 								case ParameterTypes.PotSize:

@@ -43,9 +43,7 @@ namespace PokerAdviser.HandsAnalyze.Adapters
 
         protected override int ApplyHandCardFilter(ref List<HandGroup> handGroups)
         {
-            HandGroup.Hands hand = HandGroup.Hands.WheelStraightDraw;
-
-            return this.ApplyHandCardFilter(hand, ref handGroups);
+            return this.ApplyHandCardFilter(HandGroup.Hands.WheelStraightDraw, ref handGroups);
         }
 
         protected int ApplyCardsFlagFilter(ref List<HandGroup> handGroups)

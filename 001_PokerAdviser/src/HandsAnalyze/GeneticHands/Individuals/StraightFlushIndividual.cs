@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using PokerProfile.Data.Cards;
-using PPLFace = PokerProfile.Data.Cards.Face;
 
 namespace PokerAdviser.HandsAnalyze.GeneticHands.Individuals
 {
@@ -40,7 +39,6 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands.Individuals
                 default:
                     this.cards = new List<Card>();
                     this.cards.AddRange(cards);
-                    Suit suit = cards[0].Suit;
                     for (int i = 0, n = cards.Count; i < n; i++)
                     {
                         // Any face gap between neighbours marks the run as inside, which also
