@@ -78,15 +78,15 @@ namespace PokerAdviser
                         adviceDebugInfo.PlayerCards = cardsString;
                         adviceDebugInfo.BoardCards = String.Empty;
 
-                        PokerProfile.Data.HandGroups.PreFlopHandGroup prfHandGroup =
+                        PokerProfile.Data.HandGroups.PreFlopHandGroup preFlopHandGroup =
                             handsAnalyzer.PreFlopHandGroup;
 
                         // With no pre-flop group, defaultAction stays null and no package rule is
                         // tried. Fallback advice is only sought after the flop, so pre-flop then
                         // yields an AdviceInfo with no Advice.
-                        if (prfHandGroup != null)
+                        if (preFlopHandGroup != null)
                         {
-                            int preFlopRuleId = prfHandGroup.Id;
+                            int preFlopRuleId = preFlopHandGroup.Id;
                             adviceDebugInfo.RuleId = preFlopRuleId;
 
                             defaultAction = profileController.GetPreFlopAction(preFlopRuleId,

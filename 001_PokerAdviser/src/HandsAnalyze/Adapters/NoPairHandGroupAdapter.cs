@@ -45,7 +45,7 @@ namespace PokerAdviser.HandsAnalyze.Adapters
         protected int ApplyKickerFilter(ref List<HandGroup> handGroups)
         {
             HandGroup.Kickers kickers = HandGroup.Kickers.no;
-            Card kcard = null;
+            Card kickerCard = null;
             // Assumes the player population holds at least two cards.
             Card card1 = genetic.PlayerPopulation.Cards[0];
             Card card2 = genetic.PlayerPopulation.Cards[1];
@@ -53,14 +53,14 @@ namespace PokerAdviser.HandsAnalyze.Adapters
             // The kicker is the hole card below the player's highest face. If both cards equal
             // MaxFace, no kicker is set.
             if (card1.Face < genetic.PlayerPopulation.MaxFace)
-                kcard = card1;
+                kickerCard = card1;
             else if (card2.Face < genetic.PlayerPopulation.MaxFace)
-                kcard = card2;
+                kickerCard = card2;
 
-            if (kcard != null)
+            if (kickerCard != null)
             {
                 // Only A, K, Q and J count as kickers; anything lower maps to no kicker.
-                switch (kcard.Face.Type)
+                switch (kickerCard.Face.Type)
                 {
                     case Face.FaceType.Ace:
                         kickers = HandGroup.Kickers.Ace;

@@ -101,23 +101,23 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands.Individuals
             get
             {
                 int fitness = 0;
-                int state = 200;
+                int scoreBeginIndex = 200;
 
                 if (Type != IndividualTypes.StraightFlushDraw)
                 {
-                    state = (int)Type;
+                    scoreBeginIndex = (int)Type;
                 }
                 else
                 {
                     if ((cards.Count > 3) && ((cards.Count - boardCount) > 0))
                     {
-                        state = 1600;
+                        scoreBeginIndex = 1600;
                     }
                 }
                 
-                Card shiftCard = cards[cards.Count - 1];
+                Card card = cards[cards.Count - 1];
 
-                fitness = state + (cards.Count * 14) + ((int)shiftCard.Face.ToPPLFace());
+                fitness = scoreBeginIndex + (cards.Count * 14) + ((int)card.Face.ToPPLFace());
 
                 return fitness;
             }

@@ -178,19 +178,19 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands.Individuals
                 // the type's enum value otherwise; plus 14 per card and the last card's face. E.g.
                 // a WheelStraightDraw of four cards with one board card: 1600 + 56 + last face
                 // value.
-                int type = 200;
+                int scoreBeginIndex = 200;
                 if (Type != IndividualTypes.WheelStraightDraw)
                 {
-                    type = (int)Type;
+                    scoreBeginIndex = (int)Type;
                 }
                 else if (cards.Count > 3 && cards.Count - boardCount > 0)
                 {
-                    type = 1600;
+                    scoreBeginIndex = 1600;
                 }
 
                 Card card = cards[cards.Count - 1];
 
-                fitness = type + cards.Count * 14 + (int)card.Face.ToPPLFace();
+                fitness = scoreBeginIndex + cards.Count * 14 + (int)card.Face.ToPPLFace();
 
                 return fitness;
             }
