@@ -187,17 +187,17 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands.Individuals
         }
 
         /// <summary>
-        /// ѕровер€ет гены на выживаемость
+        /// Проверяет гены на выживаемость
         /// </summary>
         public override bool IsDead
         {
             get { return !Chromosomes.Suit; }
         }
-        #endregion IComparable: ƒл€ использовани€ коллекций
+        #endregion IComparable: Для использования коллекций
 
 
         /// <summary>
-        /// Ётот метод используетс€, только дл€ отладочных целей
+        /// Этот метод используется, только для отладочных целей
         /// </summary>
         public override void Dump()
         {

@@ -260,7 +260,7 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands.Individuals
         #endregion IComparable: Интерфейс к коллекциям
 
         /// <summary>
-        /// ƒампит информацию
+        /// Дампит информацию
         /// </summary>
         public override void Dump()
         {
@@ -439,7 +439,7 @@ namespace PokerAdviser.HandsAnalyze.GeneticHands.Individuals
     }
 
     /// <summary>
-    /// —траит с внутренним дро€
+    /// Страит с внутренним дроя
     /// </summary>    
     public class InsideStraightDrawIndividual : StraightDrawIndividual
     {
