@@ -117,17 +117,13 @@ namespace DraveZa
 				ser.Serialize(fs, Config.instance);
 			}
 
-			string text1 = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), DraveZaConfigFileName);
+			string draveZaConfigPath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), DraveZaConfigFileName);
+			// Got before the file is created anew, since the getter may still have to read it.
+			DraveZaConfig config = this.DraveZaConfig;
+			using (FileStream fs = new FileStream(draveZaConfigPath, FileMode.Create))
 			{
-				DraveZaConfig value1 = this.DraveZaConfig;
-				{
-					using (FileStream fs = new FileStream(text1, FileMode.Create))
-					{
-						XmlSerializer ser = new XmlSerializer(typeof(DraveZaConfig));
-						ser.Serialize(fs, value1);
-					}
-					return;
-				}
+				XmlSerializer ser = new XmlSerializer(typeof(DraveZaConfig));
+				ser.Serialize(fs, config);
 			}
         }
 		public object Clone()
