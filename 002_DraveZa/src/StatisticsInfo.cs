@@ -133,7 +133,7 @@ namespace DraveZa
         /// </summary>
         public void Calculate()
         {
-            int[] loses = null, ties = null;
+            int[] wins = null, ties = null;
             int simulations = 10000;
             List<int> board = new List<int>();
             // Only flop1 is checked; the three flop cards are always added together.
@@ -155,10 +155,10 @@ namespace DraveZa
                 board.Add(this.river);
             }
             // playersCount is passed as it is, including -1 when unknown.
-            PokerStatistics.Simulate(new int[] { preflop1, preflop2 }, board.ToArray(), this.playersCount, ref simulations, -1, (NotifyCallback)null, IntPtr.Zero, ref loses, ref ties);
-            // Percentage over a fixed 10000. Example: 4500 in the first entry of loses and 300 in
+            PokerStatistics.Simulate(new int[] { preflop1, preflop2 }, board.ToArray(), this.playersCount, ref simulations, -1, null, IntPtr.Zero, ref wins, ref ties);
+            // Percentage over a fixed 10000. Example: 4500 in the first entry of wins and 300 in
             // the first entry of ties give 48.
-            this.winning = (loses[0] + ties[0]) * 100d / ((double)10000);
+            this.winning = (wins[0] + ties[0]) * 100d / 10000;
 
             // Combination results need both pocket cards and all three flop cards; otherwise only
             // Winning is updated.
@@ -166,29 +166,29 @@ namespace DraveZa
             {
                 if ((this.preflop1 != 0) && (this.preflop2 != 0) && (this.flop1 != 0) && (this.flop2 != 0) && (this.flop3 != 0))
                 {
-                    COMBINATION_INFO[] tmpFlopCombinations = null, tmpCombinations = null;
-                    int possibShowDown = 0, possibFourOfAKind = 0, possibFullHouse = 0, possibFlush = 0, possibStraight = 0, possibTreeOfAKind = 0, possibTwoPairs = 0, possibOnePair = 0, possibHighCard = 0, possibRoyal = 0, possibStraightFlush = 0, possibOther = 0, permutations = 0;
+                    COMBINATION_INFO[] turnCombinations = null, riverCombinations = null;
+                    int currentCombination = 0, currentRank = 0, turnBest = 0, turnBestRank = 0, riverBest = 0, riverBestRank = 0, opponentsBest = 0, opponentsBestRank = 0, turnOpponentsBest = 0, turnOpponentsBestRank = 0, riverOpponentsBest = 0, riverOpponentsBestRank = 0, totalHands = 0;
                     // The stage follows from turn and river: no turn means the flop stage, a turn
                     // without a river means the turn stage.
                     if (this.turn == 0)
                     {
-                        PokerStatistics.CalculateFlopCombinationProbabilities(preflop1, preflop2, flop1, flop2, flop3, ref possibShowDown, ref possibFourOfAKind, ref possibFullHouse, ref possibFlush, ref possibStraight, ref possibTreeOfAKind, ref possibTwoPairs, ref possibOnePair, ref possibHighCard, ref possibRoyal, ref possibStraightFlush, ref possibOther, ref permutations,
-                            ref tmpFlopCombinations, ref tmpCombinations);
-                        possibleCombinations = tmpFlopCombinations;
-                        currentHand = new Combination(possibShowDown);
+                        PokerStatistics.CalculateFlopCombinationProbabilities(preflop1, preflop2, flop1, flop2, flop3, ref currentCombination, ref currentRank, ref turnBest, ref turnBestRank, ref riverBest, ref riverBestRank, ref opponentsBest, ref opponentsBestRank, ref turnOpponentsBest, ref turnOpponentsBestRank, ref riverOpponentsBest, ref riverOpponentsBestRank, ref totalHands,
+                            ref turnCombinations, ref riverCombinations);
+                        possibleCombinations = turnCombinations;
+                        currentHand = new Combination(currentCombination);
                     }
                     else if (this.river == 0)
                     {
-                        PokerStatistics.CalculateTurnCombinationProbabilities(preflop1, preflop2, flop1, flop2, flop3, this.turn, ref possibShowDown, ref possibFourOfAKind, ref possibStraight, ref possibTreeOfAKind, ref possibTwoPairs, ref possibOnePair, ref possibStraightFlush, ref possibOther, ref permutations, ref tmpCombinations);
-                        possibleCombinations = tmpCombinations;
-                        currentHand = new Combination(possibShowDown);
+                        PokerStatistics.CalculateTurnCombinationProbabilities(preflop1, preflop2, flop1, flop2, flop3, this.turn, ref currentCombination, ref currentRank, ref riverBest, ref riverBestRank, ref opponentsBest, ref opponentsBestRank, ref riverOpponentsBest, ref riverOpponentsBestRank, ref totalHands, ref riverCombinations);
+                        possibleCombinations = riverCombinations;
+                        currentHand = new Combination(currentCombination);
                     }
                     else
                     {
                         // The river stage sets CurrentHand only; PossibleCombinations keeps its
                         // earlier value.
-                        PokerStatistics.CalculateRiverCombinationProbabilities(preflop1, preflop2, flop1, flop2, flop3, this.turn, this.river, ref possibShowDown, ref possibFourOfAKind, ref possibTwoPairs, ref possibOnePair, ref permutations);
-                        currentHand = new Combination(possibShowDown);
+                        PokerStatistics.CalculateRiverCombinationProbabilities(preflop1, preflop2, flop1, flop2, flop3, this.turn, this.river, ref currentCombination, ref currentRank, ref opponentsBest, ref opponentsBestRank, ref totalHands);
+                        currentHand = new Combination(currentCombination);
                     }
                 }
             }
