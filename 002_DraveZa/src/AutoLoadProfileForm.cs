@@ -446,44 +446,44 @@ namespace DraveZa
 		/// </summary>
 		private bool CheckTableTypes()
 		{
-			ArrayList tableTypesArray1 = new ArrayList(autoLoadProfileSettings.TableTypes); // file
-			ArrayList tableTypesArray2 = new ArrayList();
-			ArrayList tableTypesArray3 = new ArrayList(); // missing
+			ArrayList storedTableTypes = new ArrayList(autoLoadProfileSettings.TableTypes);
+			ArrayList expectedTableTypes = new ArrayList();
+			ArrayList missingTableTypes = new ArrayList();
 
-			tableTypesArray2.Add(UndefinedTableType);
+			expectedTableTypes.Add(UndefinedTableType);
 			foreach (TableType tableType in tableTypesSettings.TableTypes)
 			{
-				tableTypesArray2.Add(tableType.Name);
+				expectedTableTypes.Add(tableType.Name);
 			}
 
-			foreach (string str in tableTypesArray2)
+			foreach (string str in expectedTableTypes)
 			{
 				int i = 0;
-				for (; i < tableTypesArray1.Count && (string)tableTypesArray1[i] != str; i++);
-				if (i == tableTypesArray1.Count)
+				for (; i < storedTableTypes.Count && (string)storedTableTypes[i] != str; i++);
+				if (i == storedTableTypes.Count)
 				{
-					tableTypesArray3.Add(str);
+					missingTableTypes.Add(str);
 				}
 				else
 				{
 					// Removing the match means a name stored twice must be expected twice, or the
 					// extra copy is dropped.
-					tableTypesArray1.RemoveAt(i);
+					storedTableTypes.RemoveAt(i);
 				}
 			}
 
-			if (tableTypesArray3.Count > 0 || tableTypesArray1.Count > 0)
+			if (missingTableTypes.Count > 0 || storedTableTypes.Count > 0)
 			{
 				if (MessageBox.Show(Properties.Resources.message_confirmation_resetsettings,
 					Properties.Resources.string_autoloadprofileform_messageboxtitle,
 					MessageBoxButtons.YesNo,
 					MessageBoxIcon.Question) == DialogResult.Yes)
 				{
-					foreach (string str in tableTypesArray1)
+					foreach (string str in storedTableTypes)
 					{
 						autoLoadProfileSettings.RemoveTableType(str);
 					}
-					foreach (string str in tableTypesArray3)
+					foreach (string str in missingTableTypes)
 					{
 						autoLoadProfileSettings.AddTableType(str);
 					}
