@@ -327,8 +327,8 @@ namespace DraveZa
                 autoLoadProfileSettings = Path.GetFileNameWithoutExtension(autoLoadProfileForm.FilePath);
 
                 autoLoadProfileSettingsComboBox.Items.Clear();
-                string playerRateDir = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "AutoLoadSettings");
-                string[] autoLoadProfileSettingsFiles = Directory.GetFiles(playerRateDir, "*.autload");
+                string autoLoadDir = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "AutoLoadSettings");
+                string[] autoLoadProfileSettingsFiles = Directory.GetFiles(autoLoadDir, "*.autload");
                 foreach (string _file in autoLoadProfileSettingsFiles)
                     autoLoadProfileSettingsComboBox.Items.Add(Path.GetFileNameWithoutExtension(_file));
 
