@@ -695,7 +695,7 @@ namespace DraveZa
 
         private void playSoundButton_Click(object sender, EventArgs e)
         {
-            Winmm.PlaySoundW(soundFilePathTextBox.Text, IntPtr.Zero, 131073);
+            Winmm.PlaySoundW(soundFilePathTextBox.Text, IntPtr.Zero, Winmm.SND_FILENAME | Winmm.SND_ASYNC);
         }
 
         private void enableSoundsCheckBox_CheckedChanged(object sender, EventArgs e)
