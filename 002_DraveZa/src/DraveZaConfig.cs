@@ -101,13 +101,13 @@ namespace DraveZa
         {
             if (this.lanvoRas != null)
             {
-                foreach (LanvoRa _LanvoRa in this.lanvoRas)
+                foreach (LanvoRa lanvoRa in this.lanvoRas)
                 {
-                    if (_LanvoRa.PokerClients != null)
+                    if (lanvoRa.PokerClients != null)
                     {
-                        if (_LanvoRa.LanvoRaId == lanvoRaId || lanvoRaId == -1)
+                        if (lanvoRa.LanvoRaId == lanvoRaId || lanvoRaId == -1)
                         {
-                            foreach (PokerClient pokerClient in _LanvoRa.PokerClients)
+                            foreach (PokerClient pokerClient in lanvoRa.PokerClients)
                             {
                                 if (pokerClient.PokerClientId == pokerClientId)
                                 {
