@@ -670,7 +670,7 @@ namespace DraveZa
                             RECT rect = new RECT();
                             if (GetWindowRect(table.Hwnd, ref rect) != IntPtr.Zero)
                             {
-                                IntPtr hWndNewTable = GetWindow(table.Hwnd, (UIntPtr)GW_HWNDPREV);
+                                IntPtr hWndAboveTable = GetWindow(table.Hwnd, (UIntPtr)GW_HWNDPREV);
 
                                 if (table.TopForm != null)
                                 {
@@ -688,7 +688,7 @@ namespace DraveZa
                                     }
                                     // Restacking runs on every position change, so the panels
                                     // follow the table when it is raised or lowered.
-                                    SetWindowPos(table.TopForm.Handle, hWndNewTable, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, (UIntPtr)(SWP_NOSIZE | SWP_NOMOVE | SWP_NOACTIVATE));
+                                    SetWindowPos(table.TopForm.Handle, hWndAboveTable, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, (UIntPtr)(SWP_NOSIZE | SWP_NOMOVE | SWP_NOACTIVATE));
                                 }
                                 if (table.BottomForm != null)
                                 {
@@ -700,7 +700,7 @@ namespace DraveZa
                                     {
                                         table.BottomForm.Location = new Point(rect.left, rect.bottom);
                                     }
-                                    SetWindowPos(table.BottomForm.Handle, hWndNewTable, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, (UIntPtr)(SWP_NOSIZE | SWP_NOMOVE | SWP_NOACTIVATE));
+                                    SetWindowPos(table.BottomForm.Handle, hWndAboveTable, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, (UIntPtr)(SWP_NOSIZE | SWP_NOMOVE | SWP_NOACTIVATE));
                                 }
                             }
                         }
@@ -810,14 +810,14 @@ namespace DraveZa
         {
             if ((application.ToUpper().IndexOf("Noble Poker\\casino.exe".ToUpper()) != -1) && (className.ToUpper() == "PTIODEVICE".ToUpper()))
             {
-                IntPtr refMsgResult = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(Int32)));
-                Marshal.WriteInt32(refMsgResult, 0);
-                EnumChildWindows(hWnd, NoblePokerEnumChildProc, refMsgResult);
+                IntPtr foundFlag = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(Int32)));
+                Marshal.WriteInt32(foundFlag, 0);
+                EnumChildWindows(hWnd, NoblePokerEnumChildProc, foundFlag);
                 // The child callback writes 1 into this shared four-byte cell when it finds the
                 // marker child. The cell is read before it is freed.
-                Boolean IsNoblePokerTable = (Marshal.ReadInt32(refMsgResult) != 0);
-                Marshal.FreeCoTaskMem(refMsgResult);
-                if (IsNoblePokerTable)
+                Boolean isNoblePokerTable = (Marshal.ReadInt32(foundFlag) != 0);
+                Marshal.FreeCoTaskMem(foundFlag);
+                if (isNoblePokerTable)
                 {
                     return true;
                 }
@@ -829,12 +829,12 @@ namespace DraveZa
         {
             if ((application.ToUpper().IndexOf("Titan Poker\\casino.exe".ToUpper()) != -1) && (className.ToUpper() == "PTIODEVICE".ToUpper()))
             {
-                IntPtr refMsgResult = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(Int32)));
-                Marshal.WriteInt32(refMsgResult, 0);
-                EnumChildWindows(hWnd, TitanPokerEnumChildProc, refMsgResult);
-                Boolean IsTitanPokerTable = (Marshal.ReadInt32(refMsgResult) != 0);
-                Marshal.FreeCoTaskMem(refMsgResult);
-                if (IsTitanPokerTable)
+                IntPtr foundFlag = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(Int32)));
+                Marshal.WriteInt32(foundFlag, 0);
+                EnumChildWindows(hWnd, TitanPokerEnumChildProc, foundFlag);
+                Boolean isTitanPokerTable = (Marshal.ReadInt32(foundFlag) != 0);
+                Marshal.FreeCoTaskMem(foundFlag);
+                if (isTitanPokerTable)
                 {
                     return true;
                 }
@@ -944,9 +944,9 @@ namespace DraveZa
                 // panels after it places them directly above the table without moving, resizing or
                 // activating anything. If nothing is above the table, GetWindow returns zero,
                 // which is HWND_TOP.
-                IntPtr hWndNewTable = GetWindow(table.Hwnd, (UIntPtr)GW_HWNDPREV);
-                SetWindowPos(table.TopForm.Handle, hWndNewTable, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, (UIntPtr)(SWP_NOSIZE | SWP_NOMOVE | SWP_NOACTIVATE));
-                SetWindowPos(table.BottomForm.Handle, hWndNewTable, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, (UIntPtr)(SWP_NOSIZE | SWP_NOMOVE | SWP_NOACTIVATE));
+                IntPtr hWndAboveTable = GetWindow(table.Hwnd, (UIntPtr)GW_HWNDPREV);
+                SetWindowPos(table.TopForm.Handle, hWndAboveTable, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, (UIntPtr)(SWP_NOSIZE | SWP_NOMOVE | SWP_NOACTIVATE));
+                SetWindowPos(table.BottomForm.Handle, hWndAboveTable, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, (UIntPtr)(SWP_NOSIZE | SWP_NOMOVE | SWP_NOACTIVATE));
 
                 // The cookie returned here is the only handle StopProcessing gets in
                 // DetachFromTable. The table's hash code travels as the lParam value.
