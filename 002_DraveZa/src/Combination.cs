@@ -39,7 +39,6 @@ namespace DraveZa
                 tmp >>= 20;
                 SUIT suit = (SUIT)(tmp & 3);
                 tmp = combination;
-                tmp >>= 0;
                 FACE face = (FACE)(tmp & 15);
                 Card tmpCard = new Card();
                 tmpCard.Face = face;
